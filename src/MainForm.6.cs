@@ -1,0 +1,431 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+namespace DataAcquisition
+{
+	public partial class MainForm : DevExpress.XtraBars.Ribbon.RibbonForm
+	{
+		private void ShowSelectedRow(object sender, EventArgs e)
+		{
+			// If nothing is selected, SelectedIndex is -1 and the row lookup throws.
+			int index = fileList.SelectedIndex;
+			pathTextBox.Text = Convert.ToString(DeviceTable.Rows[index][StringTable.GetString(3448)]);
+			channelNameTextBox.Text = Convert.ToString(DeviceTable.Rows[index][StringTable.GetString(3469)]);
+			categoryCombo.SelectedItem = Convert.ToString(DeviceTable.Rows[index][StringTable.GetString(3486)]);
+		}
+
+		private void SelectRowFromGrid(object sender, DataGridViewCellMouseEventArgs e)
+		{
+			// The list index is used as a DeviceTable row index, so list items and table rows must
+			// stay in the same order.
+			bool flag = e.RowIndex >= 0 & e.RowIndex < fileList.Items.Count;
+			if (flag)
+			{
+				fileList.SelectedIndex = e.RowIndex;
+				pathTextBox.Text = Convert.ToString(DeviceTable.Rows[e.RowIndex][StringTable.GetString(3448)]);
+				channelNameTextBox.Text = Convert.ToString(DeviceTable.Rows[e.RowIndex][StringTable.GetString(3469)]);
+				categoryCombo.SelectedItem = Convert.ToString(DeviceTable.Rows[e.RowIndex][StringTable.GetString(3486)]);
+			}
+		}
+
+		private void OnChartPaint(object sender, PaintEventArgs e)
+		{
+		}
+
+		private void OnGraphResize(object sender, EventArgs e)
+		{
+		}
+
+		private void BrowseFolder(object sender, EventArgs e)
+		{
+			bool flag = folderDialog.ShowDialog() == DialogResult.OK;
+			if (flag)
+			{
+				string selectedPath = folderDialog.SelectedPath;
+				this.folderEdit.Text = selectedPath;
+			}
+		}
+
+		private void OnFolderChanged(object sender, EventArgs e)
+		{
+		}
+
+		private void ShowFolderTooltip(object sender, EventArgs e)
+		{
+			this.balloonTip = new ToolTip();
+			this.balloonTip.InitialDelay = 0;
+			this.balloonTip.IsBalloon = true;
+			this.balloonTip.Show(string.Empty, this.folderEdit);
+			this.balloonTip.Show(this.folderEdit.Text, this.folderEdit, 0);
+		}
+
+		private void OnTextChanged(object sender, EventArgs e)
+		{
+		}
+
+		private void ProcessSignal(string source, double sampleRate, double mass, int length, bool fromResource, bool extraFlag)
+		{
+			string line;
+			int sampleIndex = 0;
+			char[] separators = StringTable.GetString(3720).ToCharArray();
+			double[] timeMs = new double[length];
+			double velocity = 0.0;
+			double displacement = 0.0;
+			double baseCodeValue = Convert.ToDouble(this.maskedBaseCode.Text);
+			double endTimeValue = Convert.ToDouble(this.endTimeMaskedTextBox.Text);
+			double baseline = 0.0;
+			double offsetValue = 0.0;
+			float sensitivity = Convert.ToSingle(this.accelerometerBox.Text);
+			float areaValue = Convert.ToSingle(this.areaBox.Text);
+			float keyValue = Convert.ToSingle(this.keyBox.Text);
+			float baseCode = Convert.ToSingle(this.baseCodeBox.Text);
+			float concreteValue = Convert.ToSingle(this.concreteBox.Text);
+			// Divides the entered sensitivity by 10 and scales it by keyValue, so 10 with a key of
+			// 2 gives 2.
+			sensitivity = sensitivity / 10f * keyValue;
+			bool flag = source == StringTable.GetString(3723);
+			if (flag)
+			{
+				int bufferLength = Convert.ToInt32(this.gainTextBox.Text);
+				this.accelerationG = new double[bufferLength];
+				this.displacementSeries = new double[bufferLength];
+				this.cumulativeDisplacement = new double[bufferLength];
+				this.accelerationScaled = new double[bufferLength];
+				this.doubleBuffer12 = new double[bufferLength];
+				this.doubleBuffer11 = new double[bufferLength];
+				this.doubleBuffer10 = new double[bufferLength];
+				this.doubleBuffer04 = new double[bufferLength];
+				this.accelerationSeries = new double[bufferLength];
+				this.doubleBuffer01 = new double[bufferLength];
+				this.doubleBuffer03 = new double[bufferLength];
+				for (int i = 0; i < this.filteredSamples.Length; i++)
+				{
+					this.doubleBuffer01[i] = (double)this.filteredSamples[i];
+				}
+				double[] data = this.doubleBuffer01;
+				this.doubleBuffer03 = new double[data.Length];
+				new MainForm.ButterworthFilter(2).Filter(data, this.doubleBuffer03, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue, false);
+				// The baseline is the mean of samples 500 to 5499, so the buffer must hold at
+				// least 5500 samples.
+				for (int i = 500; i < 5500; i++)
+				{
+					baseline += this.doubleBuffer03[i];
+				}
+				baseline /= 5000.0;
+				for (int i = 0; i < this.doubleBuffer03.Length; i++)
+				{
+					// Every sample up to index 500 is set to the offset of sample 500, so the
+					// leading stretch is a constant.
+					bool flag2 = i <= 500;
+					if (flag2)
+					{
+						offsetValue = this.doubleBuffer03[500] - baseline;
+					}
+					else
+					{
+						offsetValue = this.doubleBuffer03[i] - baseline;
+					}
+					this.doubleBuffer03[i] = offsetValue;
+				}
+				for (int i = 0; i < this.doubleBuffer03.Length; i++)
+				{
+					// Divides by sensitivity times area, then multiplies by standard gravity. A
+					// zero in either box gives infinities.
+					this.accelerationG[i] = this.doubleBuffer03[i] / (sensitivity * areaValue) * 9.806650161743164;
+					timeMs[i] = (double)i / sampleRate * 1000.0;
+					this.accelerationSeries[i] = this.accelerationG[i];
+				}
+				// TrimSeries uses this as its end index, so it must be set before trimming.
+				this.errorCount = this.doubleBuffer03.Length;
+				this.timeAxis = new double[this.filteredSamples.Length];
+				for (int i = 0; i < this.timeAxis.Length; i++)
+				{
+					this.timeAxis[i] = timeMs[i];
+				}
+				bool @checked = this.retryCheckBox.Checked;
+				if (@checked)
+				{
+					string text = this.filterOrderNumeric.Text;
+					// Skips detection and takes the cut point from a time in ms. For example, 20
+					// ms at 10000 Hz gives index 200.
+					this.limitIndex = Convert.ToInt32(Convert.ToDouble(text) * sampleRate / 1000.0);
+				}
+				else
+				{
+					this.DetectTrigger(this.accelerationSeries, Convert.ToDouble(this.decimationNumeric.Value), Convert.ToInt16(this.advancedMaskedTextBox.Text), Convert.ToInt16(this.bufferNumeric.Value));
+				}
+				for (int i = 0; i < this.accelerationSeries.Length; i++)
+				{
+					this.doubleBuffer04[i] = offsetValue;
+				}
+				this.doubleBuffer04 = this.TrimSeries(this.accelerationSeries, this.limitIndex);
+				// Velocity is a running sum of a times dt, starting at limitIndex. At 10 kHz, dt
+				// is 1e-4 s, so a steady 9.81 m/s² adds about 0.00098 m/s per sample. Slots past
+				// the trimmed length are set to NaN.
+				for (int i = 0; i < this.doubleBuffer10.Length; i++)
+				{
+					bool flag3 = i < this.doubleBuffer04.Length;
+					if (flag3)
+					{
+						velocity += this.doubleBuffer04[i] * (1.0 / sampleRate);
+						this.displacementSeries[i] = velocity;
+					}
+					else
+					{
+						this.displacementSeries[i] = double.NaN;
+					}
+				}
+				// Displacement sums velocity times dt times 1000. Once the sum reaches a NaN slot
+				// it stays NaN for the rest of the series.
+				for (int i = 0; i < this.displacementSeries.Length; i++)
+				{
+					displacement += this.displacementSeries[i] * (1.0 / sampleRate) * 1000.0;
+					this.cumulativeDisplacement[i] = displacement;
+				}
+				// Adds the weight term. For example, mass 2 and zero acceleration give 2 * 9.80665
+				// ≈ 19.61.
+				for (int i = 0; i < this.doubleBuffer04.Length; i++)
+				{
+					this.accelerationScaled[i] = Convert.ToDouble(this.doubleBuffer04[i]) * mass + mass * 9.806650161743164;
+				}
+				// This is the rate per millisecond, because timeMs is in ms. Index 0 is never
+				// written.
+				for (int i = 1; i < this.accelerationScaled.Length; i++)
+				{
+					bool flag4 = double.IsNaN(this.accelerationScaled[i]);
+					if (flag4)
+					{
+						this.doubleBuffer11[i] = double.NaN;
+					}
+					else
+					{
+						this.doubleBuffer11[i] = (this.accelerationScaled[i] - this.accelerationScaled[i - 1]) / (timeMs[i] - timeMs[i - 1]);
+					}
+				}
+				new MainForm.ButterworthFilter(2).Filter(this.doubleBuffer11, this.doubleBuffer12, 250.0, baseCodeValue, false);
+			}
+			else
+			{
+				StreamReader streamReader;
+				bool flag5 = fromResource;
+				if (flag5)
+				{
+					System.Reflection.Assembly executingAssembly = System.Reflection.Assembly.GetExecutingAssembly();
+					_ = new string[10];
+					base.GetType().Assembly.GetManifestResourceNames();
+					streamReader = new StreamReader(executingAssembly.GetManifestResourceStream(StringTable.GetString(3744) + source + StringTable.GetString(3785)));
+				}
+				else
+				{
+					streamReader = new StreamReader(source);
+					System.IO.FileInfo fileInfo = new System.IO.FileInfo(source);
+					string text2 = this.Text;
+					this.Text = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString() + StringTable.GetString(3438) + text2 + StringTable.GetString(3794) + fileInfo.Name;
+					this.Update();
+				}
+				while ((line = streamReader.ReadLine()) != null)
+				{
+					string[] fields = line.Split(separators);
+					// Each line needs at least two fields, and the second one is negated. The file
+					// may hold no more lines than accelerationG already has room for, because this
+					// branch does not resize it.
+					this.accelerationG[sampleIndex] = -1.0 * Convert.ToDouble(fields[1]) * 9.806650161743164;
+					timeMs[sampleIndex] = (double)sampleIndex / sampleRate * 1000.0;
+					this.accelerationSeries[sampleIndex] = this.accelerationG[sampleIndex];
+					sampleIndex++;
+				}
+				this.errorCount = sampleIndex;
+				this.timeAxis = new double[sampleIndex];
+				for (int i = 0; i < this.timeAxis.Length; i++)
+				{
+					this.timeAxis[i] = timeMs[i];
+				}
+				double[] signal = this.accelerationG;
+				this.doubleBuffer10 = new double[signal.Length];
+				MainForm.ButterworthFilter filter = new MainForm.ButterworthFilter(2);
+				filter.Filter(signal, this.doubleBuffer10, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue / 2.0, false);
+				// The second pass filters the first pass's output in place, so the order-2 filter
+				// is applied twice.
+				filter.Filter(this.doubleBuffer10, this.doubleBuffer10, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue / 2.0, false);
+				bool @checked = this.retryCheckBox.Checked;
+				if (@checked)
+				{
+					string text3 = this.filterOrderNumeric.Text;
+					this.limitIndex = Convert.ToInt32(Convert.ToDouble(text3) * sampleRate / 1000.0);
+				}
+				else
+				{
+					this.DetectTrigger(this.doubleBuffer10, Convert.ToDouble(this.decimationNumeric.Value), Convert.ToInt16(this.advancedMaskedTextBox.Text), Convert.ToInt16(this.bufferNumeric.Value));
+				}
+				// The trigger search has to run before this baseline step, because the baseline
+				// window ends 100 samples before limitIndex. limitIndex must be above 100; at
+				// exactly 100 the mean is 0/0, which gives NaN.
+				for (int i = 0; i < this.limitIndex - 100; i++)
+				{
+					baseline += this.doubleBuffer10[i];
+				}
+				baseline /= (double)(this.limitIndex - 100);
+				for (int i = 0; i < this.doubleBuffer10.Length; i++)
+				{
+					offsetValue = this.doubleBuffer10[i] - baseline;
+					this.doubleBuffer10[i] = offsetValue;
+					this.doubleBuffer04[i] = offsetValue;
+				}
+				this.doubleBuffer04 = this.TrimSeries(this.doubleBuffer10, this.limitIndex);
+				for (int i = 0; i < this.doubleBuffer10.Length; i++)
+				{
+					bool flag7 = i < this.doubleBuffer04.Length;
+					if (flag7)
+					{
+						velocity += this.doubleBuffer04[i] * (1.0 / sampleRate);
+						this.displacementSeries[i] = velocity;
+					}
+					else
+					{
+						this.displacementSeries[i] = double.NaN;
+					}
+				}
+				for (int i = 0; i < this.displacementSeries.Length; i++)
+				{
+					displacement += this.displacementSeries[i] * (1.0 / sampleRate) * 1000.0;
+					this.cumulativeDisplacement[i] = displacement;
+				}
+				for (int i = 0; i < this.doubleBuffer04.Length; i++)
+				{
+					this.accelerationScaled[i] = Convert.ToDouble(this.doubleBuffer04[i]) * mass + mass * 9.806650161743164;
+				}
+				for (int i = 1; i < this.accelerationScaled.Length; i++)
+				{
+					bool flag8 = double.IsNaN(this.accelerationScaled[i]);
+					if (flag8)
+					{
+						this.doubleBuffer11[i] = double.NaN;
+					}
+					else
+					{
+						this.doubleBuffer11[i] = (this.accelerationScaled[i] - this.accelerationScaled[i - 1]) / (timeMs[i] - timeMs[i - 1]);
+					}
+				}
+				new MainForm.ButterworthFilter(2).Filter(this.doubleBuffer11, this.doubleBuffer12, 250.0, baseCodeValue / 2.0, false);
+			}
+		}
+
+		public void DetectTrigger(double[] data, double startMs, int step, double endMs)
+		{
+			int startIndex = Convert.ToInt32(startMs * Convert.ToDouble(this.maskedBaseCode.Text) / 1000.0);
+			int endIndex = Convert.ToInt32(endMs * Convert.ToDouble(this.maskedBaseCode.Text) / 1000.0);
+			double[] differences = new double[step * 5];
+			differences[0] = 0.0;
+			int triggerIndex = 0;
+			int count = 0;
+			// The search walks from startMs to endMs in jumps of `step` samples and stores each
+			// jump's rise. It stops at the first point where the four newest rises each fall below
+			// the one before. differences holds step*5 entries, so the window must reach the
+			// trigger within that many jumps.
+			for (int i = startIndex + step; i < endIndex; i += step)
+			{
+				differences[count] = data[i] - data[i - step];
+				count++;
+				bool flag = count > 4 && differences[count - 1] < differences[count - 2] && differences[count - 2] < differences[count - 3] && differences[count - 3] < differences[count - 4];
+				if (flag)
+				{
+					triggerIndex = i;
+					break;
+				}
+			}
+			// Steps back from the trigger to the last sample above zero, and that sample becomes
+			// limitIndex. If no trigger was found, triggerIndex stays 0, this loop never runs, and
+			// limitIndex keeps its earlier value.
+			int index = triggerIndex;
+			while (index-- > 0)
+			{
+				bool flag2 = data[index] > 0.0;
+				if (flag2)
+				{
+					this.limitIndex = index;
+					break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Returns data[start..errorCount). errorCount must already hold the sample count, and
+		/// start must not exceed it, or the array size goes negative.
+		/// </summary>
+		private double[] TrimSeries(double[] data, int start)
+		{
+			int count = 0;
+			double[] result = new double[this.errorCount - start];
+			for (int i = start; i < this.errorCount; i++)
+			{
+				result[count] = data[i];
+				count++;
+			}
+			return result;
+		}
+
+		private void OnRecalculateClick(object sender, EventArgs e)
+		{
+			this.RunAnalysis();
+		}
+
+		private void RunAnalysis()
+		{
+			string text;
+			bool @checked = this.externalRadioButton.Checked;
+			if (@checked)
+			{
+				// The source key comes from the Tag of whichever radio button is checked. If none
+				// is checked, the acquisition buffer key is used.
+				text = this.externalRadioButton.Tag.ToString();
+			}
+			else
+			{
+				bool checked2 = this.burstRadioButton.Checked;
+				if (checked2)
+				{
+					text = this.burstRadioButton.Tag.ToString();
+				}
+				else
+				{
+					bool checked3 = this.continuousRadioButton.Checked;
+					if (checked3)
+					{
+						text = this.continuousRadioButton.Tag.ToString();
+					}
+					else
+					{
+						bool checked4 = this.radioNone.Checked;
+						if (checked4)
+						{
+							text = StringTable.GetString(3723);
+						}
+						else
+						{
+							text = StringTable.GetString(3723);
+						}
+					}
+				}
+			}
+			this.ResetChart(this.firstChart, Convert.ToInt32(this.maskedBaseCode.Text));
+			this.ResetChart(this.amplitudeGraphControl, Convert.ToInt32(this.maskedBaseCode.Text));
+			this.ResetChart(this.thirdChart, Convert.ToInt32(this.maskedBaseCode.Text));
+			// fromResource is always true here, so the Tag names an embedded resource.
+			// maskedBaseCode is used as both the sample rate and the time array length.
+			this.ProcessSignal(text, Convert.ToDouble(this.maskedBaseCode.Text), Convert.ToDouble(this.percentNumeric.Text), Convert.ToInt32(this.maskedBaseCode.Text), true, false);
+			this.ConfigureCharts();
+			this.UpdateResultsDisplay(this.accelerationG, this.displacementSeries, this.cumulativeDisplacement, this.accelerationScaled, this.doubleBuffer12, Convert.ToDouble(this.percentNumeric.Text), Convert.ToDouble(this.maskedKeyBox.Text));
+			this.SecondaryPane = this.amplitudeGraphControl.GraphPane;
+			this.filteredPoints.Add(this.timeAxis, this.doubleBuffer04);
+			this.CurrentCurve = this.SecondaryPane.AddCurve(StringTable.GetString(3801), this.filteredPoints, System.Drawing.Color.Purple, ZedGraph.SymbolType.None);
+			this.amplitudeGraphControl.GraphPane.XAxis.Scale.Max = averageValue;
+			this.amplitudeGraphControl.AxisChange();
+			this.amplitudeGraphControl.Refresh();
+			this.pointList20.Add(this.timeAxis, this.accelerationSeries);
+			this.CurrentCurve = this.PrimaryPane.AddCurve(StringTable.GetString(3801), this.pointList20, System.Drawing.Color.Blue, ZedGraph.SymbolType.None);
+			this.firstChart.AxisChange();
+			this.firstChart.Refresh();
+		}
+	}
+}
