@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DataAcquisition.Tests
+{
+    /// <summary>Runs every test's window work on one long-lived UI thread.</summary>
+    internal static class Ui
+    {
+        private static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
+
+        static Ui()
+        {
+            Thread thread = new Thread(() =>
+            {
+                foreach (Action action in Work.GetConsumingEnumerable())
+                    action();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        public static void Run(Action action)
+        {
+            Exception failure = null;
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                Work.Add(() =>
+                {
+                    try { action(); }
+                    catch (Exception e) { failure = e; }
+                    finally { done.Set(); }
+                });
+                done.Wait();
+            }
+            if (failure != null)
+                throw new Exception("UI thread failure", failure);
+        }
+    }
+
+    /// <summary>
+    /// Answers the modal dialogs that open while it lives, in order, and records each one's
+    /// caption and message. A timer started before the modal call runs inside its message loop.
+    /// </summary>
+    internal sealed class Dialogs : IDisposable
+    {
+        private readonly Queue<Action<Form>> answers;
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+        private readonly HashSet<Form> known;
+        public readonly List<string> Seen = new List<string>();
+
+        public Dialogs(params Action<Form>[] answers)
+        {
+            this.answers = new Queue<Action<Form>>(answers);
+            known = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            timer.Interval = 50;
+            timer.Tick += (s, e) => Poll();
+            timer.Start();
+        }
+
+        public static Action<Form> Press(DialogResult result) => form => form.DialogResult = result;
+
+        /// <summary>Types a path into a file dialog and accepts it.</summary>
+        public static Action<Form> File(string path) => form =>
+        {
+            Control box = All(form).First(c => c.GetType().Name == "ComboBox" && c.Visible && c.Enabled && c.Parent == form);
+            box.Text = path;
+            Button accept = All(form).OfType<Button>().First(b => b.Text.Contains("Open") || b.Text.Contains("Save"));
+            accept.PerformClick();
+        };
+
+        public static IEnumerable<Control> All(Control root) =>
+            root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
+        public int Pending => answers.Count;
+
+        private void Poll()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (known.Contains(form) || !form.Visible || !form.Modal)
+                    continue;
+                known.Add(form);
+                FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                Seen.Add(form.Text + "|" + (text?.GetValue(form) ?? form.GetType().Name));
+                if (answers.Count > 0)
+                {
+                    Action<Form> answer = answers.Dequeue();
+                    form.BeginInvoke(new Action(() => answer(form)));
+                }
+                else
+                    form.BeginInvoke(new Action(() => form.DialogResult = DialogResult.Cancel));
+            }
+        }
+
+        public void Dispose()
+        {
+            timer.Stop();
+            timer.Dispose();
+        }
+    }
+
+    /// <summary>Reaches MainForm's private controls and fields by name.</summary>
+    internal static class Reach
+    {
+        public static T Get<T>(this object owner, string name)
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, name);
+        }
+
+        public static void Set(this object owner, string name, object value) =>
+            owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(owner, value);
+
+        public static object Call(this object owner, string name, params object[] args) =>
+            owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static).Invoke(owner, args);
+    }
+
+    /// <summary>Builds MainForm as Program does, after resetting the saved settings.</summary>
+    internal static class App
+    {
+        public static MainForm Start(DialogResult answer, bool resetSettings = true)
+        {
+            if (resetSettings)
+                graphtest.Properties.Settings.Default.Reset();
+            MainForm form;
+            using (new Dialogs(Dialogs.Press(answer)))
+                form = new MainForm();
+            form.CreateControl();
+            form.Call("OnLoad", EventArgs.Empty);
+            return form;
+        }
+
+        /// <summary>Captures what the program prints (the board's port writes) while the action runs.</summary>
+        public static string Printed(Action action)
+        {
+            TextWriter original = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            try { action(); }
+            finally { Console.SetOut(original); }
+            return output.ToString();
+        }
+    }
+}
