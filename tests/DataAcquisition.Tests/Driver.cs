@@ -72,7 +72,7 @@ namespace DataAcquisition.Tests
         /// <summary>Types a path into a file dialog and accepts it.</summary>
         public static Action<Form> File(string path) => form =>
         {
-            Control box = All(form).First(c => c.GetType().Name == "ComboBox" && c.Visible && c.Enabled && c.Parent == form);
+            ComboBox box = All(form).OfType<ComboBox>().First(c => c.Parent == form && c.DropDownStyle == ComboBoxStyle.DropDown);
             box.Text = path;
             Button accept = All(form).OfType<Button>().First(b => b.Text.Contains("Open") || b.Text.Contains("Save"));
             accept.PerformClick();
@@ -122,6 +122,9 @@ namespace DataAcquisition.Tests
             }
             throw new MissingFieldException(owner.GetType().Name, name);
         }
+
+        /// <summary>The control's own Visible flag: Visible itself is false while the form is not shown.</summary>
+        public static bool Shown(this Control control) => control.Get<bool>("is_visible");
 
         public static void Set(this object owner, string name, object value) =>
             owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).SetValue(owner, value);
