@@ -1457,7 +1457,7 @@ namespace DataAcquisition
             this.maskedKeyBox.Location = new System.Drawing.Point(780, 122);
             this.maskedKeyBox.Name = "maskedKeyBox";
             this.maskedKeyBox.Size = new System.Drawing.Size(90, 20);
-            this.maskedKeyBox.Text = "1";
+            this.maskedKeyBox.Text = "100000";
             this.filterOrderLabel.Location = new System.Drawing.Point(650, 149);
             this.filterOrderLabel.Name = "filterOrderLabel";
             this.filterOrderLabel.Size = new System.Drawing.Size(130, 16);
@@ -1468,6 +1468,7 @@ namespace DataAcquisition
             this.filterOrderNumeric.Maximum = new decimal(new int[] {100000, 0, 0, 0});
             this.filterOrderNumeric.Minimum = new decimal(new int[] {100000, 0, 0, -2147483648});
             this.filterOrderNumeric.DecimalPlaces = 3;
+            this.filterOrderNumeric.Value = new decimal(new int[] {16, 0, 0, 0});
             this.filterOrderNumeric.Enabled = false;
             this.retryCheckBox.Location = new System.Drawing.Point(875, 146);
             this.retryCheckBox.Name = "retryCheckBox";
@@ -1508,7 +1509,7 @@ namespace DataAcquisition
             this.advancedMaskedTextBox.Location = new System.Drawing.Point(130, 18);
             this.advancedMaskedTextBox.Name = "advancedMaskedTextBox";
             this.advancedMaskedTextBox.Size = new System.Drawing.Size(90, 20);
-            this.advancedMaskedTextBox.Text = "5";
+            this.advancedMaskedTextBox.Text = "10";
             this.decimationLabel.Location = new System.Drawing.Point(8, 45);
             this.decimationLabel.Name = "decimationLabel";
             this.decimationLabel.Size = new System.Drawing.Size(120, 16);
@@ -1568,7 +1569,7 @@ namespace DataAcquisition
             this.retryNumeric.Size = new System.Drawing.Size(80, 20);
             this.retryNumeric.Maximum = new decimal(new int[] {100000, 0, 0, 0});
             this.retryNumeric.Minimum = new decimal(new int[] {100000, 0, 0, -2147483648});
-            this.retryNumeric.Value = new decimal(new int[] {0, 0, 0, 0});
+            this.retryNumeric.Value = new decimal(new int[] {500, 0, 0, 0});
             this.delayLabel.Location = new System.Drawing.Point(170, 21);
             this.delayLabel.Name = "delayLabel";
             this.delayLabel.Size = new System.Drawing.Size(100, 16);
@@ -1578,7 +1579,7 @@ namespace DataAcquisition
             this.delayNumeric.Size = new System.Drawing.Size(80, 20);
             this.delayNumeric.Maximum = new decimal(new int[] {100000, 0, 0, 0});
             this.delayNumeric.Minimum = new decimal(new int[] {100000, 0, 0, -2147483648});
-            this.delayNumeric.Value = new decimal(new int[] {0, 0, 0, 0});
+            this.delayNumeric.Value = new decimal(new int[] {100, 0, 0, 0});
             this.limitsGroupBox.Location = new System.Drawing.Point(650, 376);
             this.limitsGroupBox.Name = "limitsGroupBox";
             this.limitsGroupBox.Size = new System.Drawing.Size(370, 210);
