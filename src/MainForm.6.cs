@@ -99,7 +99,7 @@ namespace DataAcquisition
 				this.accelerationSeries = new double[bufferLength];
 				this.doubleBuffer01 = new double[bufferLength];
 				this.doubleBuffer03 = new double[bufferLength];
-				for (int i = 0; i < this.filteredSamples.Length; i++)
+				for (int i = 0; i < bufferLength; i++)
 				{
 					this.doubleBuffer01[i] = (double)this.filteredSamples[i];
 				}
@@ -138,7 +138,7 @@ namespace DataAcquisition
 				}
 				// TrimSeries uses this as its end index, so it must be set before trimming.
 				this.errorCount = this.doubleBuffer03.Length;
-				this.timeAxis = new double[this.filteredSamples.Length];
+				this.timeAxis = new double[bufferLength];
 				for (int i = 0; i < this.timeAxis.Length; i++)
 				{
 					this.timeAxis[i] = timeMs[i];
