@@ -1,0 +1,149 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Xunit;
+using ZedGraph;
+
+namespace DataAcquisition.Tests
+{
+    public class AnalysisTests
+    {
+        static readonly string[] Charts = { "firstChart", "amplitudeGraphControl", "thirdChart", "fourthChart", "displacementGraphControl", "forceGraphControl", "energyGraphControl", "accelerationGraphControl", "powerGraphControl" };
+        static readonly string[] Results = { "voltageTextBox", "cutoffTextBox", "currentTextBox", "humidityTextBox", "rangeMaxTextBox", "filterTextBox", "lowerLimitTextBox", "lengthTextBox", "densityTextBox", "upperLimitTextBox", "windowTextBox", "thresholdTextBox", "weightTextBox", "pressureTextBox", "stiffnessTextBox", "sampleTextBox", "temperatureTextBox", "powerTextBox", "resistanceTextBox", "hysteresisTextBox" };
+
+        // A Button's PerformClick needs a shown form; this raises Click the same way.
+        static void Click(MainForm form, string button) => form.Get<Button>(button).Call("OnClick", EventArgs.Empty);
+        static string Box(MainForm form, string name) => form.Get<TextBox>(name).Text;
+        static int Points(MainForm form, string chart) => form.Get<ZedGraphControl>(chart).GraphPane.CurveList.Sum(c => c.Points.Count);
+
+        // Picks a curve and types what the hidden defaults leave empty.
+        static void Pick(MainForm form, string radio)
+        {
+            form.Get<RadioButton>(radio).Checked = true;
+            form.Get<NumericUpDown>("percentNumeric").Text = "10";
+            form.Get<MaskedTextBox>("maskedKeyBox").Text = "100000";
+            form.Get<MaskedTextBox>("maskedBaseCode").Text = "10000";
+            form.Get<MaskedTextBox>("advancedMaskedTextBox").Text = "10";
+        }
+
+        [Fact]
+        public void EachTestCurveFillsTheChartsAndGivesItsOwnResults()
+        {
+            Ui.Run(() =>
+            {
+                MainForm form = App.Start(DialogResult.No);
+                var seen = new[] { "externalRadioButton", "burstRadioButton", "continuousRadioButton" }.Select(radio =>
+                {
+                    Pick(form, radio);
+                    Click(form, "activateButton");
+                    Assert.All(Results, r => Assert.NotEqual("", Box(form, r)));
+                    Assert.All(Charts, c => Assert.True(Points(form, c) > 0, c));
+                    return Box(form, "cutoffTextBox") + " " + form.Get<int>("limitIndex") + " " + Box(form, "sampleTextBox");
+                }).ToList();
+                Assert.Equal(new[] { "8.59 149 73.8", "12.3 129 49.9", "10 139 59.1" }, seen);
+                form.Dispose();
+            });
+        }
+
+        [Fact]
+        public void ManualCutRecalculatesAtTheTypedTime()
+        {
+            Ui.Run(() =>
+            {
+                MainForm form = App.Start(DialogResult.No);
+                Pick(form, "externalRadioButton");
+                Click(form, "activateButton");
+                form.Get<CheckBox>("retryCheckBox").Checked = true;
+                Assert.True(form.Get<NumericUpDown>("filterOrderNumeric").Enabled && form.Get<Button>("retryButton").Enabled);
+                form.Get<NumericUpDown>("filterOrderNumeric").Text = "16";
+                Click(form, "retryButton");
+                Assert.Equal(160, form.Get<int>("limitIndex"));
+                Assert.Equal("10.2", Box(form, "rangeMaxTextBox"));
+                Assert.Equal("94.1", Box(form, "sampleTextBox"));
+                form.Get<CheckBox>("retryCheckBox").Checked = false;
+                Assert.False(form.Get<Button>("retryButton").Enabled);
+                form.Dispose();
+            });
+        }
+
+        // Mode No with the buffer radio: "File defaults", type the step, ribbon Acquire loads a
+        // data file (one voltage a line) and the acquisition ends in the analysis.
+        static MainForm Acquire(Func<double, double> volts, Action<Form> report)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "impact" + Guid.NewGuid() + ".txt");
+            File.WriteAllLines(path, Enumerable.Range(0, 10000).Select(i => volts(i / 10.0).ToString(CultureInfo.InvariantCulture)));
+            MainForm form = App.Start(DialogResult.No);
+            form.Get<RadioButton>("radioNone").Checked = true;
+            Click(form, "confirmButton");
+            form.Get<MaskedTextBox>("advancedMaskedTextBox").Text = "10";
+            using (var d = new Dialogs(Dialogs.File(path), report))
+            {
+                form.Get<BarButtonItem>("refreshBarButton").PerformClick();
+                Assert.Equal(report == null ? 0 : 1, d.Seen.Count - 1);
+            }
+            File.Delete(path);
+            return form;
+        }
+
+        [Fact]
+        public void AcquisitionWithTheBufferRadioEndsInTheAnalysis()
+        {
+            Ui.Run(() =>
+            {
+                MainForm form = Acquire(t => 5 * (t < 105 ? 1 : t < 110 ? (1 + Math.Cos(Math.PI * (t - 105) / 5)) / 2 : t < 118 ? 0 : t < 121 ? 9 * Math.Sin(Math.PI * (t - 118) / 3) : t < 126 ? 0 : 1), null);
+                Assert.Equal(1054, form.Get<int>("limitIndex"));
+                Assert.Equal(10000, form.Get<double[]>("timeAxis").Length);
+                Assert.StartsWith("77.739", Box(form, "voltageTextBox"));
+                Assert.All(Results, r => Assert.NotEqual("", Box(form, r)));
+                form.Dispose();
+            });
+        }
+
+        [Fact]
+        public void BufferAnalysisFailureShowsTheReportWithTheAccelerationChart()
+        {
+            Ui.Run(() =>
+            {
+                string memo = null;
+                PointPair last = null;
+                // A flat signal gives no trigger: the search outruns its rise array.
+                MainForm form = Acquire(t => 5, f =>
+                {
+                    ReportViewControl report = Dialogs.All(f).OfType<ReportViewControl>().Single();
+                    memo = report.ReportMemo.Text;
+                    IPointList list = report.Chart.GraphPane.CurveList.Single().Points;
+                    last = list[list.Count - 1];
+                    f.DialogResult = DialogResult.OK;
+                });
+                Assert.StartsWith("System.IndexOutOfRangeException", memo);
+                Assert.Contains("DetectTrigger", memo);
+                // The acceleration is appended to the acquisition's own points (pointList01).
+                Assert.Equal(999.9, last.X, 6);
+                Assert.Equal(0.0, last.Y);
+                form.Dispose();
+            });
+        }
+
+        [Fact]
+        public void AnEmptyRateStopsStartBeforeAnythingChanges()
+        {
+            Ui.Run(() =>
+            {
+                MainForm form = App.Start(DialogResult.No);
+                Pick(form, "burstRadioButton");
+                Click(form, "activateButton");
+                form.Get<MaskedTextBox>("maskedBaseCode").Text = "";
+                // The handler's FormatException goes to the thread-exception dialog in the program.
+                Exception e = Assert.Throws<TargetInvocationException>(() => Click(form, "activateButton"));
+                Assert.IsType<FormatException>(e.InnerException);
+                Assert.Equal("49.9", Box(form, "sampleTextBox"));
+                Assert.Equal(Charts.Select(c => Points(form, c) > 0), Charts.Select(c => true));
+                form.Dispose();
+            });
+        }
+    }
+}
