@@ -265,7 +265,7 @@ namespace DataAcquisition
 
         /// <summary>
         /// Returns {index, value} of the largest value after sample + offset. The start is
-        /// values[0], so a later value counts only if strictly greater; if none is, index 0 and
+        /// values[0], so a later value counts only if strictly greater; if none is, index 1 and
         /// values[0] come back. Example: {1,5,3,7}, sample 0, offset 0 gives {3,7}.
         /// </summary>
         public double[] FindPeak(double[] values, int sample, int offset)

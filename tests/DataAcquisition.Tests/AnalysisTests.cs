@@ -145,5 +145,103 @@ namespace DataAcquisition.Tests
                 form.Dispose();
             });
         }
+
+        // Rules: the rate is 1000 Hz, so a millisecond is a sample.
+        static MainForm Rules()
+        {
+            MainForm form = App.Start(DialogResult.No);
+            form.Get<MaskedTextBox>("maskedBaseCode").Text = "1000";
+            form.Get<MaskedTextBox>("maskedKeyBox").Text = "10";
+            form.Get<NumericUpDown>("retryNumeric").Value = 5;
+            return form;
+        }
+
+        [Fact]
+        public void TriggerSearchCutsAtTheLastPositiveSampleBeforeTheBend()
+        {
+            Ui.Run(() =>
+            {
+                MainForm form = Rules();
+                // From 2 ms the rises are 0, -0.1, -0.3, -0.6, -0.7: the fourth falling one ends at 7,
+                // and 6 is not above zero.
+                form.DetectTrigger(new[] { 1, 1, 1, 1, 0.9, 0.6, 0, -0.7, -1.5, -2 }, 2, 1, 9);
+                Assert.Equal(5, form.Get<int>("limitIndex"));
+                // No bend within the window keeps the earlier cut.
+                form.DetectTrigger(new double[20], 0, 2, 20);
+                Assert.Equal(5, form.Get<int>("limitIndex"));
+                form.Set("errorCount", 5);
+                Assert.Equal(new double[] { 2, 3, 4 }, (double[])form.Call("TrimSeries", new double[] { 0, 1, 2, 3, 4, 5, 6 }, 2));
+                form.Dispose();
+            });
+        }
+
+        [Theory]
+        [InlineData(new double[] { 0, 2, 6, 9 }, 3, true, 2, 6)]
+        [InlineData(new double[] { 0, 2, 6, 9 }, 0, true, 0, 0)]
+        [InlineData(new double[] { 9, 6, 3, 1 }, 0, false, 2, 3)]
+        [InlineData(new double[] { 9, 6, 5, 7 }, 0, false, 3, 7)]
+        [InlineData(new double[] { 1, 5, 3, 7 }, 0, null, 3, 7)]
+        [InlineData(new double[] { 7, 5, 3, 7 }, 0, null, 1, 7)]
+        public void PeakAndCrossingSearches(double[] values, int sample, bool? down, double index, double value)
+        {
+            Ui.Run(() =>
+            {
+                MainForm form = Rules();
+                double[] found = down == null ? form.FindPeak(values, sample, 0) : form.FindCrossing(values, sample, 4, down.Value);
+                Assert.Equal(new[] { index, value }, found);
+                form.Dispose();
+            });
+        }
+
+        [Theory]
+        [InlineData(2, true, 2, "")]
+        [InlineData(0, true, 2, "5")]
+        [InlineData(5, true, 5, "5")]
+        [InlineData(4, false, 2, "5")]
+        [InlineData(5, false, 5, "")]
+        public void ThresholdSearch(int start, bool decreasing, int found, string message)
+        {
+            Ui.Run(() =>
+            {
+                MainForm form = Rules();
+                double[] rate = { 0, 1, 9, 2, 0, -7 };
+                Assert.Equal(found, form.Call("FindThresholdIndex", start, null, rate, decreasing));
+                Assert.Equal(message, Box(form, "hysteresisTextBox"));
+                form.Dispose();
+            });
+        }
+
+        [Fact]
+        public void ResidualScaledSeriesAndWorkIntegral()
+        {
+            Ui.Run(() =>
+            {
+                MainForm form = Rules();
+                Assert.Equal(new double[] { 0, -8 }, (double[])form.Call("ComputeResidualSeries", new double[] { 9, 0, 50 }, new double[] { 9, 20, 23 }, 1, 2, -1));
+                Assert.Equal(new double[] { 0, 2 }, (double[])form.Call("BuildScaledSeries", new double[] { 1, 5, 7 }, 1, 2, 1, true));
+                Assert.Equal(new double[] { 10, 14 }, (double[])form.Call("BuildScaledSeries", new double[] { 1, 5, 7 }, 1, 2, 2, false));
+                Assert.Equal(0.03, MainForm.IntegrateTrapezoid(new double[] { 0, 10, 30 }, new double[] { 2, 4, 8 }, 1, 2, 1), 12);
+                Assert.Equal(0.15, MainForm.IntegrateTrapezoid(new double[] { 0, 10, 30 }, new double[] { 2, 4, 8 }, 1, 3, 1), 12);
+                form.Dispose();
+            });
+        }
+
+        [Theory]
+        [InlineData(2)]
+        [InlineData(3)]
+        [InlineData(4)]
+        public void ButterworthPassesASteadyLevelAndDampsAToneAboveTheCutoff(int order)
+        {
+            // 1000 Hz sampling, 50 Hz cutoff, filtered in place as the callers do.
+            double[] level = Enumerable.Repeat(2.0, 2000).ToArray();
+            double[] tone = Enumerable.Range(0, 2000).Select(i => Math.Sin(2 * Math.PI * 400 * i / 1000.0)).ToArray();
+            double[] slow = Enumerable.Range(0, 2000).Select(i => Math.Sin(2 * Math.PI * 5 * i / 1000.0)).ToArray();
+            foreach (double[] signal in new[] { level, tone, slow })
+                new MainForm.ButterworthFilter(order).Filter(signal, signal, 50, 1000, false);
+            Assert.Equal(2.0, level.Skip(1000).Min(), 6);
+            Assert.Equal(2.0, level.Skip(1000).Max(), 6);
+            Assert.True(tone.Skip(1000).Max(Math.Abs) < 0.01);
+            Assert.InRange(slow.Skip(1000).Max(), 0.99, 1.01);
+        }
     }
 }
