@@ -1,0 +1,172 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+using Xunit;
+using ZedGraph;
+
+namespace DataAcquisition.Tests
+{
+    public class AcquisitionTests
+    {
+        const double G = 9.80665;
+        static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+        static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "acq_" + Guid.NewGuid().ToString("N"))).FullName;
+
+        // 10000 volts, 0 outside a half sine of amp from start for len samples (len < 0: a flat step).
+        static double[] Wave(params double[] amp_start_len)
+        {
+            double[] v = new double[10000];
+            for (int k = 0; k < amp_start_len.Length; k += 3)
+            {
+                int start = (int)amp_start_len[k + 1], len = (int)Math.Abs(amp_start_len[k + 2]);
+                for (int i = 0; i < len; i++)
+                    v[start + i] = amp_start_len[k] * (amp_start_len[k + 2] < 0 ? 1 : Math.Sin(Math.PI * i / len));
+            }
+            return v;
+        }
+
+        static string Write(double[] volts, string name = null, int blankEvery = 0)
+        {
+            string path = Path.Combine(Dir, name ?? Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllLines(path, volts.SelectMany((x, i) => blankEvery > 0 && i % blankEvery == 0 ? new[] { "", x.ToString(Inv) } : new[] { x.ToString(Inv) }));
+            return path;
+        }
+
+        // The board reads MCCDAQ_INPUT at each scan.
+        static void Board(double[] volts) => Environment.SetEnvironmentVariable("MCCDAQ_INPUT", Write(volts));
+
+        // A Button's PerformClick needs a shown form; this raises Click as a click on the enabled button does.
+        static void Click(MainForm form, string name)
+        {
+            if (name == "refreshBarButton") { form.Get<BarButtonItem>(name).PerformClick(); return; }
+            Button button = form.Get<Button>(name);
+            Assert.True(button.Enabled);
+            button.Call("OnClick", EventArgs.Empty);
+        }
+
+        static double Box(MainForm form, string name) => double.Parse(form.Get<TextBox>(name).Text, Inv);
+        static int Curves(MainForm form, string chart) => form.Get<ZedGraphControl>(chart).GraphPane.CurveList.Count;
+        static void Near(double expected, double actual, double rel = 1e-3) => Assert.InRange(actual, expected - Math.Abs(expected) * rel - 1e-6, expected + Math.Abs(expected) * rel + 1e-6);
+
+        static readonly string[] Results = { "calibrationTextBox", "minTextBox", "elapsedTextBox", "commentTextBox", "maxTextBox", "optionBox04", "noteTextBox", "dateTextBox", "optionBox05" };
+        static string[] Read(MainForm form) => Results.Select(n => form.Get<TextBox>(n).Text).ToArray();
+
+        [Theory]
+        [InlineData("stopButton")]
+        [InlineData("refreshBarButton")]
+        public void AcquireRefusesAnEmptyNameThenScansAndFillsChartsAndBoxes(string acquire)
+        {
+            Ui.Run(() =>
+            {
+                Board(Wave(0.9, 7200, 300));
+                MainForm form = App.Start(DialogResult.No);
+                using (var d = new Dialogs(Dialogs.Press(DialogResult.OK)))
+                {
+                    Assert.Equal("", App.Printed(() => Click(form, acquire)));
+                    Assert.Single(d.Seen);
+                }
+                Assert.Equal(System.Drawing.Color.Yellow, form.Get<TextBox>("filePathBox").BackColor);
+                Assert.Equal(0, Curves(form, "voltageGraphControl"));
+
+                form.Get<TextBox>("filePathBox").Text = "run";
+                string printed;
+                using (var d = new Dialogs())
+                {
+                    printed = App.Printed(() => Click(form, acquire));
+                    Assert.Empty(d.Seen);
+                }
+                Assert.Equal(new[] { "bit 2 High", "DConfigPort", "bit 0 Low", "bit 0 High" },
+                    printed.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Contains("DConfigPort") ? "DConfigPort" : l.Substring(l.IndexOf("bit")).Trim()));
+                Assert.Equal(System.Drawing.Color.White, form.Get<TextBox>("filePathBox").BackColor);
+                foreach (string chart in new[] { "voltageGraphControl", "currentGraphControl", "temperatureGraphControl", "pressureGraphControl" })
+                    Assert.Equal(1, Curves(form, chart));
+                // The filtered pulse peaks near 0.9 V; divided by accelerometer 10 / 10 * key 5 * gain 1.
+                double peak = Box(form, "calibrationTextBox");
+                Assert.InRange(peak, 0.1, 0.18);
+                Near((peak + 1) * 10 * G, Box(form, "minTextBox"));
+                Near(1 - (peak + 1) * 10 * G / 1000, Box(form, "elapsedTextBox"));
+                Assert.Equal("99.9", form.Get<TextBox>("commentTextBox").Text);   // no negative velocity
+                Assert.InRange(Box(form, "maxTextBox"), 0.02, 0.04);
+                Near(-(peak + 1) * 10 * G, Box(form, "dateTextBox"));
+                form.Dispose();
+            });
+        }
+
+        [Theory]
+        [InlineData("gainComboBox", "", "PROMIS Plus|No input range appply to the current board, please check the code")]
+        [InlineData("gainTextBox", "32769", "PROMIS Plus|Sample points can not exeed 32768 , please set the time accordingly")]
+        [InlineData("baseCodeBox", "50001", "PROMIS Plus|# samples can not exceed 50000 , please reset the sampling frequency and duration time")]
+        public void RefusedInputsStopBeforeTheBoard(string box, string text, string message)
+        {
+            Ui.Run(() =>
+            {
+                Board(Wave(0.9, 7200, 300));
+                MainForm form = App.Start(DialogResult.No);
+                form.Get<TextBox>("filePathBox").Text = "run";
+                if (box == "gainComboBox") form.Get<ComboBox>(box).SelectedIndex = -1;
+                else form.Get<TextBox>(box).Text = text;
+                using (var d = new Dialogs(Dialogs.Press(DialogResult.OK)))
+                {
+                    Assert.Equal("", App.Printed(() => Click(form, "stopButton")));
+                    Assert.Equal(new[] { message }, d.Seen);
+                }
+                Assert.Equal(0, Curves(form, "voltageGraphControl"));
+                Assert.Equal("", form.Get<TextBox>("calibrationTextBox").Text);
+                form.Dispose();
+            });
+        }
+
+        // Filter off: the window opens at 7000 - 300 and closes 200 after the fall below 0.1, rounded
+        // down to whole 256-sample blocks; a 0.9 V step from 7001 that falls at 7010 is cut out.
+        [Theory]
+        [InlineData(7010, 256, 0.0)]
+        [InlineData(7011, 512, 0.18)]
+        public void PulseWindowRoundsDownToWhole256SampleBlocks(int fall, int window, double peak)
+        {
+            Ui.Run(() =>
+            {
+                Board(Wave(0.9, 7001, -(fall - 7001)));
+                MainForm form = App.Start(DialogResult.No);
+                form.Get<TextBox>("filePathBox").Text = "run";
+                form.Get<ComboBox>("filterComboBox").SelectedIndex = 1;
+                Click(form, "stopButton");
+                Assert.Equal(window, form.Get<int>("lastChannel"));
+                Near(peak, Box(form, "calibrationTextBox"));
+                Near((peak + 1) * 10 * G, Box(form, "minTextBox"));
+                form.Dispose();
+            });
+        }
+
+        // Filter off, a -0.25 V dip for 40 samples then 0.9 V for 100: acceleration a = V / 5, velocity
+        // sums a * g / 10000, displacement sums velocity * 1000 / 10000.
+        [Fact]
+        public void IntegralsOfTheWindowFeedTheResultBoxes()
+        {
+            Ui.Run(() =>
+            {
+                Board(Wave(-0.25, 7001, -40, 0.9, 7041, -100));
+                MainForm form = App.Start(DialogResult.No);
+                form.Get<TextBox>("filePathBox").Text = "run";
+                form.Get<ComboBox>("filterComboBox").SelectedIndex = 1;
+                form.Get<TextBox>("fileNameTextBox").Text = "1000";
+                Click(form, "stopButton");
+                double force = 1.18 * 10 * G, vmin = -0.05 * 40 * G / 1e4, vmax = vmin + 0.18 * 100 * G / 1e4;
+                double dStart = -0.05 * (40 * 41 / 2) * G * 1e-5;            // at the velocity minimum
+                double dMin = dStart + (-2 * 11 + 0.18 * 66) * G * 1e-5;      // until the velocity turns positive
+                Near(0.18, Box(form, "calibrationTextBox"));
+                Near(force, Box(form, "minTextBox"));
+                Near(1 - force / 1000, Box(form, "elapsedTextBox"));
+                Near(vmin, Box(form, "commentTextBox"));
+                Near(vmax, Box(form, "maxTextBox"));
+                Near(vmax * vmax / (vmin * vmin) * 100, Box(form, "optionBox04"));
+                Near(dStart, Box(form, "noteTextBox"));
+                Near(-force / 1000, Box(form, "dateTextBox"));
+                Near(dMin - dStart + force / 1000, Box(form, "optionBox05"));
+                form.Dispose();
+            });
+        }
+    }
+}
