@@ -68,6 +68,7 @@ namespace DataAcquisition
                                 filteredSamples[i] = (float)Convert.ToDouble(line);
                                 i++;
                             }
+                            reader.Close();
                         }
                         else
                         {
@@ -91,6 +92,7 @@ namespace DataAcquisition
                                         filteredSamples[i] = (float)Convert.ToDouble(line);
                                         i++;
                                     }
+                                    reader.Close();
                                 }
                             }
                             else
@@ -530,6 +532,7 @@ namespace DataAcquisition
                                         i++;
                                     }
                                 }
+                                reader.Close();
                             }
                         }
                     }

@@ -168,5 +168,169 @@ namespace DataAcquisition.Tests
                 form.Dispose();
             });
         }
+    
+        [Fact]
+        public void SecondAcquisitionInARowResizesTheBuffersAndFollowsTheNewInput()
+        {
+            Ui.Run(() =>
+            {
+                Board(Wave(0.9, 7200, 300));
+                MainForm form = App.Start(DialogResult.No);
+                form.Get<TextBox>("filePathBox").Text = "run";
+                Click(form, "stopButton");
+                double first = Box(form, "calibrationTextBox");
+                Board(Wave(0.7, 7200, 300));
+                using (var d = new Dialogs())
+                {
+                    Click(form, "stopButton");
+                    Assert.Empty(d.Seen);
+                }
+                Assert.Equal(10000, form.Get<float[]>("hanningWindow").Length);
+                Assert.Equal(1, Curves(form, "voltageGraphControl"));
+                Near(first * 0.7 / 0.9, Box(form, "calibrationTextBox"));
+                form.Dispose();
+            });
+        }
+
+        // The path is folder + "\" + name: MONO_IOMAP=all (set before Mono starts, as .ci/run does) maps
+        // the backslash; without it Mono writes a file of that literal name next to the folder.
+        [Fact]
+        public void SaveOptionWritesEveryValueToFolderNameTimestampFile()
+        {
+            Ui.Run(() =>
+            {
+                double[] volts = Wave(0.9, 7200, 300);
+                Board(volts);
+                MainForm form = App.Start(DialogResult.No);
+                string folder = Directory.CreateDirectory(Path.Combine(Dir, "saved")).FullName;
+                form.Get<TextBox>("filePathBox").Text = "run";
+                form.Get<CheckBox>("autoRangeCheckBox").Checked = true;
+                form.Get<DevExpress.XtraEditors.TextEdit>("folderEdit").Text = folder;
+                string seen;
+                using (var d = new Dialogs(Dialogs.Press(DialogResult.OK)))
+                {
+                    Click(form, "stopButton");
+                    seen = d.Seen.Single();
+                }
+                string name = seen.Split('\n')[1];
+                Assert.Matches(@"^run_\d{4}[A-Z][a-z]{2}\d{2}-\d{6}\.txt$", name);
+                string[] lines = File.ReadAllLines(folder + @"\" + name);
+                if (Environment.GetEnvironmentVariable("MONO_IOMAP") == "all")
+                    Assert.Equal(new[] { Path.Combine(folder, name) }, Directory.GetFiles(folder));
+                Assert.Equal(32768, lines.Length);
+                for (int i = 0; i < volts.Length; i++)
+                    Assert.InRange(double.Parse(lines[i], Inv) - volts[i], -1e-4, 1e-4);
+                Assert.All(lines.Skip(volts.Length), l => Assert.Equal("0", l));
+                Assert.Equal(1, Curves(form, "voltageGraphControl"));
+                form.Dispose();
+            });
+        }
+
+        // Mode No: Start on the analysis tab acquires without the name check and writes the chosen
+        // file as named; mode Yes: Acquire writes <chosen folder>\<chosen name>_<timestamp>.txt.
+        [Theory]
+        [InlineData(DialogResult.No, "activateButton")]
+        [InlineData(DialogResult.Yes, "stopButton")]
+        public void SaveOptionWithoutANameAsksForAFile(DialogResult mode, string acquire)
+        {
+            Ui.Run(() =>
+            {
+                Board(Wave(0.9, 7200, 300));
+                MainForm form = App.Start(mode);
+                string folder = Directory.CreateDirectory(Path.Combine(Dir, "asked" + mode)).FullName;
+                form.Get<CheckBox>("autoRangeCheckBox").Checked = true;
+                using (var d = new Dialogs(Dialogs.File(Path.Combine(folder, "chosen.txt")), Dialogs.Press(DialogResult.OK)))
+                {
+                    Click(form, acquire);
+                    Assert.Equal(0, d.Pending);
+                }
+                string[] files = Directory.GetFiles(Path.GetDirectoryName(folder)).Concat(Directory.GetFiles(folder)).Where(f => f.Contains("chosen")).ToArray();
+                Assert.Single(files);
+                Assert.Equal(32768, File.ReadAllLines(files[0]).Length);
+                if (mode == DialogResult.No)
+                    Assert.Equal(Path.Combine(folder, "chosen.txt"), files[0]);
+                else
+                {
+                    Assert.Equal("chosen", form.Get<TextBox>("filePathBox").Text);
+                    Assert.Equal(folder, form.Get<DevExpress.XtraEditors.TextEdit>("folderEdit").Text);
+                }
+                form.Dispose();
+            });
+        }
+
+        [Fact]
+        public void LoadOptionReadsTheChosenFileSkippingBlankLinesAndAnalysesItLikeAScan()
+        {
+            Ui.Run(() =>
+            {
+                double[] volts = Wave(0.9, 7200, 300);
+                Board(volts);
+                MainForm form = App.Start(DialogResult.No);
+                form.Get<TextBox>("filePathBox").Text = "run";
+                Click(form, "stopButton");
+                string[] scanned = Read(form);
+                Board(new double[0]);
+                form.Get<TextBox>("filePathBox").Text = "";
+                form.Get<CheckBox>("saveEnabledCheckBox").Checked = true;
+                using (var d = new Dialogs(Dialogs.File(Write(volts, null, 100))))
+                    Assert.Equal("", App.Printed(() => Click(form, "stopButton")));
+                string[] loaded = Read(form);
+                for (int i = 0; i < Results.Length; i++)
+                    Near(double.Parse(scanned[i], Inv), double.Parse(loaded[i], Inv), 1e-2);
+                Assert.Equal(1, Curves(form, "voltageGraphControl"));
+                form.Dispose();
+            });
+        }
+
+        // The synthetic pulse: 1.68038 * (1 - cos) - 1 over 0.0138 s at 10000 Hz, peak 2.36076 / 5.
+        [Fact]
+        public void GeneratorModeAcquireBuildsTheSyntheticPulse()
+        {
+            Ui.Run(() =>
+            {
+                MainForm form = App.Start(DialogResult.Yes);
+                using (var d = new Dialogs())
+                {
+                    Click(form, "stopButton");
+                    Assert.Empty(d.Seen);
+                }
+                foreach (string chart in new[] { "statisticsGraphControl", "histogramGraphControl", "spectrumGraphControl" })
+                    Assert.Equal(1, Curves(form, chart));
+                double peak = 2.36076 / 5, force = (peak + 1) * 10 * G;
+                Near(peak, Box(form, "calibrationTextBox"), 1e-5);
+                Assert.Equal(force.ToString("0.000", Inv), form.Get<TextBox>("minTextBox").Text);
+                Assert.Equal((1 - force / 1000).ToString("0.00", Inv), form.Get<TextBox>("elapsedTextBox").Text);
+                Assert.Equal((-force).ToString("0.00", Inv), form.Get<TextBox>("dateTextBox").Text);
+                foreach (string box in Results)
+                    Assert.NotEqual("", form.Get<TextBox>(box).Text);
+                form.Dispose();
+            });
+        }
+
+        [Fact]
+        public void GeneratorModeLoadsACalibrationFileAndStartRereadsIt()
+        {
+            Ui.Run(() =>
+            {
+                string path = Write(Wave(0.9, 7200, 300));
+                MainForm form = App.Start(DialogResult.Yes);
+                form.Get<CheckBox>("saveEnabledCheckBox").Checked = true;
+                // RunAnalysis runs too (radioNone is checked in this mode); if it fails its report is answered.
+                using (new Dialogs(Dialogs.File(path), Dialogs.Press(DialogResult.OK)))
+                    Click(form, "stopButton");
+                Assert.Equal(path, form.Get<TextBox>("progressTextBox").Text);
+                foreach (string chart in new[] { "statisticsGraphControl", "histogramGraphControl", "spectrumGraphControl", "phaseGraphControl" })
+                    Assert.Equal(1, Curves(form, chart));
+                double first = Box(form, "calibrationTextBox");
+                Write(Wave(0.7, 7200, 300), Path.GetFileName(path));
+                using (var d = new Dialogs(Dialogs.Press(DialogResult.OK)))
+                {
+                    Click(form, "activateButton");
+                    Assert.DoesNotContain(d.Seen, s => s.StartsWith("Open Air Flow Calibration Data"));
+                }
+                Near(first * 0.7 / 0.9, Box(form, "calibrationTextBox"));
+                form.Dispose();
+            });
+        }
     }
 }
