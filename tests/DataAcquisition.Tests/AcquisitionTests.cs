@@ -263,20 +263,21 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                double[] volts = Wave(0.9, 7200, 300);
-                Board(volts);
+                Board(Wave(0.9, 7200, 300));
                 MainForm form = App.Start(DialogResult.No);
                 form.Get<TextBox>("filePathBox").Text = "run";
                 Click(form, "stopButton");
-                string[] scanned = Read(form);
-                Board(new double[0]);
+                double scanned = Box(form, "calibrationTextBox");
                 form.Get<TextBox>("filePathBox").Text = "";
                 form.Get<CheckBox>("saveEnabledCheckBox").Checked = true;
-                using (var d = new Dialogs(Dialogs.File(Write(volts, null, 100))))
+                using (var d = new Dialogs(Dialogs.File(Write(Wave(0.7, 7200, 300), null, 100))))
+                {
                     Assert.Equal("", App.Printed(() => Click(form, "stopButton")));
-                string[] loaded = Read(form);
-                for (int i = 0; i < Results.Length; i++)
-                    Near(double.Parse(scanned[i], Inv), double.Parse(loaded[i], Inv), 1e-2);
+                    Assert.Equal(new[] { "Open Air Flow Calibration Data|DialogForm" }, d.Seen);
+                }
+                double loaded = Box(form, "calibrationTextBox");
+                Near(scanned * 0.7 / 0.9, loaded);
+                Near((loaded + 1) * 10 * G, Box(form, "minTextBox"));
                 Assert.Equal(1, Curves(form, "voltageGraphControl"));
                 form.Dispose();
             });
