@@ -148,7 +148,7 @@ namespace DataAcquisition
             label06.Visible = true;
             label05.Visible = true;
             fileNameTextBox.Text = graphtest.Properties.Settings.Default.AAAspring;
-            exportButton.Enabled = true;
+            exportButton.Visible = true;
             // This runs after the saved background value is applied above, so the box ends up
             // checked regardless of that setting.
             backgroundCheckBox.Checked = true;

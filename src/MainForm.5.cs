@@ -436,19 +436,19 @@ namespace DataAcquisition {
                     int info = fileList.Items.Add(pathTextBox.Text);
                     DataRow row = DeviceTable.NewRow();
                     // now set the fields
-                    row["ID"] = count;
-                    row["Name"] = pathTextBox.Text;
-                    row["Minimum_Radius"] = channelNameTextBox.Text;
-                    row["Type"] = categoryCombo.SelectedItem;
+                    row["ChannelAddress"] = count;
+                    row["ChannelOpt"] = pathTextBox.Text;
+                    row["ChannelDelay"] = channelNameTextBox.Text;
+                    row["BinaryPinOut"] = categoryCombo.SelectedItem;
 
                     // add the new DataRow to the DataTable
                     DeviceTable.Rows.Add(row);
                     // display the new DataRow in the DataGridView
                     dataGridView.DataSource = DeviceTable;
-                    // Hides ID after every rebind, because assigning DataSource regenerates the
-                    // columns.
-                    dataGridView.Columns["ID"].Visible = false;  // remove ID column from DGV.
-                    graphtest.Properties.Settings.Default.deviceUpdate = "yes";
+                    // Hides ChannelAddress after every rebind, because assigning DataSource
+                    // regenerates the columns.
+                    dataGridView.Columns["ChannelAddress"].Visible = false;  // remove ChannelAddress column from DGV.
+                    graphtest.Properties.Settings.Default.deviceUpdate = "1";
 
                     // The whole table is written back to settings and saved on each add.
                     graphtest.Properties.Settings.Default.DeviceData = DeviceTable;
@@ -489,7 +489,7 @@ namespace DataAcquisition {
             }
 
             graphtest.Properties.Settings.Default.DeviceData = DeviceTable;
-            graphtest.Properties.Settings.Default.deviceUpdate = "yes";
+            graphtest.Properties.Settings.Default.deviceUpdate = "1";
             graphtest.Properties.Settings.Default.Save();
         }
     }
