@@ -38,13 +38,13 @@ namespace DataAcquisition.Tests
         // The board reads MCCDAQ_INPUT at each scan.
         static void Board(double[] volts) => Environment.SetEnvironmentVariable("MCCDAQ_INPUT", Write(volts));
 
-        // A Button's PerformClick needs a shown form; this raises Click as a click on the enabled button does.
+        // Raises Click as a click on the enabled button does.
         static void Click(MainForm form, string name)
         {
             if (name == "refreshBarButton") { form.Get<BarButtonItem>(name).PerformClick(); return; }
             Button button = form.Get<Button>(name);
             Assert.True(button.Enabled);
-            button.Call("OnClick", EventArgs.Empty);
+            button.Hit();
         }
 
         static double Box(MainForm form, string name) => double.Parse(form.Get<TextBox>(name).Text, Inv);

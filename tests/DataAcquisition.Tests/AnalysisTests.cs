@@ -16,7 +16,7 @@ namespace DataAcquisition.Tests
         static readonly string[] Results = { "voltageTextBox", "cutoffTextBox", "currentTextBox", "humidityTextBox", "rangeMaxTextBox", "filterTextBox", "lowerLimitTextBox", "lengthTextBox", "densityTextBox", "upperLimitTextBox", "windowTextBox", "thresholdTextBox", "weightTextBox", "pressureTextBox", "stiffnessTextBox", "sampleTextBox", "temperatureTextBox", "powerTextBox", "resistanceTextBox", "hysteresisTextBox" };
 
         // A Button's PerformClick needs a shown form; this raises Click the same way.
-        static void Click(MainForm form, string button) => form.Get<Button>(button).Call("OnClick", EventArgs.Empty);
+        static void Click(MainForm form, string button) => form.Get<Button>(button).Hit();
         static string Box(MainForm form, string name) => form.Get<TextBox>(name).Text;
         static int Points(MainForm form, string chart) => form.Get<ZedGraphControl>(chart).GraphPane.CurveList.Sum(c => c.Points.Count);
 

@@ -123,6 +123,12 @@ namespace DataAcquisition.Tests
             throw new MissingFieldException(owner.GetType().Name, name);
         }
 
+        /// <summary>
+        /// Raises the control's Click as a click does. PerformClick does nothing while the form is not
+        /// shown: CanSelect reads every parent's own visible flag, and the form's is false.
+        /// </summary>
+        public static void Hit(this Control control) => control.Call("OnClick", EventArgs.Empty);
+
         /// <summary>The control's own Visible flag: Visible itself is false while the form is not shown.</summary>
         public static bool Shown(this Control control) => control.Get<bool>("is_visible");
 
@@ -138,6 +144,9 @@ namespace DataAcquisition.Tests
     {
         public static MainForm Start(DialogResult answer, bool resetSettings = true)
         {
+            // Under Mono the first Reset of a process, before any setting is read, reloads the saved
+            // values instead of the defaults.
+            string unused = graphtest.Properties.Settings.Default.deviceUpdate;
             if (resetSettings)
                 graphtest.Properties.Settings.Default.Reset();
             MainForm form;

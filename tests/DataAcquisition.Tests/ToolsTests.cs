@@ -13,23 +13,7 @@ namespace DataAcquisition.Tests
 {
     internal static class Tool
     {
-        /// <summary>
-        /// Raises the control's Click as a click does. PerformClick does nothing while the form is not
-        /// shown: CanSelect reads every parent's own visible flag, and the form's is false.
-        /// </summary>
-        public static void Hit(this Control control) => control.Call("OnClick", EventArgs.Empty);
-
         public static void Hit(this MainForm form, string item) => form.Get<BarButtonItem>(item).PerformClick();
-
-        /// <summary>
-        /// App.Start, after one read of the settings: under Mono the first Reset of a process, before
-        /// any setting is read, reloads the saved values instead of the defaults.
-        /// </summary>
-        public static MainForm Start(DialogResult answer = DialogResult.No)
-        {
-            string unused = Settings.Default.deviceUpdate;
-            return App.Start(answer);
-        }
 
         /// <summary>A new MainForm over what the last one saved (read back from the settings file).</summary>
         public static MainForm Restart()
@@ -64,7 +48,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                MainForm form = Tool.Start();
+                MainForm form = App.Start(DialogResult.No);
                 using (Dialogs d = new Dialogs())
                 {
                     Tool.AddDevice(form, "Rig 7", "12", 1);
@@ -87,7 +71,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                MainForm form = Tool.Start();
+                MainForm form = App.Start(DialogResult.No);
                 Tool.AddDevice(form, "Rig 7", "12", 0);
                 form.Dispose();
 
@@ -109,7 +93,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                MainForm form = Tool.Start();
+                MainForm form = App.Start(DialogResult.No);
                 using (Dialogs d = new Dialogs(Dialogs.Press(DialogResult.OK)))
                 {
                     Tool.AddDevice(form, name, radius, type);
@@ -127,7 +111,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                MainForm form = Tool.Start();
+                MainForm form = App.Start(DialogResult.No);
                 ComboBox list = form.Get<ComboBox>("fileList");
                 // The column names come from hidden strings (empty).
                 Assert.Contains("Column ''", Assert.Throws<ArgumentException>(() => list.SelectedIndex = 1).Message);
@@ -151,7 +135,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                MainForm form = Tool.Start();
+                MainForm form = App.Start(DialogResult.No);
                 Button save = form.Get<Button>("exportButton");
                 Assert.True(save.Shown());
                 form.Get<TextBox>("accelerometerBox").Text = "12";
@@ -180,7 +164,7 @@ namespace DataAcquisition.Tests
             Ui.Run(() =>
             {
                 string[] boxes = { "accelerometerBox", "areaBox", "concreteBox", "massBox", "fileNameTextBox", "keyBox", "notesBox" };
-                MainForm form = Tool.Start();
+                MainForm form = App.Start(DialogResult.No);
                 form.Get<TextBox>("notesBox").Text = "rig A";
                 string path = Tool.TempFile("params.txt");
                 using (Dialogs d = new Dialogs(Dialogs.File(path)))
@@ -205,7 +189,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                MainForm form = Tool.Start();
+                MainForm form = App.Start(DialogResult.No);
                 Timer timer = form.Get<Timer>("refreshTimer");
                 Button acquire = form.Get<Button>("stopButton");
                 form.Get<Button>("startButton").Hit();
@@ -233,7 +217,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                MainForm form = Tool.Start();
+                MainForm form = App.Start(DialogResult.No);
                 Timer timer = form.Get<Timer>("refreshTimer");
                 form.Get<Button>("startButton").Hit();
                 form.Get<TextBox>("durationTextBox").Text = minutes;
@@ -252,7 +236,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                MainForm form = Tool.Start();
+                MainForm form = App.Start(DialogResult.No);
                 Button valve = form.Get<Button>("calibrateButton");
                 Assert.Contains("bit 0 High", App.Printed(() => valve.Hit()));
                 Assert.Equal(Color.LimeGreen, valve.BackColor);
@@ -269,7 +253,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                MainForm form = Tool.Start();
+                MainForm form = App.Start(DialogResult.No);
                 form.Hit("registerBarButton");
                 RegisterForm registers = Application.OpenForms.OfType<RegisterForm>().Single();
                 Assert.False(registers.Modal);
@@ -303,7 +287,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                MainForm form = Tool.Start();
+                MainForm form = App.Start(DialogResult.No);
                 string data = Tool.TempFile("pulse.dat", "1");
                 string folder = Path.GetDirectoryName(data);
                 // The folder dialog opens on SelectedPath; its OK takes the tree's selection.
@@ -333,7 +317,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                MainForm form = Tool.Start();
+                MainForm form = App.Start(DialogResult.No);
                 bool landscape = false;
                 using (Dialogs d = new Dialogs(f =>
                 {
@@ -357,7 +341,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                MainForm form = Tool.Start();
+                MainForm form = App.Start(DialogResult.No);
                 using (Dialogs d = new Dialogs(Dialogs.Press(DialogResult.OK)))
                 {
                     form.Hit("aboutBarButton");
@@ -379,7 +363,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                MainForm form = Tool.Start();
+                MainForm form = App.Start(DialogResult.No);
                 CheckBox advanced = form.Get<CheckBox>("advancedCheckBox");
                 using (Dialogs d = new Dialogs(Dialogs.Press(answer)))
                 {
@@ -399,7 +383,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                MainForm form = Tool.Start();
+                MainForm form = App.Start(DialogResult.No);
                 GroupBox details = form.Get<GroupBox>("advancedGroupBox");
                 // The handler tests Visible, which stays false while the form is not shown, so
                 // here it only shows; hiding was seen in a program run.
@@ -422,7 +406,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                MainForm form = Tool.Start();
+                MainForm form = App.Start(DialogResult.No);
                 CheckBox saving = form.Get<CheckBox>("saveEnabledCheckBox");
                 GroupBox group = form.Get<GroupBox>("activationGroup");
                 Button start = form.Get<Button>("activateButton");
@@ -458,7 +442,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                MainForm form = Tool.Start(answer);
+                MainForm form = App.Start(answer);
                 XtraTabControl tabs = form.Get<XtraTabControl>("measurementTabControl");
                 // Mono raises Selecting only once the tab control has its handle.
                 Assert.NotEqual(IntPtr.Zero, tabs.Handle);
@@ -480,7 +464,7 @@ namespace DataAcquisition.Tests
             // the program run, since it would end the test host.
             Ui.Run(() =>
             {
-                MainForm form = Tool.Start();
+                MainForm form = App.Start(DialogResult.No);
                 FormClosingEventArgs closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
                 using (Dialogs d = new Dialogs(Dialogs.Press(answer)))
                 {
