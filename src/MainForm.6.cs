@@ -8,8 +8,10 @@ namespace DataAcquisition
 	{
 		private void ShowSelectedRow(object sender, EventArgs e)
 		{
-			// If nothing is selected, SelectedIndex is -1 and the row lookup throws.
+			// Nothing is selected (-1) once RemoveDeviceEntry takes the selected item out: no row to show.
 			int index = fileList.SelectedIndex;
+			if (index < 0)
+				return;
 			pathTextBox.Text = Convert.ToString(DeviceTable.Rows[index][StringTable.GetString(3448)]);
 			channelNameTextBox.Text = Convert.ToString(DeviceTable.Rows[index][StringTable.GetString(3469)]);
 			categoryCombo.SelectedItem = Convert.ToString(DeviceTable.Rows[index][StringTable.GetString(3486)]);

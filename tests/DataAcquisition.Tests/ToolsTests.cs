@@ -107,7 +107,7 @@ namespace DataAcquisition.Tests
         }
 
         [Fact]
-        public void SelectingARowThrowsOnTheHiddenColumnNamesAndRemoveThrowsWhenMonoClearsTheSelection()
+        public void SelectingARowThrowsOnTheHiddenColumnNamesAndRemoveDeletesTheSelectedDevice()
         {
             Ui.Run(() =>
             {
@@ -120,12 +120,16 @@ namespace DataAcquisition.Tests
                 Assert.IsType<ArgumentException>(grid.InnerException);
                 Assert.Equal(2, list.SelectedIndex);
 
-                // Mono's Items.Remove clears the selection and raises SelectedIndexChanged, so
-                // ShowSelectedRow reads row -1 before the row is removed.
-                Exception remove = Assert.ThrowsAny<Exception>(() => form.Get<Button>("clearButton").Hit());
-                Assert.IsType<IndexOutOfRangeException>(remove.InnerException);
-                Assert.Equal(6, list.Items.Count);
-                Assert.Equal(6, form.DeviceTable.Rows.Count);
+                form.Get<Button>("clearButton").Hit();
+                Assert.Equal(new[] { "Amplifier 1", "Amplifier 2", "Amplifier 4", "Amplifier 5", "Amplifier 6" }, list.Items.Cast<string>());
+                Assert.Equal(-1, list.SelectedIndex);
+                Assert.Equal("Amplifier 4", form.DeviceTable.Rows[2]["ChannelOpt"]);
+                Assert.Equal("1", Settings.Default.deviceUpdate);
+                form.Dispose();
+
+                form = Tool.Restart();
+                Assert.Equal(5, form.Get<ComboBox>("fileList").Items.Count);
+                Assert.Equal(5, form.DeviceTable.Rows.Count);
                 form.Dispose();
             });
         }
@@ -313,25 +317,36 @@ namespace DataAcquisition.Tests
         }
 
         [Fact]
-        public void PrintPreviewOpensOnALandscapeDocumentButMonoFindsNoPrinter()
+        public void PrintPreviewDrawsTheWindowOntoALandscapePage()
         {
             Ui.Run(() =>
             {
                 MainForm form = App.Start(DialogResult.No);
                 bool landscape = false;
+                Bitmap page = null;
                 using (Dialogs d = new Dialogs(f =>
                 {
-                    landscape = ((PrintPreviewDialog)f).Document.DefaultPageSettings.Get<bool>("landscape");
-                    // Let the preview try to lay out its pages.
-                    for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                    PrintPreviewControl preview = ((PrintPreviewDialog)f).PrintPreviewControl;
+                    landscape = preview.Document.DefaultPageSettings.Landscape;
+                    // Let the preview lay out its page (this needs a printer: .ci/run adds one).
+                    for (int i = 0; i < 20 && page == null; i++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                        var pages = preview.Get<System.Drawing.Printing.PreviewPageInfo[]>("page_infos");
+                        page = pages == null ? null : new Bitmap(Assert.Single(pages).Image);
+                    }
                     f.DialogResult = DialogResult.Cancel;
                 }))
                 {
                     form.Hit("printBarButton");
-                    Assert.Equal("|PrintPreviewDialog", d.Seen[0]);
-                    Assert.Contains("Error|No printers are installed.", d.Seen);
+                    Assert.Equal(new[] { "|PrintPreviewDialog" }, d.Seen);
                 }
                 Assert.True(landscape);
+                // The window is drawn from (150, 150) on, the page's width and half its height; the
+                // corner above it stays blank.
+                Assert.Equal(Color.White.ToArgb(), page.GetPixel(100, 100).ToArgb());
+                Assert.Equal(form.BackColor.ToArgb(), page.GetPixel(page.Width / 2, page.Height / 3).ToArgb());
                 form.Dispose();
             });
         }
