@@ -261,12 +261,9 @@ namespace DevExpress.XtraTab
 {
     public class TabPageCancelEventArgs : CancelEventArgs
     {
-        public TabPageCancelEventArgs(XtraTabPage page, bool cancel) : base(cancel)
+        public TabPageCancelEventArgs(bool cancel) : base(cancel)
         {
-            Page = page;
         }
-
-        public XtraTabPage Page { get; }
     }
 
     public delegate void TabPageCancelEventHandler(object sender, TabPageCancelEventArgs e);
@@ -293,7 +290,7 @@ namespace DevExpress.XtraTab
         protected override void OnSelecting(TabControlCancelEventArgs e)
         {
             base.OnSelecting(e);
-            TabPageCancelEventArgs args = new TabPageCancelEventArgs(e.TabPage as XtraTabPage, e.Cancel);
+            TabPageCancelEventArgs args = new TabPageCancelEventArgs(e.Cancel);
             Selecting?.Invoke(this, args);
             e.Cancel = args.Cancel;
         }

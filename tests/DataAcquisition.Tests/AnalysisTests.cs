@@ -74,8 +74,7 @@ namespace DataAcquisition.Tests
         // data file (one voltage a line) and the acquisition ends in the analysis.
         static MainForm Acquire(Func<double, double> volts, Action<Form> report)
         {
-            string path = Path.Combine(Path.GetTempPath(), "impact" + Guid.NewGuid() + ".txt");
-            File.WriteAllLines(path, Enumerable.Range(0, 10000).Select(i => volts(i / 10.0).ToString(CultureInfo.InvariantCulture)));
+            string path = App.TempFile("impact.txt", Enumerable.Range(0, 10000).Select(i => volts(i / 10.0).ToString(CultureInfo.InvariantCulture)).ToArray());
             MainForm form = App.Start(DialogResult.No);
             form.Get<RadioButton>("radioNone").Checked = true;
             Click(form, "confirmButton");

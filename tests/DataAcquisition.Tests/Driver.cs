@@ -57,6 +57,7 @@ namespace DataAcquisition.Tests
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
         private readonly HashSet<Form> known;
         public readonly List<string> Seen = new List<string>();
+        private Exception failure;
 
         public Dialogs(params Action<Form>[] answers)
         {
@@ -95,7 +96,13 @@ namespace DataAcquisition.Tests
                 if (answers.Count > 0)
                 {
                     Action<Form> answer = answers.Dequeue();
-                    form.BeginInvoke(new Action(() => answer(form)));
+                    form.BeginInvoke(new Action(() =>
+                    {
+                        // A failing answer still closes its dialog, so the modal call returns;
+                        // the failure is thrown when this answerer is disposed.
+                        try { answer(form); }
+                        catch (Exception e) { failure = failure ?? e; form.DialogResult = DialogResult.Cancel; }
+                    }));
                 }
                 else
                     form.BeginInvoke(new Action(() => form.DialogResult = DialogResult.Cancel));
@@ -106,6 +113,8 @@ namespace DataAcquisition.Tests
         {
             timer.Stop();
             timer.Dispose();
+            if (failure != null)
+                throw new Exception("A dialog answer failed", failure);
         }
     }
 
@@ -155,6 +164,17 @@ namespace DataAcquisition.Tests
             form.CreateControl();
             form.Call("OnLoad", EventArgs.Empty);
             return form;
+        }
+
+        /// <summary>A new file (written when lines are given) in a folder of its own under the temp folder.</summary>
+        public static string TempFile(string name, params string[] lines)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "da-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string path = Path.Combine(folder, name);
+            if (lines.Length > 0)
+                File.WriteAllLines(path, lines);
+            return path;
         }
 
         /// <summary>Captures what the program prints (the board's port writes) while the action runs.</summary>

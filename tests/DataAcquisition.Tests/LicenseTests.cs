@@ -10,8 +10,6 @@ namespace DataAcquisition.Tests
 {
     public class LicenseTests
     {
-        private static string Temp(string name) => Path.Combine(Path.GetTempPath(), "lic" + Guid.NewGuid().ToString("N") + name);
-
         /// <summary>Raises Shown as the program does; the activation form gets <paramref name="activation"/>,
         /// the invalid-licence notice OK and the exit confirmation No (keeps the test host alive).</summary>
         private static Dialogs Shown(MainForm form, Action<Form> activation)
@@ -66,7 +64,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                string path = Temp(".txt");
+                string path = App.TempFile("request.txt");
                 CryptoLicense license = new CryptoLicense();
                 LicenseActivationForm form = Activation(license);
                 form.NameTextBox.Text = "Ann";
@@ -150,8 +148,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                string path = Temp(".lic");
-                File.WriteAllLines(path, new[] { "FIRST", "LAST" });
+                string path = App.TempFile("code.lic", "FIRST", "LAST");
                 CryptoLicense license = new CryptoLicense { LicenseCode = "OLD" };
                 LicenseActivationForm form = Activation(license);
                 string box = null;
@@ -177,8 +174,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                string path = Temp(".lic");
-                File.WriteAllText(path, "CODE");
+                string path = App.TempFile("code.lic", "CODE");
                 CryptoLicense license = new CryptoLicense { LicenseCode = "OLD" };
                 LicenseActivationForm form = Activation(license);
                 // The file vanishes between the dialog and the read.

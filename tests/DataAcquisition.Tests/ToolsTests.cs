@@ -22,16 +22,6 @@ namespace DataAcquisition.Tests
             return App.Start(DialogResult.No, resetSettings: false);
         }
 
-        public static string TempFile(string name, params string[] lines)
-        {
-            string folder = Path.Combine(Path.GetTempPath(), "tools-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            string path = Path.Combine(folder, name);
-            if (lines.Length > 0)
-                File.WriteAllLines(path, lines);
-            return path;
-        }
-
         public static void AddDevice(MainForm form, string name, string radius, int type)
         {
             form.Get<TextBox>("pathTextBox").Text = name;
@@ -170,7 +160,7 @@ namespace DataAcquisition.Tests
                 string[] boxes = { "accelerometerBox", "areaBox", "concreteBox", "massBox", "fileNameTextBox", "keyBox", "notesBox" };
                 MainForm form = App.Start(DialogResult.No);
                 form.Get<TextBox>("notesBox").Text = "rig A";
-                string path = Tool.TempFile("params.txt");
+                string path = App.TempFile("params.txt");
                 using (Dialogs d = new Dialogs(Dialogs.File(path)))
                     form.Hit("saveBarButton");
                 Assert.Equal(new[] { "10", "1", "1000", "10", "1", "5.0", "rig A" }, File.ReadAllLines(path));
@@ -181,7 +171,7 @@ namespace DataAcquisition.Tests
                     form.Hit("openBarButton");
                 Assert.Equal(File.ReadAllLines(path), boxes.Select(n => form.Get<TextBox>(n).Text));
 
-                using (Dialogs d = new Dialogs(Dialogs.File(Tool.TempFile("short.txt", "7", "8"))))
+                using (Dialogs d = new Dialogs(Dialogs.File(App.TempFile("short.txt", "7", "8"))))
                     form.Hit("openBarButton");
                 Assert.Equal(new[] { "7", "8", "", "", "", "", "" }, boxes.Select(n => form.Get<TextBox>(n).Text));
                 form.Dispose();
@@ -292,7 +282,7 @@ namespace DataAcquisition.Tests
             Ui.Run(() =>
             {
                 MainForm form = App.Start(DialogResult.No);
-                string data = Tool.TempFile("pulse.dat", "1");
+                string data = App.TempFile("pulse.dat", "1");
                 string folder = Path.GetDirectoryName(data);
                 // The folder dialog opens on SelectedPath; its OK takes the tree's selection.
                 form.Get<FolderBrowserDialog>("folderDialog").SelectedPath = folder;
