@@ -3,7 +3,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using DevExpress.XtraBars;
 using Xunit;
 using ZedGraph;
 
@@ -41,7 +40,7 @@ namespace DataAcquisition.Tests
         // Raises Click as a click on the enabled button does.
         static void Click(MainForm form, string name)
         {
-            if (name == "refreshBarButton") { form.Get<BarButtonItem>(name).PerformClick(); return; }
+            if (name == "refreshBarButton") { form.Hit(name); return; }
             Button button = form.Get<Button>(name);
             Assert.True(button.Enabled);
             button.Hit();

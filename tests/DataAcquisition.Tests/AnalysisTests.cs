@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using DevExpress.XtraBars;
 using Xunit;
 using ZedGraph;
 
@@ -81,7 +80,7 @@ namespace DataAcquisition.Tests
             form.Get<MaskedTextBox>("advancedMaskedTextBox").Text = "10";
             using (var d = new Dialogs(Dialogs.File(path), report))
             {
-                form.Get<BarButtonItem>("refreshBarButton").PerformClick();
+                form.Hit("refreshBarButton");
                 Assert.Equal(report == null ? 0 : 1, d.Seen.Count - 1);
             }
             File.Delete(path);

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -137,6 +138,9 @@ namespace DataAcquisition.Tests
         /// shown: CanSelect reads every parent's own visible flag, and the form's is false.
         /// </summary>
         public static void Hit(this Control control) => control.Call("OnClick", EventArgs.Empty);
+
+        /// <summary>Clicks the ribbon item of that name.</summary>
+        public static void Hit(this MainForm form, string item) => form.Get<BarButtonItem>(item).PerformClick();
 
         /// <summary>The control's own Visible flag: Visible itself is false while the form is not shown.</summary>
         public static bool Shown(this Control control) => control.Get<bool>("is_visible");

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using DevExpress.XtraBars;
 using LogicNP.CryptoLicensing;
 using Xunit;
 
@@ -211,7 +210,7 @@ namespace DataAcquisition.Tests
                     load = info.LoadLicenseButton.Enabled;
                     f.DialogResult = DialogResult.OK;
                 }))
-                    form.Get<BarButtonItem>("helpBarButton").PerformClick();
+                    form.Hit("helpBarButton");
 
                 Assert.NotNull(info);
                 Assert.Equal(Color.Red, status);

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using DevExpress.XtraBars;
 using DevExpress.XtraTab;
 using Xunit;
 using Settings = graphtest.Properties.Settings;
@@ -13,8 +12,6 @@ namespace DataAcquisition.Tests
 {
     internal static class Tool
     {
-        public static void Hit(this MainForm form, string item) => form.Get<BarButtonItem>(item).PerformClick();
-
         /// <summary>A new MainForm over what the last one saved (read back from the settings file).</summary>
         public static MainForm Restart()
         {
