@@ -289,6 +289,12 @@ namespace DevExpress.XtraTab
 
         protected override void OnSelecting(TabControlCancelEventArgs e)
         {
+            // A page whose PageEnabled is false cannot be activated.
+            if (e.TabPage is XtraTabPage page && !page.PageEnabled)
+            {
+                e.Cancel = true;
+                return;
+            }
             base.OnSelecting(e);
             TabPageCancelEventArgs args = new TabPageCancelEventArgs(e.Cancel);
             Selecting?.Invoke(this, args);

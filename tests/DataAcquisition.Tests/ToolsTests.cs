@@ -452,6 +452,10 @@ namespace DataAcquisition.Tests
                 Assert.Same(form.Get<XtraTabPage>(page), form.Get<XtraTabPage>("currentTab"));
                 Assert.Equal(firstEnabled, form.Get<XtraTabPage>("firstTab").PageEnabled);
                 Assert.Equal(graphEnabled, form.Get<XtraTabPage>("graphTabPage").PageEnabled);
+                // A disabled page refuses the selection: the selected page stays where it was.
+                tabs.SelectedTabPage = form.Get<XtraTabPage>("graphTabPage");
+                tabs.SelectedTabPage = form.Get<XtraTabPage>("firstTab");
+                Assert.Same(form.Get<XtraTabPage>(firstEnabled ? "firstTab" : "graphTabPage"), tabs.SelectedTabPage);
                 form.Dispose();
             });
         }
