@@ -149,9 +149,8 @@ namespace DataAcquisition
             label05.Visible = true;
             fileNameTextBox.Text = graphtest.Properties.Settings.Default.AAAspring;
             exportButton.Visible = true;
-            // This runs after the saved background value is applied above, so the box ends up
-            // checked regardless of that setting.
-            backgroundCheckBox.Checked = true;
+            // The box keeps the saved background value applied above.
+            backgroundCheckBox.Checked = graphtest.Properties.Settings.Default.AAAbackground;
             calibrationTextBox.Visible = true;
             calibrationLabel.Visible = true;
         }

@@ -375,10 +375,10 @@ namespace DataAcquisition
                         int count = Convert.ToInt32(baseCodeBox.Text);
                         if (count > maxSamples) { MessageBox.Show("# samples can not exceed " + maxSamples.ToString() + " , please reset the sampling frequency and duration time", "PROMIS Plus", MessageBoxButtons.OK); return; }
                         // Any other range text returns before the board is touched.
-                        if (gainComboBox.Text == "±5 V") { InputRange = Range.Bip1Volts; }
+                        if (gainComboBox.Text == "±5 V") { InputRange = Range.Bip5Volts; }
                         else if (gainComboBox.Text == "±2.08 V") { InputRange = Range.Bip2Volts; }
-                        else if (gainComboBox.Text == "0-10 V") { InputRange = Range.Bip5Volts; }
-                        else if (gainComboBox.Text == "0-5 V") { InputRange = Range.Bip10Volts; }
+                        else if (gainComboBox.Text == "0-10 V") { InputRange = Range.Uni10Volts; }
+                        else if (gainComboBox.Text == "0-5 V") { InputRange = Range.Uni5Volts; }
                         else { DialogResult dr = MessageBox.Show("No input range appply to the current board, please check the code", "PROMIS Plus", MessageBoxButtons.OK); return; }
 
                         int count2 = Convert.ToInt32(gainTextBox.Text);
@@ -440,9 +440,10 @@ namespace DataAcquisition
                         // that free releases the buffer this reads from.
                         LastError = MccDaq.MccService.WinBufToArray(firstChannel, out rawSamples[0],
                         backcount, count2);
-                        // Only the first count2 entries of hanningWindow are overwritten. Any
-                        // later entries keep their earlier values, and the copy below and every
-                        // save still cover the whole array.
+                        // Only the first count2 entries of hanningWindow are overwritten. Later
+                        // entries are cleared, so the copy below and every save, which cover the
+                        // whole array, hold no samples of earlier runs.
+                        Array.Clear(hanningWindow, count2, hanningWindow.Length - count2);
                         for (int i = 0; i < count2 ; i++)
                         {
                             ErrorInfo EIE_temp = Board.ToEngUnits(InputRange, rawSamples[i], out hanningWindow[i]);

@@ -25,9 +25,9 @@ namespace DataAcquisition
         /// </summary>
         private string[] ConvertToStringArray(System.Array values)
         {
-            string[] result = new string[values.Length];
+            string[] result = new string[values.GetLength(0)];
             int position = 1;
-            while (position <= values.Length)
+            while (position <= values.GetLength(0))
             {
                 if (values.GetValue(position, 1) != null)
                 {
@@ -211,8 +211,10 @@ namespace DataAcquisition
             if (averageCheckBox.Checked == true)
             {
                 // This makes scaledSamples the same array as hanningWindow, so a write through
-                // either name changes both. This path also skips the sensitivity and area scaling.
+                // either name changes both. This path also skips the sensitivity and area scaling,
+                // and the loops below cover the whole series.
                 scaledSamples = hanningWindow;
+                lastChannel = scaledSamples.Length;
             }
             else
             {
@@ -620,7 +622,7 @@ namespace DataAcquisition
                 inputs[0] = hanningWindow[i];
                 outputs[2] = outputs[1];
                 outputs[1] = outputs[0];
-                outputs[0] = (float)(numerator[0] * inputs[0] + numerator[1] * inputs[1] + numerator[2] * inputs[2] - denominator[1] * outputs[0] - denominator[2] * outputs[1]);
+                outputs[0] = (float)(numerator[0] * inputs[0] + numerator[1] * inputs[1] + numerator[2] * inputs[2] - denominator[1] * outputs[1] - denominator[2] * outputs[2]);
                 hanningWindow[i] = outputs[0];
             }
         }

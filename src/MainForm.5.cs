@@ -151,9 +151,9 @@ namespace DataAcquisition {
             // At exactly 6.8 V or 5.2 V none of the three branches runs, so the bar keeps its
             // previous value.
             if (SGvolts_ave < 6.8f & SGvolts_ave > 5.2f) {
-                // Maps 6.8 V to 100% against a lower reference of 5.4 V. Example: 6.1 V gives (1 -
-                // 0.7 / 1.4) * 100 = 50.
-                gaugePercent = System.Convert.ToInt16((1 - (((float)6.8 - SGvolts_ave) / ((float)6.8 - (float)5.4))) * 100);
+                // Maps 5.2 V to 0% and 6.8 V to 100%. Example: 6.0 V gives (1 - 0.8 / 1.6) * 100
+                // = 50.
+                gaugePercent = System.Convert.ToInt16((1 - (((float)6.8 - SGvolts_ave) / ((float)6.8 - (float)5.2))) * 100);
                 progressBar.Value = gaugePercent;
             }
             notesBox.Text = (SGvolts_ave).ToString("f3");

@@ -245,6 +245,7 @@ namespace DataAcquisition
 				}
 				double[] signal = this.accelerationG;
 				this.doubleBuffer10 = new double[signal.Length];
+				this.doubleBuffer04 = new double[signal.Length];
 				MainForm.ButterworthFilter filter = new MainForm.ButterworthFilter(2);
 				filter.Filter(signal, this.doubleBuffer10, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue / 2.0, false);
 				// The second pass filters the first pass's output in place, so the order-2 filter

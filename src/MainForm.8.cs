@@ -32,16 +32,14 @@ namespace DataAcquisition
             double ratio = 1.0 - totalForce / capacity;
             currentTextBox.Text = totalForce.ToString(StringTable.Get(4047));
             humidityTextBox.Text = ratio.ToString(StringTable.Get(1135));
-            // Convert.ToInt16 rounds to the nearest value and throws OverflowException above
-            // 32767, so sample indices must stay within that range.
-            int peakIndex = Convert.ToInt16(dataToCahrt[0]);
+            int peakIndex = Convert.ToInt32(dataToCahrt[0]);
             double[] lowerCrossing = FindCrossing(pressureData, peakIndex - limitIndex, (int)delayNumeric.Value, true);
             // The crossing index must be at least 1, or this reads index -1.
-            peakValue = timeAxis[Convert.ToInt16(lowerCrossing[0] - 1.0)];
+            peakValue = timeAxis[Convert.ToInt32(lowerCrossing[0] - 1.0)];
             rangeMaxTextBox.Text = peakValue.ToString(StringTable.Get(4060));
-            pointIndex = Convert.ToInt16(lowerCrossing[0]);
+            pointIndex = Convert.ToInt32(lowerCrossing[0]);
             int lowerIndex = FindThresholdIndex(pointIndex, displacementSeries, forceData, decreasing: true);
-            if (lowerIndex != Convert.ToInt16(lowerCrossing[0]))
+            if (lowerIndex != Convert.ToInt32(lowerCrossing[0]))
             {
                 peakValue = timeAxis[lowerIndex];
                 rangeMaxTextBox.Text = peakValue.ToString(StringTable.Get(4060));
@@ -54,14 +52,14 @@ namespace DataAcquisition
             lowerLimitBox.Text = displayValue.ToString(StringTable.Get(4088));
             lengthTextBox.Text = displacementData[pointIndex - 1].ToString(StringTable.Get(4107));
             double[] upperCrossing = FindCrossing(pressureData, peakIndex - limitIndex, (int)delayNumeric.Value, false);
-            averageValue = timeAxis[Convert.ToInt16(upperCrossing[0])];
+            averageValue = timeAxis[Convert.ToInt32(upperCrossing[0])];
             densityTextBox.Text = averageValue.ToString(StringTable.Get(4060));
             TextBox upperLimitBox = upperLimitTextBox;
             // This span uses the upper crossing time before the threshold search below replaces
             // averageValue.
             displayValue = averageValue - peakValue;
             upperLimitBox.Text = displayValue.ToString(StringTable.Get(4060));
-            trialCount = Convert.ToInt16(upperCrossing[0]);
+            trialCount = Convert.ToInt32(upperCrossing[0]);
             int upperIndex = FindThresholdIndex(trialCount, displacementSeries, forceData, decreasing: false);
             averageValue = timeAxis[upperIndex];
             densityTextBox.Text = averageValue.ToString(StringTable.Get(4060));
@@ -86,7 +84,7 @@ namespace DataAcquisition
             // scaledPressure alike.
             double[] dataToCahrt2 = FindPeak(xDatatoDraw, 0, 0);
             pointList07 = new PointPairList();
-            double peakTime = scaledTime[Convert.ToInt16(dataToCahrt2[0])];
+            double peakTime = scaledTime[Convert.ToInt32(dataToCahrt2[0])];
             pointList07.Add(peakTime, dataToCahrt2[1]);
             graphPane17 = accelerationGraphControl.GraphPane;
             // This marker is redrawn by the SetGraphXMax call on accelerationGraphControl below,
@@ -98,7 +96,7 @@ namespace DataAcquisition
             SetGraphXMax(displacementGraphControl, averageValue);
             SetGraphXMax(forceGraphControl, averageValue);
             SetGraphXMax(energyGraphControl, averageValue);
-            double peakPressure = scaledPressure[Convert.ToInt16(dataToCahrt2[0])];
+            double peakPressure = scaledPressure[Convert.ToInt32(dataToCahrt2[0])];
             pointList06 = new PointPairList();
             pointList06.Add(dataToCahrt2[1], peakPressure);
             graphPane16 = powerGraphControl.GraphPane;
@@ -107,9 +105,9 @@ namespace DataAcquisition
             powerGraphControl.Refresh();
             // From 1 up to the peak index, and then from the peak index to Length, the two
             // integrals together cover every interval of the series exactly once.
-            double compressionWork = IntegrateTrapezoid(xDatatoDraw, scaledPressure, 1, Convert.ToInt16(dataToCahrt2[0]), Convert.ToDouble(maskedKeyBox.Text));
+            double compressionWork = IntegrateTrapezoid(xDatatoDraw, scaledPressure, 1, Convert.ToInt32(dataToCahrt2[0]), Convert.ToDouble(maskedKeyBox.Text));
             pressureTextBox.Text = compressionWork.ToString(StringTable.Get(4233));
-            double expansionWork = IntegrateTrapezoid(xDatatoDraw, scaledPressure, Convert.ToInt16(dataToCahrt2[0]), xDatatoDraw.Length, Convert.ToDouble(maskedKeyBox.Text)) * -1.0;
+            double expansionWork = IntegrateTrapezoid(xDatatoDraw, scaledPressure, Convert.ToInt32(dataToCahrt2[0]), xDatatoDraw.Length, Convert.ToDouble(maskedKeyBox.Text)) * -1.0;
             stiffnessTextBox.Text = expansionWork.ToString(StringTable.Get(4233));
             FindMinimum(temperatureData, pointIndex, trialCount);
             // For 12.3 / 45.6 the ratio is 26.97, shown as 27.0. Zero compression work gives NaN
@@ -264,14 +262,15 @@ namespace DataAcquisition
                 Parallel.For(1, length / 2, delegate (int i)
                 {
                     double frequency = (double)i * frequencyStep;
-                    // Between bandFrequency and 3 * bandFrequency the real part is damped by
+                    // Between bandFrequency and 3 * bandFrequency each bin is damped by
                     // exp(-|f - band| / (2 * band) * gain). For band 10, gain 2 and f 20 that is
                     // exp(-1), about 0.368. Other bins below the cutoff are zeroed, and bins above
                     // both limits are kept.
                     if (frequency < bandFrequency + 2.0 * bandFrequency && frequency > bandFrequency)
                     {
-                        spectrum[i] = new DoubleComplex(spectrum[i].Real * Math.Exp(0.0 - Math.Abs((frequency - bandFrequency) / (2.0 * bandFrequency)) * gain), spectrum[i].Imaginary);
-                        spectrum[length - i] = new DoubleComplex(spectrum[length - i].Real * Math.Exp(0.0 - Math.Abs((frequency - bandFrequency) / (2.0 * bandFrequency)) * gain), spectrum[length - i].Imaginary);
+                        double damping = Math.Exp(0.0 - Math.Abs((frequency - bandFrequency) / (2.0 * bandFrequency)) * gain);
+                        spectrum[i] = new DoubleComplex(spectrum[i].Real * damping, spectrum[i].Imaginary * damping);
+                        spectrum[length - i] = new DoubleComplex(spectrum[length - i].Real * damping, spectrum[length - i].Imaginary * damping);
                     }
                     else if (frequency < cutoffFrequency)
                     {

@@ -195,10 +195,10 @@ namespace DataAcquisition
                 LastError = DaqBoard.BoardConfig.GetBoardType(out boardNumber);
                 // collect and read values as source for DIO address
                 MccDaq.DigitalPortType portType;
-                // Select(...)[0] throws IndexOutOfRangeException if no row has that
-                // ChannelAddress. If BinaryPinOut does not parse as a DigitalPortType, portType is
-                // left at the enum's default value.
-                Enum.TryParse(DeviceTable.Select("ChannelAddress=" + boardNumber.ToString())[0]["BinaryPinOut"].ToString(), out portType);
+                // If no row has that ChannelAddress, or its BinaryPinOut does not parse as a
+                // DigitalPortType, portType is left at the enum's default value.
+                DataRow[] boardRows = DeviceTable.Select("ChannelAddress=" + boardNumber.ToString());
+                Enum.TryParse(boardRows.Length > 0 ? boardRows[0]["BinaryPinOut"].ToString() : "", out portType);
                 DigitalPortKind = portType;
                 PortDirection = DigitalPortDirection.DigitalOut;
                 // The port is set to output before any DBitOut on it.
@@ -235,8 +235,7 @@ namespace DataAcquisition
                 pointList03.Clear();
                 pointList04.Clear();
                 pointList05.Clear();
-                // gainTextBox must hold an integer, or Convert throws FormatException. The new
-                // length also caps how many samples BuildHanningWindow can write.
+                // gainTextBox must hold an integer, or Convert throws FormatException.
                 int windowSize = Convert.ToInt32(gainTextBox.Text);
                 previousSamples = null;
                 hanningWindow = new float[windowSize];
@@ -332,9 +331,10 @@ namespace DataAcquisition
             int numSamples = Convert.ToInt32((duration * Samplesize));
             double[] xvalue = new double[numSamples];
 
-            // numSamples must not exceed hanningWindow.Length, or the write throws
-            // IndexOutOfRangeException. The length is 32768 at start, or the gainTextBox value
-            // once ResetGraph has run.
+            // The length is 32768 at start, or the gainTextBox value once ResetGraph has run; a
+            // shorter buffer is grown to hold the numSamples points.
+            if (numSamples > hanningWindow.Length)
+                hanningWindow = new float[numSamples];
             for (int i = 0; i < numSamples; i++)
             {
                 xvalue[i] = (double)i / Samplesize;

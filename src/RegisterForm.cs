@@ -35,12 +35,13 @@ namespace DataAcquisition
 
     private void saveButton_Click(object sender, EventArgs e)
     {
+      this.SaveRegisters();
       this.Close();
     }
 
     private void cancelButton_Click(object sender, EventArgs e)
     {
-      this.SaveRegisters();
+      this.Close();
     }
 
     private void SaveRegisters()

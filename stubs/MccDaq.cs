@@ -1,5 +1,5 @@
 // Stand-in for the Measurement Computing board driver (MccDaq), a device that cannot be had here:
-// a simulated 16-bit bipolar board. AInScan reads its input voltages, one a line and in order, from
+// a simulated 16-bit board with bipolar and unipolar ranges. AInScan reads its input voltages, one a line and in order, from
 // the text file that the environment variable MCCDAQ_INPUT names (0 V where the file ends or is not
 // set); the digital port writes are printed on standard output.
 using System;
@@ -11,7 +11,7 @@ namespace MccDaq
 {
     public enum ErrorReporting { PrintAll }
     public enum ErrorHandling { DontStop }
-    public enum Range { Bip1Volts, Bip2Volts, Bip5Volts, Bip10Volts }
+    public enum Range { Bip1Volts, Bip2Volts, Bip5Volts, Bip10Volts, Uni5Volts, Uni10Volts }
     public enum ScanOptions { Default, Foreground, Background }
     public enum DigitalPortType { }
     public enum DigitalPortDirection { DigitalOut }
@@ -102,20 +102,24 @@ namespace MccDaq
                 case Range.Bip1Volts: return 1.0;
                 case Range.Bip2Volts: return 2.0;
                 case Range.Bip5Volts: return 5.0;
+                case Range.Uni5Volts: return 5.0;
                 default: return 10.0;
             }
         }
+
+        /// <summary>The lowest voltage of the range: 0 V on a unipolar range.</summary>
+        private static double Bottom(Range range) => range == Range.Uni5Volts || range == Range.Uni10Volts ? 0.0 : -FullScale(range);
 
         public ErrorInfo AInScan(int lowChannel, int highChannel, int count, ref int rate, Range range, int memHandle, ScanOptions options)
         {
             string inputPath = Environment.GetEnvironmentVariable("MCCDAQ_INPUT");
             string[] lines = string.IsNullOrEmpty(inputPath) ? new string[0] : File.ReadAllLines(inputPath);
-            double fullScale = FullScale(range);
+            double fullScale = FullScale(range), bottom = Bottom(range);
             ushort[] buffer = MccService.Buffer(memHandle);
             for (int i = 0; i < count; i++)
             {
                 double volts = i < lines.Length ? double.Parse(lines[i], CultureInfo.InvariantCulture) : 0.0;
-                double counts = Math.Round((volts + fullScale) / (2.0 * fullScale) * FullScaleCounts);
+                double counts = Math.Round((volts - bottom) / (fullScale - bottom) * FullScaleCounts);
                 buffer[i] = (ushort)Math.Max(0.0, Math.Min(FullScaleCounts, counts));
             }
             return new ErrorInfo();
@@ -123,8 +127,8 @@ namespace MccDaq
 
         public ErrorInfo ToEngUnits(Range range, ushort dataValue, out float engUnits)
         {
-            double fullScale = FullScale(range);
-            engUnits = (float)(dataValue * 2.0 * fullScale / FullScaleCounts - fullScale);
+            double fullScale = FullScale(range), bottom = Bottom(range);
+            engUnits = (float)(dataValue * (fullScale - bottom) / FullScaleCounts + bottom);
             return new ErrorInfo();
         }
 

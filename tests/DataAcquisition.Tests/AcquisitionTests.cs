@@ -94,6 +94,56 @@ namespace DataAcquisition.Tests
             });
         }
 
+        // The board scans on the range chosen in the range box, so a level within it reads back as it is.
+        [Theory]
+        [InlineData("±5 V", 4.0)]
+        [InlineData("0-10 V", 8.0)]
+        public void TheChosenInputRangeReadsBackALevelWithinIt(string range, double volts)
+        {
+            Ui.Run(() =>
+            {
+                Board(Wave(volts, 7001, -300));
+                MainForm form = App.Start(DialogResult.No);
+                form.Get<TextBox>("filePathBox").Text = "run";
+                form.Get<ComboBox>("gainComboBox").SelectedItem = range;
+                Click(form, "stopButton");
+                Near(volts, form.Get<float[]>("filteredSamples")[7100]);
+                form.Dispose();
+            });
+        }
+
+        // The biquad is a second-order low-pass: its response to a 0.9 V step overshoots the level.
+        [Fact]
+        public void BiquadFilterModeOvershootsAStep()
+        {
+            Ui.Run(() =>
+            {
+                Board(Wave(0.9, 7001, -300));
+                MainForm form = App.Start(DialogResult.No);
+                form.Get<TextBox>("filePathBox").Text = "run";
+                form.Get<RadioButton>("secondModeRadioButton").Checked = true;
+                Click(form, "stopButton");
+                Assert.InRange(Box(form, "calibrationTextBox"), 0.9 / 5 * 1.1, 0.9 / 5 * 1.3);
+                form.Dispose();
+            });
+        }
+
+        // Search from start: the series is the unscaled buffer, and the peak is taken over all of it.
+        [Fact]
+        public void SearchFromStartTakesThePeakOverTheWholeSeries()
+        {
+            Ui.Run(() =>
+            {
+                Board(Wave(0.9, 7200, 300));
+                MainForm form = App.Start(DialogResult.No);
+                form.Get<TextBox>("filePathBox").Text = "run";
+                form.Get<CheckBox>("averageCheckBox").Checked = true;
+                Click(form, "stopButton");
+                Assert.InRange(Box(form, "calibrationTextBox"), 0.7, 0.9);   // the filtered 0.9 V pulse
+                form.Dispose();
+            });
+        }
+
         [Theory]
         [InlineData("gainComboBox", "", "PROMIS Plus|No input range appply to the current board, please check the code")]
         [InlineData("gainTextBox", "32769", "PROMIS Plus|Sample points can not exeed 32768 , please set the time accordingly")]
@@ -205,6 +255,14 @@ namespace DataAcquisition.Tests
                 form.Get<TextBox>("filePathBox").Text = "run";
                 form.Get<CheckBox>("autoRangeCheckBox").Checked = true;
                 form.Get<DevExpress.XtraEditors.TextEdit>("folderEdit").Text = folder;
+                // A load that fails in the analysis (no sensitivity) leaves 20000 values in the
+                // buffer; the scan after it saves none of them.
+                form.Get<CheckBox>("saveEnabledCheckBox").Checked = true;
+                form.Get<TextBox>("accelerometerBox").Text = "";
+                using (new Dialogs(Dialogs.File(Write(Enumerable.Repeat(0.5, 20000).ToArray())), Dialogs.Press(DialogResult.OK)))
+                    Click(form, "stopButton");
+                form.Get<CheckBox>("saveEnabledCheckBox").Checked = false;
+                form.Get<TextBox>("accelerometerBox").Text = "10";
                 string seen;
                 using (var d = new Dialogs(Dialogs.Press(DialogResult.OK)))
                 {
@@ -303,6 +361,16 @@ namespace DataAcquisition.Tests
                 Assert.Equal((-force).ToString("0.00", Inv), form.Get<TextBox>("dateTextBox").Text);
                 foreach (string box in Results)
                     Assert.NotEqual("", form.Get<TextBox>(box).Text);
+
+                // Fewer samples than the pulse's 138 points: the second run's buffer, cut to the
+                // sample count, still takes the whole pulse.
+                form.Get<TextBox>("gainTextBox").Text = "100";
+                using (var d = new Dialogs())
+                {
+                    Click(form, "stopButton");
+                    Assert.Empty(d.Seen);
+                }
+                Near(peak, Box(form, "calibrationTextBox"), 1e-5);
                 form.Dispose();
             });
         }

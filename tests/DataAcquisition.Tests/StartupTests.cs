@@ -25,7 +25,7 @@ namespace DataAcquisition.Tests
                 Assert.Equal(0, form.Get<ComboBox>("filterComboBox").SelectedIndex);
                 Assert.Equal("10", form.Get<TextBox>("accelerometerBox").Text);
                 Assert.Equal("1000", form.Get<TextBox>("concreteBox").Text);
-                Assert.True(form.Get<CheckBox>("backgroundCheckBox").Checked);
+                Assert.False(form.Get<CheckBox>("backgroundCheckBox").Checked);   // the saved value
                 Assert.Equal("Uncertainty (mass)", form.Get<Label>("averageLabel").Text);
 
                 Assert.Equal(6, form.DeviceTable.Rows.Count);

@@ -112,11 +112,14 @@ namespace DataAcquisition.Tests
                 Assert.Equal(-1, list.SelectedIndex);
                 Assert.Equal("Amplifier 4", form.DeviceTable.Rows[2]["ChannelOpt"]);
                 Assert.Equal("1", Settings.Default.deviceUpdate);
+                // Without the first device (address 0, the board's row) the port keeps its default.
+                Assert.Throws<ArgumentException>(() => list.SelectedIndex = 0);
+                form.Get<Button>("clearButton").Hit();
                 form.Dispose();
 
-                form = Tool.Restart();
-                Assert.Equal(5, form.Get<ComboBox>("fileList").Items.Count);
-                Assert.Equal(5, form.DeviceTable.Rows.Count);
+                Assert.Contains("DConfigPort port 0 DigitalOut", App.Printed(() => form = Tool.Restart()));
+                Assert.Equal(4, form.Get<ComboBox>("fileList").Items.Count);
+                Assert.Equal(4, form.DeviceTable.Rows.Count);
                 form.Dispose();
             });
         }
@@ -240,7 +243,7 @@ namespace DataAcquisition.Tests
         }
 
         [Fact]
-        public void RegisterFormMovesOnAfterThreeDigitsAndSavesOnTheFifthBoxAndOnCancel()
+        public void RegisterFormMovesOnAfterThreeDigitsAndSavesOnTheFifthBoxAndOnSave()
         {
             Ui.Run(() =>
             {
@@ -264,11 +267,17 @@ namespace DataAcquisition.Tests
 
                 boxes[2].Text = "9";
                 registers.Get<Button>("cancelButton").PerformClick();
+                Assert.True(registers.IsDisposed);
                 Settings.Default.Reload();
-                Assert.Equal("9", Settings.Default.register3);
-                Assert.False(registers.IsDisposed);
+                Assert.Equal("345", Settings.Default.register3);
+
+                form.Hit("registerBarButton");
+                registers = Application.OpenForms.OfType<RegisterForm>().Single();
+                registers.Get<MaskedTextBox>("registerBox3").Text = "9";
                 registers.Get<Button>("saveButton").PerformClick();
                 Assert.True(registers.IsDisposed);
+                Settings.Default.Reload();
+                Assert.Equal("9", Settings.Default.register3);
                 form.Dispose();
             });
         }
