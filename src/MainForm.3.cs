@@ -305,9 +305,7 @@ namespace DataAcquisition
 
                                     dataFile = new FileInfo(saveDialog.FileName);
 
-                                    // Replace removes every occurrence of the extension text in
-                                    // the name, not only the trailing one.
-                                    filePathBox.Text = dataFile.Name.Replace(dataFile.Extension, "");
+                                    filePathBox.Text = Path.GetFileNameWithoutExtension(dataFile.Name);
 
                                     DateTime now = System.DateTime.Now;
                                     // Keeping the chosen folder lets later saves, which take the

@@ -282,6 +282,8 @@ namespace DataAcquisition {
             //  Step 3. Display the Print Preview dialog.
             previewDlg.Document = pd;
             previewDlg.ShowDialog();
+            previewDlg.Dispose();
+            pd.Dispose();
         }
 
         private void DrawFormToPage(object sender, PrintPageEventArgs e) {
@@ -302,6 +304,7 @@ namespace DataAcquisition {
             int pheight = e.PageSettings.PaperSize.Height;
             RectangleF destRectangle = new RectangleF(150, 150, pwidth, pheight/2);
             e.Graphics.DrawImage(bitmap, destRectangle, sourceRectPrint, GraphicsUnit.Pixel);
+            bitmap.Dispose();
          }
 
         private void CheckLicense() { 

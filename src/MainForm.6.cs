@@ -55,6 +55,7 @@ namespace DataAcquisition
 
 		private void ShowFolderTooltip(object sender, EventArgs e)
 		{
+			this.balloonTip?.Dispose();
 			this.balloonTip = new ToolTip();
 			this.balloonTip.InitialDelay = 0;
 			this.balloonTip.IsBalloon = true;
@@ -237,6 +238,7 @@ namespace DataAcquisition
 					this.accelerationSeries[sampleIndex] = this.accelerationG[sampleIndex];
 					sampleIndex++;
 				}
+				streamReader.Close();
 				this.errorCount = sampleIndex;
 				this.timeAxis = new double[sampleIndex];
 				for (int i = 0; i < this.timeAxis.Length; i++)

@@ -179,11 +179,11 @@ namespace DataAcquisition
 
             pointList16.Add(timeAxis, doubleBuffer11);
 
-            channelCurve14 = graphPane13.AddCurve("", pointList16, Color.DarkCyan, SymbolType.None);
+            channelCurve15 = graphPane13.AddCurve("", pointList16, Color.DarkCyan, SymbolType.None);
 
             pointList17.Add(timeAxis, doubleBuffer12);
 
-            channelCurve15 = graphPane14.AddCurve("", pointList17, Color.DarkCyan, SymbolType.None);
+            channelCurve16 = graphPane14.AddCurve("", pointList17, Color.DarkCyan, SymbolType.None);
 
             firstChart.GraphPane.YAxis.Scale.MaxAuto = true;
 
@@ -295,13 +295,13 @@ namespace DataAcquisition
         /// <summary>
         /// Returns {index, value} of the smallest value in sample..sampleMax inclusive, so
         /// sampleMax must be below values.Length. If nothing is lower than values[sample], the
-        /// index comes back as 0, not sample.
+        /// index comes back as sample.
         /// </summary>
         public double[] FindMinimum(double[] values, int sample, int sampleMax)
         {
             double min = values[sample];
 
-            int location = 0;
+            int location = sample - 1;
 
             for (int i = sample + 1; i <= sampleMax; i++)
             {
@@ -338,7 +338,7 @@ namespace DataAcquisition
                     if (values[i] > HalfMaxFreq)
                     {
                         currentHalfMaxformula = values[i];
-                        location = i + 1;
+                        location = i;
                     }
                     else
                     {

@@ -43,12 +43,10 @@ public partial class MainForm : DevExpress.XtraBars.Ribbon.RibbonForm {
 				filePathBox.Text = dataFile.Name;
 				DateTime now = DateTime.Now;
 				// This replaces the name set just above. The result is the directory, the name
-				// with the extension text removed and a local timestamp taken once from now.
-				// Replace drops every occurrence of the extension text, so "a.dat.dat" becomes
-				// "a".
+				// without its extension and a local timestamp taken once from now.
 				filePathBox.Text = dataFile.DirectoryName
 						+ Resources3.GetString(1196)
-						+ dataFile.Name.Replace(dataFile.Extension, "")
+						+ System.IO.Path.GetFileNameWithoutExtension(dataFile.Name)
 						+ Resources3.GetString(1171)
 						+ now.ToString(Resources3.GetString(1174))
 						+ Resources3.GetString(1187);
@@ -100,6 +98,8 @@ public partial class MainForm : DevExpress.XtraBars.Ribbon.RibbonForm {
 			System.Windows.Forms.PrintPreviewDialog previewDialog = new System.Windows.Forms.PrintPreviewDialog();
 			previewDialog.Document = document;
 			previewDialog.ShowDialog();
+			previewDialog.Dispose();
+			document.Dispose();
 		}
 
 		private void OnTabSelecting(object sender, DevExpress.XtraTab.TabPageCancelEventArgs e) {
@@ -285,6 +285,7 @@ public partial class MainForm : DevExpress.XtraBars.Ribbon.RibbonForm {
 		private void ShowAboutBox(object sender, DevExpress.XtraBars.ItemClickEventArgs e) {
 			DataAcquisition.AboutForm aboutForm = new DataAcquisition.AboutForm();
 			System.Windows.Forms.DialogResult result = aboutForm.ShowDialog();
+			aboutForm.Dispose();
 		}
 
 		private void OnTrialCheckChanged(object sender, EventArgs e) {

@@ -166,7 +166,7 @@ namespace DataAcquisition
             folderEdit.Text = LastPath;
 
             // Get the date and time from the system to display and export asset name file
-            this.Text = "STEAAA Signal Generator and Acquisition System v1.1 Build 2122 | " + System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:s") + " | 190265";
+            this.Text = "STEAAA Signal Generator and Acquisition System v1.1 Build 2122 | " + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " | 190265";
             // confirmAnswer is kept because ResetUiState drives the output bits only in the No
             // case. Only that path configures DigitalPortKind.
             confirmAnswer = MessageBox.Show("Run GENERATOR & ACQUISITION in Parallel ?", "System Configuration", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
