@@ -1,7 +1,7 @@
 // Stand-in for the Measurement Computing board driver (MccDaq), a device that cannot be had here:
-// a simulated 16-bit board with bipolar and unipolar ranges. AInScan reads its input voltages, one a line and in order, from
-// the text file that the environment variable MCCDAQ_INPUT names (0 V where the file ends or is not
-// set); the digital port writes are printed on standard output.
+// a simulated 16-bit board with bipolar and unipolar ranges. AInScan reads its input voltages, one
+// a line and in order, from the text file that the environment variable MCCDAQ_INPUT names (0 V
+// where the file ends or is not set); the digital port writes are printed on standard output.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -101,7 +101,7 @@ namespace MccDaq
             {
                 case Range.Bip1Volts: return 1.0;
                 case Range.Bip2Volts: return 2.0;
-                case Range.Bip5Volts: return 5.0;
+                case Range.Bip5Volts:
                 case Range.Uni5Volts: return 5.0;
                 default: return 10.0;
             }

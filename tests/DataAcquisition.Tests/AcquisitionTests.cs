@@ -46,6 +46,17 @@ namespace DataAcquisition.Tests
             button.Hit();
         }
 
+        // Starts in mode No with the board on those volts, names the run, sets up the form and scans once.
+        static MainForm Scan(double[] volts, Action<MainForm> setup = null)
+        {
+            Board(volts);
+            MainForm form = App.Start(DialogResult.No);
+            form.Get<TextBox>("filePathBox").Text = "run";
+            setup?.Invoke(form);
+            Click(form, "stopButton");
+            return form;
+        }
+
         static double Box(MainForm form, string name) => double.Parse(form.Get<TextBox>(name).Text, Inv);
         static int Curves(MainForm form, string chart) => form.Get<ZedGraphControl>(chart).GraphPane.CurveList.Count;
         static void Near(double expected, double actual, double rel = 1e-3) => Assert.InRange(actual, expected - Math.Abs(expected) * rel - 1e-6, expected + Math.Abs(expected) * rel + 1e-6);
@@ -102,11 +113,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                Board(Wave(volts, 7001, -300));
-                MainForm form = App.Start(DialogResult.No);
-                form.Get<TextBox>("filePathBox").Text = "run";
-                form.Get<ComboBox>("gainComboBox").SelectedItem = range;
-                Click(form, "stopButton");
+                MainForm form = Scan(Wave(volts, 7001, -300), f => f.Get<ComboBox>("gainComboBox").SelectedItem = range);
                 Near(volts, form.Get<float[]>("filteredSamples")[7100]);
                 form.Dispose();
             });
@@ -118,11 +125,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                Board(Wave(0.9, 7001, -300));
-                MainForm form = App.Start(DialogResult.No);
-                form.Get<TextBox>("filePathBox").Text = "run";
-                form.Get<RadioButton>("secondModeRadioButton").Checked = true;
-                Click(form, "stopButton");
+                MainForm form = Scan(Wave(0.9, 7001, -300), f => f.Get<RadioButton>("secondModeRadioButton").Checked = true);
                 Assert.InRange(Box(form, "calibrationTextBox"), 0.9 / 5 * 1.1, 0.9 / 5 * 1.3);
                 form.Dispose();
             });
@@ -134,11 +137,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                Board(Wave(0.9, 7200, 300));
-                MainForm form = App.Start(DialogResult.No);
-                form.Get<TextBox>("filePathBox").Text = "run";
-                form.Get<CheckBox>("averageCheckBox").Checked = true;
-                Click(form, "stopButton");
+                MainForm form = Scan(Wave(0.9, 7200, 300), f => f.Get<CheckBox>("averageCheckBox").Checked = true);
                 Assert.InRange(Box(form, "calibrationTextBox"), 0.7, 0.9);   // the filtered 0.9 V pulse
                 form.Dispose();
             });
@@ -177,11 +176,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                Board(Wave(0.9, 7001, -(fall - 7001)));
-                MainForm form = App.Start(DialogResult.No);
-                form.Get<TextBox>("filePathBox").Text = "run";
-                form.Get<ComboBox>("filterComboBox").SelectedIndex = 1;
-                Click(form, "stopButton");
+                MainForm form = Scan(Wave(0.9, 7001, -(fall - 7001)), f => f.Get<ComboBox>("filterComboBox").SelectedIndex = 1);
                 Assert.Equal(window, form.Get<int>("lastChannel"));
                 Near(peak, Box(form, "calibrationTextBox"));
                 Near((peak + 1) * 10 * G, Box(form, "minTextBox"));
@@ -196,12 +191,11 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                Board(Wave(-0.25, 7001, -40, 0.9, 7041, -100));
-                MainForm form = App.Start(DialogResult.No);
-                form.Get<TextBox>("filePathBox").Text = "run";
-                form.Get<ComboBox>("filterComboBox").SelectedIndex = 1;
-                form.Get<TextBox>("fileNameTextBox").Text = "1000";
-                Click(form, "stopButton");
+                MainForm form = Scan(Wave(-0.25, 7001, -40, 0.9, 7041, -100), f =>
+                {
+                    f.Get<ComboBox>("filterComboBox").SelectedIndex = 1;
+                    f.Get<TextBox>("fileNameTextBox").Text = "1000";
+                });
                 double force = 1.18 * 10 * G, vmin = -0.05 * 40 * G / 1e4, vmax = vmin + 0.18 * 100 * G / 1e4;
                 double dStart = -0.05 * (40 * 41 / 2) * G * 1e-5;            // at the velocity minimum
                 double dMin = dStart + (-2 * 11 + 0.18 * 66) * G * 1e-5;      // until the velocity turns positive
@@ -223,10 +217,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                Board(Wave(0.9, 7200, 300));
-                MainForm form = App.Start(DialogResult.No);
-                form.Get<TextBox>("filePathBox").Text = "run";
-                Click(form, "stopButton");
+                MainForm form = Scan(Wave(0.9, 7200, 300));
                 double first = Box(form, "calibrationTextBox");
                 Board(Wave(0.7, 7200, 300));
                 using (var d = new Dialogs())
@@ -320,10 +311,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                Board(Wave(0.9, 7200, 300));
-                MainForm form = App.Start(DialogResult.No);
-                form.Get<TextBox>("filePathBox").Text = "run";
-                Click(form, "stopButton");
+                MainForm form = Scan(Wave(0.9, 7200, 300));
                 double scanned = Box(form, "calibrationTextBox");
                 form.Get<TextBox>("filePathBox").Text = "";
                 form.Get<CheckBox>("saveEnabledCheckBox").Checked = true;
