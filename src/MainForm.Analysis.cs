@@ -92,55 +92,55 @@ namespace DataAcquisition
 			{
 				int bufferLength = Convert.ToInt32(this.gainTextBox.Text);
 				this.accelerationG = new double[bufferLength];
+				this.velocitySeries = new double[bufferLength];
 				this.displacementSeries = new double[bufferLength];
-				this.cumulativeDisplacement = new double[bufferLength];
-				this.accelerationScaled = new double[bufferLength];
-				this.doubleBuffer12 = new double[bufferLength];
-				this.doubleBuffer11 = new double[bufferLength];
-				this.doubleBuffer10 = new double[bufferLength];
-				this.doubleBuffer04 = new double[bufferLength];
+				this.forceSeries = new double[bufferLength];
+				this.filteredForceRate = new double[bufferLength];
+				this.forceRate = new double[bufferLength];
+				this.filteredAcceleration = new double[bufferLength];
+				this.trimmedAcceleration = new double[bufferLength];
 				this.accelerationSeries = new double[bufferLength];
-				this.doubleBuffer01 = new double[bufferLength];
-				this.doubleBuffer03 = new double[bufferLength];
+				this.unfilteredSeries = new double[bufferLength];
+				this.filteredSeries = new double[bufferLength];
 				for (int i = 0; i < bufferLength; i++)
 				{
-					this.doubleBuffer01[i] = (double)this.filteredSamples[i];
+					this.unfilteredSeries[i] = (double)this.filteredSamples[i];
 				}
-				double[] data = this.doubleBuffer01;
-				this.doubleBuffer03 = new double[data.Length];
-				new MainForm.ButterworthFilter(2).Filter(data, this.doubleBuffer03, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue, false);
+				double[] data = this.unfilteredSeries;
+				this.filteredSeries = new double[data.Length];
+				new MainForm.ButterworthFilter(2).Filter(data, this.filteredSeries, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue, false);
 				// The baseline is the mean of samples 500 to 5499, so the buffer must hold at
 				// least 5500 samples.
 				for (int i = 500; i < 5500; i++)
 				{
-					baseline += this.doubleBuffer03[i];
+					baseline += this.filteredSeries[i];
 				}
 				baseline /= 5000.0;
-				for (int i = 0; i < this.doubleBuffer03.Length; i++)
+				for (int i = 0; i < this.filteredSeries.Length; i++)
 				{
 					// Every sample up to index 500 is set to the offset of sample 500, so the
 					// leading stretch is a constant.
 					bool flag2 = i <= 500;
 					if (flag2)
 					{
-						offsetValue = this.doubleBuffer03[500] - baseline;
+						offsetValue = this.filteredSeries[500] - baseline;
 					}
 					else
 					{
-						offsetValue = this.doubleBuffer03[i] - baseline;
+						offsetValue = this.filteredSeries[i] - baseline;
 					}
-					this.doubleBuffer03[i] = offsetValue;
+					this.filteredSeries[i] = offsetValue;
 				}
-				for (int i = 0; i < this.doubleBuffer03.Length; i++)
+				for (int i = 0; i < this.filteredSeries.Length; i++)
 				{
 					// Divides by sensitivity times area, then multiplies by standard gravity. A
 					// zero in either box gives infinities.
-					this.accelerationG[i] = this.doubleBuffer03[i] / (sensitivity * areaValue) * 9.806650161743164;
+					this.accelerationG[i] = this.filteredSeries[i] / (sensitivity * areaValue) * 9.806650161743164;
 					timeMs[i] = (double)i / sampleRate * 1000.0;
 					this.accelerationSeries[i] = this.accelerationG[i];
 				}
 				// TrimSeries uses this as its end index, so it must be set before trimming.
-				this.errorCount = this.doubleBuffer03.Length;
+				this.seriesLength = this.filteredSeries.Length;
 				this.timeAxis = new double[bufferLength];
 				for (int i = 0; i < this.timeAxis.Length; i++)
 				{
@@ -160,53 +160,53 @@ namespace DataAcquisition
 				}
 				for (int i = 0; i < this.accelerationSeries.Length; i++)
 				{
-					this.doubleBuffer04[i] = offsetValue;
+					this.trimmedAcceleration[i] = offsetValue;
 				}
-				this.doubleBuffer04 = this.TrimSeries(this.accelerationSeries, this.limitIndex);
+				this.trimmedAcceleration = this.TrimSeries(this.accelerationSeries, this.limitIndex);
 				// Velocity is a running sum of a times dt, starting at limitIndex. At 10 kHz, dt
 				// is 1e-4 s, so a steady 9.81 m/s² adds about 0.00098 m/s per sample. Slots past
 				// the trimmed length are set to NaN.
-				for (int i = 0; i < this.doubleBuffer10.Length; i++)
+				for (int i = 0; i < this.filteredAcceleration.Length; i++)
 				{
-					bool flag3 = i < this.doubleBuffer04.Length;
+					bool flag3 = i < this.trimmedAcceleration.Length;
 					if (flag3)
 					{
-						velocity += this.doubleBuffer04[i] * (1.0 / sampleRate);
-						this.displacementSeries[i] = velocity;
+						velocity += this.trimmedAcceleration[i] * (1.0 / sampleRate);
+						this.velocitySeries[i] = velocity;
 					}
 					else
 					{
-						this.displacementSeries[i] = double.NaN;
+						this.velocitySeries[i] = double.NaN;
 					}
 				}
 				// Displacement sums velocity times dt times 1000. Once the sum reaches a NaN slot
 				// it stays NaN for the rest of the series.
-				for (int i = 0; i < this.displacementSeries.Length; i++)
+				for (int i = 0; i < this.velocitySeries.Length; i++)
 				{
-					displacement += this.displacementSeries[i] * (1.0 / sampleRate) * 1000.0;
-					this.cumulativeDisplacement[i] = displacement;
+					displacement += this.velocitySeries[i] * (1.0 / sampleRate) * 1000.0;
+					this.displacementSeries[i] = displacement;
 				}
 				// Adds the weight term. For example, mass 2 and zero acceleration give 2 * 9.80665
 				// ≈ 19.61.
-				for (int i = 0; i < this.doubleBuffer04.Length; i++)
+				for (int i = 0; i < this.trimmedAcceleration.Length; i++)
 				{
-					this.accelerationScaled[i] = Convert.ToDouble(this.doubleBuffer04[i]) * mass + mass * 9.806650161743164;
+					this.forceSeries[i] = Convert.ToDouble(this.trimmedAcceleration[i]) * mass + mass * 9.806650161743164;
 				}
 				// This is the rate per millisecond, because timeMs is in ms. Index 0 is never
 				// written.
-				for (int i = 1; i < this.accelerationScaled.Length; i++)
+				for (int i = 1; i < this.forceSeries.Length; i++)
 				{
-					bool flag4 = double.IsNaN(this.accelerationScaled[i]);
+					bool flag4 = double.IsNaN(this.forceSeries[i]);
 					if (flag4)
 					{
-						this.doubleBuffer11[i] = double.NaN;
+						this.forceRate[i] = double.NaN;
 					}
 					else
 					{
-						this.doubleBuffer11[i] = (this.accelerationScaled[i] - this.accelerationScaled[i - 1]) / (timeMs[i] - timeMs[i - 1]);
+						this.forceRate[i] = (this.forceSeries[i] - this.forceSeries[i - 1]) / (timeMs[i] - timeMs[i - 1]);
 					}
 				}
-				new MainForm.ButterworthFilter(2).Filter(this.doubleBuffer11, this.doubleBuffer12, 250.0, baseCodeValue, false);
+				new MainForm.ButterworthFilter(2).Filter(this.forceRate, this.filteredForceRate, 250.0, baseCodeValue, false);
 			}
 			else
 			{
@@ -239,20 +239,20 @@ namespace DataAcquisition
 					sampleIndex++;
 				}
 				streamReader.Close();
-				this.errorCount = sampleIndex;
+				this.seriesLength = sampleIndex;
 				this.timeAxis = new double[sampleIndex];
 				for (int i = 0; i < this.timeAxis.Length; i++)
 				{
 					this.timeAxis[i] = timeMs[i];
 				}
 				double[] signal = this.accelerationG;
-				this.doubleBuffer10 = new double[signal.Length];
-				this.doubleBuffer04 = new double[signal.Length];
+				this.filteredAcceleration = new double[signal.Length];
+				this.trimmedAcceleration = new double[signal.Length];
 				MainForm.ButterworthFilter filter = new MainForm.ButterworthFilter(2);
-				filter.Filter(signal, this.doubleBuffer10, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue / 2.0, false);
+				filter.Filter(signal, this.filteredAcceleration, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue / 2.0, false);
 				// The second pass filters the first pass's output in place, so the order-2 filter
 				// is applied twice.
-				filter.Filter(this.doubleBuffer10, this.doubleBuffer10, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue / 2.0, false);
+				filter.Filter(this.filteredAcceleration, this.filteredAcceleration, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue / 2.0, false);
 				bool @checked = this.retryCheckBox.Checked;
 				if (@checked)
 				{
@@ -261,58 +261,58 @@ namespace DataAcquisition
 				}
 				else
 				{
-					this.DetectTrigger(this.doubleBuffer10, Convert.ToDouble(this.decimationNumeric.Value), Convert.ToInt16(this.advancedMaskedTextBox.Text), Convert.ToInt16(this.bufferNumeric.Value));
+					this.DetectTrigger(this.filteredAcceleration, Convert.ToDouble(this.decimationNumeric.Value), Convert.ToInt16(this.advancedMaskedTextBox.Text), Convert.ToInt16(this.bufferNumeric.Value));
 				}
 				// The trigger search has to run before this baseline step, because the baseline
 				// window ends 100 samples before limitIndex. limitIndex must be above 100; at
 				// exactly 100 the mean is 0/0, which gives NaN.
 				for (int i = 0; i < this.limitIndex - 100; i++)
 				{
-					baseline += this.doubleBuffer10[i];
+					baseline += this.filteredAcceleration[i];
 				}
 				baseline /= (double)(this.limitIndex - 100);
-				for (int i = 0; i < this.doubleBuffer10.Length; i++)
+				for (int i = 0; i < this.filteredAcceleration.Length; i++)
 				{
-					offsetValue = this.doubleBuffer10[i] - baseline;
-					this.doubleBuffer10[i] = offsetValue;
-					this.doubleBuffer04[i] = offsetValue;
+					offsetValue = this.filteredAcceleration[i] - baseline;
+					this.filteredAcceleration[i] = offsetValue;
+					this.trimmedAcceleration[i] = offsetValue;
 				}
-				this.doubleBuffer04 = this.TrimSeries(this.doubleBuffer10, this.limitIndex);
-				for (int i = 0; i < this.doubleBuffer10.Length; i++)
+				this.trimmedAcceleration = this.TrimSeries(this.filteredAcceleration, this.limitIndex);
+				for (int i = 0; i < this.filteredAcceleration.Length; i++)
 				{
-					bool flag7 = i < this.doubleBuffer04.Length;
+					bool flag7 = i < this.trimmedAcceleration.Length;
 					if (flag7)
 					{
-						velocity += this.doubleBuffer04[i] * (1.0 / sampleRate);
-						this.displacementSeries[i] = velocity;
+						velocity += this.trimmedAcceleration[i] * (1.0 / sampleRate);
+						this.velocitySeries[i] = velocity;
 					}
 					else
 					{
-						this.displacementSeries[i] = double.NaN;
+						this.velocitySeries[i] = double.NaN;
 					}
 				}
-				for (int i = 0; i < this.displacementSeries.Length; i++)
+				for (int i = 0; i < this.velocitySeries.Length; i++)
 				{
-					displacement += this.displacementSeries[i] * (1.0 / sampleRate) * 1000.0;
-					this.cumulativeDisplacement[i] = displacement;
+					displacement += this.velocitySeries[i] * (1.0 / sampleRate) * 1000.0;
+					this.displacementSeries[i] = displacement;
 				}
-				for (int i = 0; i < this.doubleBuffer04.Length; i++)
+				for (int i = 0; i < this.trimmedAcceleration.Length; i++)
 				{
-					this.accelerationScaled[i] = Convert.ToDouble(this.doubleBuffer04[i]) * mass + mass * 9.806650161743164;
+					this.forceSeries[i] = Convert.ToDouble(this.trimmedAcceleration[i]) * mass + mass * 9.806650161743164;
 				}
-				for (int i = 1; i < this.accelerationScaled.Length; i++)
+				for (int i = 1; i < this.forceSeries.Length; i++)
 				{
-					bool flag8 = double.IsNaN(this.accelerationScaled[i]);
+					bool flag8 = double.IsNaN(this.forceSeries[i]);
 					if (flag8)
 					{
-						this.doubleBuffer11[i] = double.NaN;
+						this.forceRate[i] = double.NaN;
 					}
 					else
 					{
-						this.doubleBuffer11[i] = (this.accelerationScaled[i] - this.accelerationScaled[i - 1]) / (timeMs[i] - timeMs[i - 1]);
+						this.forceRate[i] = (this.forceSeries[i] - this.forceSeries[i - 1]) / (timeMs[i] - timeMs[i - 1]);
 					}
 				}
-				new MainForm.ButterworthFilter(2).Filter(this.doubleBuffer11, this.doubleBuffer12, 250.0, baseCodeValue / 2.0, false);
+				new MainForm.ButterworthFilter(2).Filter(this.forceRate, this.filteredForceRate, 250.0, baseCodeValue / 2.0, false);
 			}
 		}
 
@@ -355,14 +355,14 @@ namespace DataAcquisition
 		}
 
 		/// <summary>
-		/// Returns data[start..errorCount). errorCount must already hold the sample count, and
+		/// Returns data[start..seriesLength). seriesLength must already hold the sample count, and
 		/// start must not exceed it, or the array size goes negative.
 		/// </summary>
 		private double[] TrimSeries(double[] data, int start)
 		{
 			int count = 0;
-			double[] result = new double[this.errorCount - start];
-			for (int i = start; i < this.errorCount; i++)
+			double[] result = new double[this.seriesLength - start];
+			for (int i = start; i < this.seriesLength; i++)
 			{
 				result[count] = data[i];
 				count++;
@@ -420,11 +420,11 @@ namespace DataAcquisition
 			// maskedBaseCode is used as both the sample rate and the time array length.
 			this.ProcessSignal(text, Convert.ToDouble(this.maskedBaseCode.Text), Convert.ToDouble(this.percentNumeric.Text), Convert.ToInt32(this.maskedBaseCode.Text), true, false);
 			this.ConfigureCharts();
-			this.UpdateResultsDisplay(this.accelerationG, this.displacementSeries, this.cumulativeDisplacement, this.accelerationScaled, this.doubleBuffer12, Convert.ToDouble(this.percentNumeric.Text), Convert.ToDouble(this.maskedKeyBox.Text));
+			this.UpdateResultsDisplay(this.accelerationG, this.velocitySeries, this.displacementSeries, this.forceSeries, this.filteredForceRate, Convert.ToDouble(this.percentNumeric.Text), Convert.ToDouble(this.maskedKeyBox.Text));
 			this.SecondaryPane = this.amplitudeGraphControl.GraphPane;
-			this.filteredPoints.Add(this.timeAxis, this.doubleBuffer04);
+			this.filteredPoints.Add(this.timeAxis, this.trimmedAcceleration);
 			this.CurrentCurve = this.SecondaryPane.AddCurve(StringTable.GetString(3801), this.filteredPoints, System.Drawing.Color.Purple, ZedGraph.SymbolType.None);
-			this.amplitudeGraphControl.GraphPane.XAxis.Scale.Max = averageValue;
+			this.amplitudeGraphControl.GraphPane.XAxis.Scale.Max = upperCrossingTime;
 			this.amplitudeGraphControl.AxisChange();
 			this.amplitudeGraphControl.Refresh();
 			this.pointList20.Add(this.timeAxis, this.accelerationSeries);

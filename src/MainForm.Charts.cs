@@ -57,13 +57,13 @@ namespace DataAcquisition
                 // Buffers are reallocated at the new run's length, so each sample count gets
                 // arrays of matching size.
                 accelerationG = new double[sampleNumbers];
+                velocitySeries = new double[sampleNumbers];
                 displacementSeries = new double[sampleNumbers];
-                cumulativeDisplacement = new double[sampleNumbers];
-                accelerationScaled = new double[sampleNumbers];
-                doubleBuffer12 = new double[sampleNumbers];
-                doubleBuffer11 = new double[sampleNumbers];
-                doubleBuffer10 = new double[sampleNumbers];
-                doubleBuffer04 = new double[sampleNumbers];
+                forceSeries = new double[sampleNumbers];
+                filteredForceRate = new double[sampleNumbers];
+                forceRate = new double[sampleNumbers];
+                filteredAcceleration = new double[sampleNumbers];
+                trimmedAcceleration = new double[sampleNumbers];
                 accelerationSeries = new double[sampleNumbers];
             }
 
@@ -165,32 +165,32 @@ namespace DataAcquisition
             graphPane14.YAxis.Title.Text = "Intensity (counts)";
 
             //List is used to add the graph curve
-            pointList13.Add(timeAxis, displacementSeries);
+            pointList13.Add(timeAxis, velocitySeries);
 
             blueCurve = graphPane10.AddCurve("", pointList13, Color.DarkBlue, SymbolType.None);
 
-            fourthPanePoints.Add(timeAxis, cumulativeDisplacement);
+            fourthPanePoints.Add(timeAxis, displacementSeries);
 
             channelCurve13 = fourthPane.AddCurve("", fourthPanePoints, Color.DarkRed, SymbolType.None);
 
-            fifthPanePoints.Add(timeAxis, accelerationScaled);
+            fifthPanePoints.Add(timeAxis, forceSeries);
 
             channelCurve14 = fifthPane.AddCurve("", fifthPanePoints, Color.DarkOrange, SymbolType.None);
 
-            pointList16.Add(timeAxis, doubleBuffer11);
+            pointList16.Add(timeAxis, forceRate);
 
             channelCurve15 = graphPane13.AddCurve("", pointList16, Color.DarkCyan, SymbolType.None);
 
-            pointList17.Add(timeAxis, doubleBuffer12);
+            pointList17.Add(timeAxis, filteredForceRate);
 
             channelCurve16 = graphPane14.AddCurve("", pointList17, Color.DarkCyan, SymbolType.None);
 
             firstChart.GraphPane.YAxis.Scale.MaxAuto = true;
 
-            // limitIndex must be a valid index into both timeAxis and doubleBuffer10.
+            // limitIndex must be a valid index into both timeAxis and filteredAcceleration.
             selectedX = timeAxis[limitIndex];
             filterOrderNumeric.Text = selectedX.ToString("0.###");
-            double scale = doubleBuffer10[limitIndex];
+            double scale = filteredAcceleration[limitIndex];
 
             markerPoints = new PointPairList();
             markerPoints.Add(selectedX, scale);

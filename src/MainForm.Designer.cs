@@ -73,13 +73,13 @@ namespace DataAcquisition
         private double[] previousSamples; double[] timeAxis;
         private ToolTip balloonTip;
         private int selectedChannel;
-        private double lastReading; private int pointIndex;
-        private int trialCount;
-        private int errorCount;
+        private double lastReading; private int lowerCrossingIndex;
+        private int upperCrossingIndex;
+        private int seriesLength;
         private int limitIndex;
         private double selectedX;
-        private double peakValue;
-        private double averageValue;
+        private double lowerCrossingTime;
+        private double upperCrossingTime;
         private int attemptCount;
         private int minSamples;
         private FileInfo dataFile;

@@ -16,109 +16,109 @@ namespace DataAcquisition
         /// <summary>
         /// Calculate all data and write to user interface.
         /// </summary>
-        private void UpdateResultsDisplay(double[] accelerationData, double[] displacementData, double[] temperatureData, double[] pressureData, double[] forceData, double mass, double area)
+        private void UpdateResultsDisplay(double[] accelerationData, double[] velocityData, double[] displacementData, double[] forceData, double[] forceRateData, double mass, double area)
         {
             // The result is used as index at [0] and value at [1].
-            double[] dataToCahrt = FindPeak(accelerationData, 0, 0);
-            voltageTextBox.Text = dataToCahrt[1].ToString(StringTable.Get(4023));
+            double[] peak = FindPeak(accelerationData, 0, 0);
+            voltageTextBox.Text = peak[1].ToString(StringTable.Get(4023));
             // Dividing by standard gravity gives g. For example, 19.6133 gives 2.0.
-            double peakInG = dataToCahrt[1] / 9.806650161743164;
+            double peakInG = peak[1] / 9.806650161743164;
             cutoffTextBox.Text = peakInG.ToString(StringTable.Get(4036));
             // This equals mass * (peak + g). For mass 10 and peak 19.6133 it gives about 294.2.
-            double totalForce = dataToCahrt[1] * mass + mass * 9.806650161743164;
+            double totalForce = peak[1] * mass + mass * 9.806650161743164;
             double capacity = Convert.ToDouble(concreteBox.Text);
             // For force 294.2 and capacity 1000 the ratio is about 0.706. A capacity of zero gives
             // an infinite result, and non-numeric text throws FormatException.
             double ratio = 1.0 - totalForce / capacity;
             currentTextBox.Text = totalForce.ToString(StringTable.Get(4047));
             humidityTextBox.Text = ratio.ToString(StringTable.Get(1135));
-            int peakIndex = Convert.ToInt32(dataToCahrt[0]);
-            double[] lowerCrossing = FindCrossing(pressureData, peakIndex - limitIndex, (int)delayNumeric.Value, true);
+            int peakIndex = Convert.ToInt32(peak[0]);
+            double[] lowerCrossing = FindCrossing(forceData, peakIndex - limitIndex, (int)delayNumeric.Value, true);
             // The crossing index must be at least 1, or this reads index -1.
-            peakValue = timeAxis[Convert.ToInt32(lowerCrossing[0] - 1.0)];
-            rangeMaxTextBox.Text = peakValue.ToString(StringTable.Get(4060));
-            pointIndex = Convert.ToInt32(lowerCrossing[0]);
-            int lowerIndex = FindThresholdIndex(pointIndex, displacementSeries, forceData, decreasing: true);
+            lowerCrossingTime = timeAxis[Convert.ToInt32(lowerCrossing[0] - 1.0)];
+            rangeMaxTextBox.Text = lowerCrossingTime.ToString(StringTable.Get(4060));
+            lowerCrossingIndex = Convert.ToInt32(lowerCrossing[0]);
+            int lowerIndex = FindThresholdIndex(lowerCrossingIndex, velocitySeries, forceRateData, decreasing: true);
             if (lowerIndex != Convert.ToInt32(lowerCrossing[0]))
             {
-                peakValue = timeAxis[lowerIndex];
-                rangeMaxTextBox.Text = peakValue.ToString(StringTable.Get(4060));
+                lowerCrossingTime = timeAxis[lowerIndex];
+                rangeMaxTextBox.Text = lowerCrossingTime.ToString(StringTable.Get(4060));
             }
             TextBox filterBox = filterTextBox;
             double displayValue = Convert.ToDouble(lowerCrossing[1]);
             filterBox.Text = displayValue.ToString(StringTable.Get(4075));
             TextBox lowerLimitBox = lowerLimitTextBox;
-            displayValue = forceData[lowerIndex];
+            displayValue = forceRateData[lowerIndex];
             lowerLimitBox.Text = displayValue.ToString(StringTable.Get(4088));
-            lengthTextBox.Text = displacementData[pointIndex - 1].ToString(StringTable.Get(4107));
-            double[] upperCrossing = FindCrossing(pressureData, peakIndex - limitIndex, (int)delayNumeric.Value, false);
-            averageValue = timeAxis[Convert.ToInt32(upperCrossing[0])];
-            densityTextBox.Text = averageValue.ToString(StringTable.Get(4060));
+            lengthTextBox.Text = velocityData[lowerCrossingIndex - 1].ToString(StringTable.Get(4107));
+            double[] upperCrossing = FindCrossing(forceData, peakIndex - limitIndex, (int)delayNumeric.Value, false);
+            upperCrossingTime = timeAxis[Convert.ToInt32(upperCrossing[0])];
+            densityTextBox.Text = upperCrossingTime.ToString(StringTable.Get(4060));
             TextBox upperLimitBox = upperLimitTextBox;
             // This span uses the upper crossing time before the threshold search below replaces
-            // averageValue.
-            displayValue = averageValue - peakValue;
+            // upperCrossingTime.
+            displayValue = upperCrossingTime - lowerCrossingTime;
             upperLimitBox.Text = displayValue.ToString(StringTable.Get(4060));
-            trialCount = Convert.ToInt32(upperCrossing[0]);
-            int upperIndex = FindThresholdIndex(trialCount, displacementSeries, forceData, decreasing: false);
-            averageValue = timeAxis[upperIndex];
-            densityTextBox.Text = averageValue.ToString(StringTable.Get(4060));
+            upperCrossingIndex = Convert.ToInt32(upperCrossing[0]);
+            int upperIndex = FindThresholdIndex(upperCrossingIndex, velocitySeries, forceRateData, decreasing: false);
+            upperCrossingTime = timeAxis[upperIndex];
+            densityTextBox.Text = upperCrossingTime.ToString(StringTable.Get(4060));
             TextBox windowBox = windowTextBox;
             displayValue = Convert.ToDouble(upperCrossing[1]);
             windowBox.Text = displayValue.ToString(StringTable.Get(4075));
             TextBox thresholdBox = thresholdTextBox;
-            displayValue = Math.Abs(forceData[upperIndex]);
+            displayValue = Math.Abs(forceRateData[upperIndex]);
             thresholdBox.Text = displayValue.ToString(StringTable.Get(4088));
             TextBox weightBox = weightTextBox;
-            displayValue = displacementData[trialCount - 1];
+            displayValue = velocityData[upperCrossingIndex - 1];
             weightBox.Text = displayValue.ToString(StringTable.Get(4107));
-            // The plotted ranges run from the crossing indices pointIndex to trialCount,
-            // inclusive, not from the threshold indices. All three series share the length
-            // trialCount - pointIndex + 1.
-            double[] xDatatoDraw = ComputeResidualSeries(pressureData, temperatureData, pointIndex, trialCount, -1);
-            double[] scaledPressure = BuildScaledSeries(pressureData, pointIndex, trialCount, 1, suckTempWithoutPhaseShift: true);
-            double[] scaledTime = BuildScaledSeries(timeAxis, pointIndex, trialCount, 1, suckTempWithoutPhaseShift: false);
-            PlotSeries(accelerationGraphControl, graphPane15, pointList18, channelCurve17, scaledTime, xDatatoDraw, StringTable.Get(4120), StringTable.Get(1968), StringTable.Get(4159));
-            PlotSeries(powerGraphControl, graphPane16, pointList19, channelCurve18, xDatatoDraw, scaledPressure, StringTable.Get(4192), StringTable.Get(4159), StringTable.Get(1005));
+            // The plotted ranges run from lowerCrossingIndex to upperCrossingIndex, inclusive, not
+            // from the threshold indices. All three series share the length
+            // upperCrossingIndex - lowerCrossingIndex + 1.
+            double[] residualSeries = ComputeResidualSeries(forceData, displacementData, lowerCrossingIndex, upperCrossingIndex, -1);
+            double[] scaledForce = BuildScaledSeries(forceData, lowerCrossingIndex, upperCrossingIndex, 1, suckTempWithoutPhaseShift: true);
+            double[] scaledTime = BuildScaledSeries(timeAxis, lowerCrossingIndex, upperCrossingIndex, 1, suckTempWithoutPhaseShift: false);
+            PlotSeries(accelerationGraphControl, graphPane15, pointList18, channelCurve17, scaledTime, residualSeries, StringTable.Get(4120), StringTable.Get(1968), StringTable.Get(4159));
+            PlotSeries(powerGraphControl, graphPane16, pointList19, channelCurve18, residualSeries, scaledForce, StringTable.Get(4192), StringTable.Get(4159), StringTable.Get(1005));
             // The peak index points into the sliced series, so it indexes scaledTime and
-            // scaledPressure alike.
-            double[] dataToCahrt2 = FindPeak(xDatatoDraw, 0, 0);
+            // scaledForce alike.
+            double[] residualPeak = FindPeak(residualSeries, 0, 0);
             pointList07 = new PointPairList();
-            double peakTime = scaledTime[Convert.ToInt32(dataToCahrt2[0])];
-            pointList07.Add(peakTime, dataToCahrt2[1]);
+            double peakTime = scaledTime[Convert.ToInt32(residualPeak[0])];
+            pointList07.Add(peakTime, residualPeak[1]);
             graphPane17 = accelerationGraphControl.GraphPane;
             // This marker is redrawn by the SetGraphXMax call on accelerationGraphControl below,
             // so it needs no refresh of its own.
             channelCurve8 = graphPane17.AddCurve("", pointList07, Color.Red, SymbolType.Circle);
-            SetGraphXMax(thirdChart, averageValue);
-            SetGraphXMax(fourthChart, averageValue);
-            SetGraphXMax(accelerationGraphControl, averageValue);
-            SetGraphXMax(displacementGraphControl, averageValue);
-            SetGraphXMax(forceGraphControl, averageValue);
-            SetGraphXMax(energyGraphControl, averageValue);
-            double peakPressure = scaledPressure[Convert.ToInt32(dataToCahrt2[0])];
+            SetGraphXMax(thirdChart, upperCrossingTime);
+            SetGraphXMax(fourthChart, upperCrossingTime);
+            SetGraphXMax(accelerationGraphControl, upperCrossingTime);
+            SetGraphXMax(displacementGraphControl, upperCrossingTime);
+            SetGraphXMax(forceGraphControl, upperCrossingTime);
+            SetGraphXMax(energyGraphControl, upperCrossingTime);
+            double peakForce = scaledForce[Convert.ToInt32(residualPeak[0])];
             pointList06 = new PointPairList();
-            pointList06.Add(dataToCahrt2[1], peakPressure);
+            pointList06.Add(residualPeak[1], peakForce);
             graphPane16 = powerGraphControl.GraphPane;
             channelCurve6 = graphPane16.AddCurve("", pointList06, Color.Red, SymbolType.Circle);
             powerGraphControl.AxisChange();
             powerGraphControl.Refresh();
             // From 1 up to the peak index, and then from the peak index to Length, the two
             // integrals together cover every interval of the series exactly once.
-            double compressionWork = IntegrateTrapezoid(xDatatoDraw, scaledPressure, 1, Convert.ToInt32(dataToCahrt2[0]), Convert.ToDouble(maskedKeyBox.Text));
+            double compressionWork = IntegrateTrapezoid(residualSeries, scaledForce, 1, Convert.ToInt32(residualPeak[0]), Convert.ToDouble(maskedKeyBox.Text));
             pressureTextBox.Text = compressionWork.ToString(StringTable.Get(4233));
-            double expansionWork = IntegrateTrapezoid(xDatatoDraw, scaledPressure, Convert.ToInt32(dataToCahrt2[0]), xDatatoDraw.Length, Convert.ToDouble(maskedKeyBox.Text)) * -1.0;
+            double expansionWork = IntegrateTrapezoid(residualSeries, scaledForce, Convert.ToInt32(residualPeak[0]), residualSeries.Length, Convert.ToDouble(maskedKeyBox.Text)) * -1.0;
             stiffnessTextBox.Text = expansionWork.ToString(StringTable.Get(4233));
-            FindMinimum(temperatureData, pointIndex, trialCount);
+            FindMinimum(displacementData, lowerCrossingIndex, upperCrossingIndex);
             // For 12.3 / 45.6 the ratio is 26.97, shown as 27.0. Zero compression work gives NaN
             // or infinity.
             double workRatio = Math.Round(expansionWork / compressionWork * 100.0, 1);
             sampleTextBox.Text = workRatio.ToString();
-            temperatureTextBox.Text = dataToCahrt2[1].ToString(StringTable.Get(4244));
+            temperatureTextBox.Text = residualPeak[1].ToString(StringTable.Get(4244));
             // An area of zero gives infinity.
             double stress = totalForce / area;
             powerTextBox.Text = stress.ToString(StringTable.Get(4107));
-            double total = dataToCahrt2[1] + stress;
+            double total = residualPeak[1] + stress;
             resistanceTextBox.Text = total.ToString(StringTable.Get(4257));
         }
 
@@ -132,9 +132,9 @@ namespace DataAcquisition
         }
 
         /// <summary>
-        /// Subtracts the scaled pressure from the shifted temperature over a range.
+        /// Subtracts the scaled force from the shifted displacement over a range.
         /// </summary>
-        private double[] ComputeResidualSeries(double[] pressureData, double[] temperatureData, int startIndex, int endIndex, int factor)
+        private double[] ComputeResidualSeries(double[] forceData, double[] displacementData, int startIndex, int endIndex, int factor)
         {
             int resultIndex = 0;
             // endIndex equal to startIndex - 1 gives an empty array, and anything lower throws
@@ -144,21 +144,21 @@ namespace DataAcquisition
             double[] result = new double[count];
             double divisor = Convert.ToDouble(maskedKeyBox.Text);
             int shiftedIndex = 0;
-            double baseline = temperatureData[startIndex];
+            double baseline = displacementData[startIndex];
             double[] shifted = new double[endIndex - startIndex + 1];
             for (int i = startIndex; i <= endIndex; i++)
             {
-                // Each element is factor * (temperature - first temperature) - pressure / divisor.
-                // With temperatures 20 and 23, pressures 0 and 50, divisor 10 and factor -1, the
+                // Each element is factor * (displacement - first displacement) - force / divisor.
+                // With displacements 20 and 23, forces 0 and 50, divisor 10 and factor -1, the
                 // second element is -3 - 5 = -8.
-                shifted[shiftedIndex] = (temperatureData[i] - baseline) * (double)factor;
+                shifted[shiftedIndex] = (displacementData[i] - baseline) * (double)factor;
                 shiftedIndex++;
             }
             for (int j = startIndex; j <= endIndex; j++)
             {
-                double pressureValue = pressureData[j] / divisor;
-                double temperatureValue = shifted[resultIndex];
-                result[resultIndex] = temperatureValue - pressureValue;
+                double forceValue = forceData[j] / divisor;
+                double displacementValue = shifted[resultIndex];
+                result[resultIndex] = displacementValue - forceValue;
                 resultIndex++;
             }
             return result;
@@ -195,17 +195,17 @@ namespace DataAcquisition
         /// <summary>
         /// Finds the first index from a start index whose value exceeds the retry threshold.
         /// </summary>
-        private int FindThresholdIndex(int startIndex, double[] displacementData, double[] forceData, bool decreasing)
+        private int FindThresholdIndex(int startIndex, double[] velocityData, double[] forceRateData, bool decreasing)
         {
             int result = startIndex;
             double value;
             if (decreasing)
             {
-                value = forceData[startIndex];
+                value = forceRateData[startIndex];
             }
             else
             {
-                value = Math.Abs(forceData[startIndex]);
+                value = Math.Abs(forceRateData[startIndex]);
             }
             // The threshold is the numeric value truncated to an integer. If the start sample
             // already passes it, the start index is returned and the message box is left
@@ -218,9 +218,9 @@ namespace DataAcquisition
             {
                 // This branch searches forward on signed values. If nothing passes, startIndex is
                 // returned, but the message is still written.
-                for (int i = startIndex; i < forceData.Length; i++)
+                for (int i = startIndex; i < forceRateData.Length; i++)
                 {
-                    if (forceData[i] > (double)(int)retryNumeric.Value)
+                    if (forceRateData[i] > (double)(int)retryNumeric.Value)
                     {
                         result = i;
                         break;
@@ -234,7 +234,7 @@ namespace DataAcquisition
                 // was tested by magnitude. Index 0 is never tested.
                 for (int index = startIndex; index != 0; index--)
                 {
-                    if (forceData[index] > (double)(int)retryNumeric.Value)
+                    if (forceRateData[index] > (double)(int)retryNumeric.Value)
                     {
                         result = index;
                         break;

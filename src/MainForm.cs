@@ -44,18 +44,18 @@ namespace DataAcquisition
         /// These hold 8000 entries (decimal), which is fewer than the 0x8000-sized float buffers
         /// above.
         /// </summary>
-        double[] doubleBuffer01 = new double[8000];
+        double[] unfilteredSeries = new double[8000];
         double[] accelerationSeries = new double[8000];
-        double[] doubleBuffer03 = new double[8000];
-        double[] doubleBuffer04 = new double[8000];
+        double[] filteredSeries = new double[8000];
+        double[] trimmedAcceleration = new double[8000];
         double[] accelerationG = new double[8000];
+        double[] velocitySeries = new double[8000];
         double[] displacementSeries = new double[8000];
-        double[] cumulativeDisplacement = new double[8000];
-        double[] accelerationScaled = new double[8000];
+        double[] forceSeries = new double[8000];
         double[] doubleBuffer09 = new double[8000];
-        double[] doubleBuffer10 = new double[8000];
-        double[] doubleBuffer11 = new double[8000];
-        double[] doubleBuffer12 = new double[8000];
+        double[] filteredAcceleration = new double[8000];
+        double[] forceRate = new double[8000];
+        double[] filteredForceRate = new double[8000];
 
         public MainForm()
         {

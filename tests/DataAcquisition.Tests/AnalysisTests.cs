@@ -167,7 +167,7 @@ namespace DataAcquisition.Tests
                 // No bend within the window keeps the earlier cut.
                 form.DetectTrigger(new double[20], 0, 2, 20);
                 Assert.Equal(5, form.Get<int>("limitIndex"));
-                form.Set("errorCount", 5);
+                form.Set("seriesLength", 5);
                 Assert.Equal(new double[] { 2, 3, 4 }, (double[])form.Call("TrimSeries", new double[] { 0, 1, 2, 3, 4, 5, 6 }, 2));
                 form.Dispose();
             });
