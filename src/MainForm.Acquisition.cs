@@ -65,7 +65,7 @@ namespace DataAcquisition
                                 // throws FormatException. The later loader skips blank lines
                                 // instead. The file may hold at most hanningWindow.Length lines.
                                 hanningWindow[i] = (float)Convert.ToDouble(line);
-                                filteredSamples[i] = (float)Convert.ToDouble(line);
+                                unfilteredSamples[i] = (float)Convert.ToDouble(line);
                                 i++;
                             }
                             reader.Close();
@@ -89,7 +89,7 @@ namespace DataAcquisition
                                     while ((line = reader.ReadLine()) != null)
                                     {
                                         hanningWindow[i] = (float)Convert.ToDouble(line);
-                                        filteredSamples[i] = (float)Convert.ToDouble(line);
+                                        unfilteredSamples[i] = (float)Convert.ToDouble(line);
                                         i++;
                                     }
                                     reader.Close();
@@ -108,9 +108,9 @@ namespace DataAcquisition
                     }
                     else
                     {
-                        // previousSamples becomes the X values of all three curves below, and
+                        // pulseTimes becomes the X values of all three curves below, and
                         // hanningWindow is the input signal.
-                        BuildHanningWindow(1.68038, 0.0138, out previousSamples, out hanningWindow);
+                        BuildHanningWindow(1.68038, 0.0138, out pulseTimes, out hanningWindow);
                         float value;
                         float max = 0.0f;
                         // An empty or non-numeric box throws FormatException, which ends in the
@@ -139,7 +139,7 @@ namespace DataAcquisition
                         {
                             scaledValues[i] = Convert.ToDouble(scaledSamples[i]);
                         }
-                        pointList01.Add(previousSamples, scaledValues);
+                        pointList01.Add(pulseTimes, scaledValues);
                         channelCurve1 = graphPane1.AddCurve("", pointList01, Color.Blue, SymbolType.None);
                         statisticsGraphControl.AxisChange();
                         statisticsGraphControl.Refresh();
@@ -167,37 +167,37 @@ namespace DataAcquisition
                             // This is a running sum, not a spectrum. Each sample adds
                             // scaledSamples[i] * StandardGravity / sampleRate, starting from
                             // -1.008. With sampleRate 100 and a sample of 2, one step adds 0.02 *
-                            // StandardGravity. powerSpectrum[i] holds the sum up to and including
+                            // StandardGravity. velocitySamples[i] holds the sum up to and including
                             // i.
                             flow = flow + (scaledSamples[i] * StandardGravity * (1 / sampleRate));
-                            powerSpectrum[i] = flow;
+                            velocitySamples[i] = flow;
                         }
-                        double[] flowValues = new double[powerSpectrum.Length];
-                        for (int i = 0; i < powerSpectrum.Length; i++)
+                        double[] flowValues = new double[velocitySamples.Length];
+                        for (int i = 0; i < velocitySamples.Length; i++)
                         {
-                            flowValues[i] = Convert.ToDouble(powerSpectrum[i]);
+                            flowValues[i] = Convert.ToDouble(velocitySamples[i]);
                         }
-                        pointList02.Add(previousSamples, flowValues);
+                        pointList02.Add(pulseTimes, flowValues);
 
                         channelCurve2 = graphPane2.AddCurve("", pointList02, Color.Green, SymbolType.None);
                         histogramGraphControl.AxisChange();
                         histogramGraphControl.Refresh();
                         //Volume(ml)
                         value = -54.3f;
-                        for (int i = 0; i < powerSpectrum.Length; i++)
+                        for (int i = 0; i < velocitySamples.Length; i++)
                         {
                             // Second running sum, over the curve above, scaled by 1000 /
                             // sampleRate and starting from -54.3. With a value of 0.5 and
                             // sampleRate 100, one step adds 5.
-                            value = value + (powerSpectrum[i] * 1 / sampleRate * 1000);
-                            phaseSpectrum[i] = value;
+                            value = value + (velocitySamples[i] * 1 / sampleRate * 1000);
+                            displacementSamples[i] = value;
                         }
-                        double[] volumeValues = new double[phaseSpectrum.Length];
-                        for (int i = 0; i < phaseSpectrum.Length; i++)
+                        double[] volumeValues = new double[displacementSamples.Length];
+                        for (int i = 0; i < displacementSamples.Length; i++)
                         {
-                            volumeValues[i] = Convert.ToDouble(phaseSpectrum[i]);
+                            volumeValues[i] = Convert.ToDouble(displacementSamples[i]);
                         }
-                        pointList03.Add(previousSamples, volumeValues);
+                        pointList03.Add(pulseTimes, volumeValues);
 
                         channelCurve3 = graphPane3.AddCurve("", pointList03, Color.Green, SymbolType.None);
                         spectrumGraphControl.AxisChange();
@@ -207,9 +207,9 @@ namespace DataAcquisition
                         int minindex = 0;
                         // min starts at 0, so minindex stays 0 unless some value is below zero.
                         // Strict < keeps the first index on ties.
-                        for (int i = 0; i < powerSpectrum.Length; i++)
+                        for (int i = 0; i < velocitySamples.Length; i++)
                         {
-                            value = powerSpectrum[i];
+                            value = velocitySamples[i];
                             if (value < min)
                             {
                                 min = value;
@@ -221,9 +221,9 @@ namespace DataAcquisition
                         // The peak is searched only from the trough onward. If nothing there
                         // exceeds 0, max2 stays 0 and maxindex stays 0, and the loop at the next
                         // step then runs zero times.
-                        for (int i = minindex; i < powerSpectrum.Length; i++)
+                        for (int i = minindex; i < velocitySamples.Length; i++)
                         {
-                            value = powerSpectrum[i];
+                            value = velocitySamples[i];
                             if (value > max2)
                             {
                                 max2 = value;
@@ -235,11 +235,11 @@ namespace DataAcquisition
                         // amf starts at 0, so it only records values below zero. The range stops
                         // before maxindex.
                         float amf = 0;
-                        float minvol = phaseSpectrum[minindex];
+                        float minvol = displacementSamples[minindex];
 
                         for (int i = minindex; i < maxindex; i++)
                         {
-                            value = phaseSpectrum[i];
+                            value = displacementSamples[i];
                             if (amf > value)
                             {
                                 amf = value;
@@ -449,7 +449,7 @@ namespace DataAcquisition
                         }
                         for (int i = 0; i < hanningWindow.Length; i++)
                         {
-                            filteredSamples[i] = hanningWindow[i];
+                            unfilteredSamples[i] = hanningWindow[i];
                         }
                         LastError = MccDaq.MccService.WinBufFree(firstChannel); //Free buffer for reuse
                         firstChannel = 0;
@@ -526,7 +526,7 @@ namespace DataAcquisition
                                     if (line != "")
                                     {
                                         hanningWindow[i] = (float)Convert.ToDouble(line);
-                                        filteredSamples[i] = (float)Convert.ToDouble(line);
+                                        unfilteredSamples[i] = (float)Convert.ToDouble(line);
 
                                         i++;
                                     }

@@ -104,7 +104,7 @@ namespace DataAcquisition
 				this.filteredSeries = new double[bufferLength];
 				for (int i = 0; i < bufferLength; i++)
 				{
-					this.unfilteredSeries[i] = (double)this.filteredSamples[i];
+					this.unfilteredSeries[i] = (double)this.unfilteredSamples[i];
 				}
 				double[] data = this.unfilteredSeries;
 				this.filteredSeries = new double[data.Length];

@@ -53,7 +53,7 @@ namespace DataAcquisition
                 ((List<PointPair>)pointList06).Clear();
                 ((List<PointPair>)pointList07).Clear();
                 hysteresisTextBox.Text = "";
-                previousSamples = null;
+                pulseTimes = null;
                 // Buffers are reallocated at the new run's length, so each sample count gets
                 // arrays of matching size.
                 accelerationG = new double[sampleNumbers];

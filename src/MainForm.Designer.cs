@@ -16,7 +16,7 @@ namespace DataAcquisition
         private MccDaq.DigitalPortDirection PortDirection;
         private MccDaq.DigitalLogicState OutputState;
         private int firstChannel;
-        private int lastChannel = 0;
+        private int windowLength = 0;
         private int sampleRate = 0;
         private int sampleCount = 0;
         private const float StandardGravity = 9.80665F;
@@ -70,10 +70,10 @@ namespace DataAcquisition
         private ZedGraph.GraphPane graphPane16;
         private ZedGraph.GraphPane graphPane17;
         private ZedGraph.GraphPane graphPane18;
-        private double[] previousSamples; double[] timeAxis;
+        private double[] pulseTimes; double[] timeAxis;
         private ToolTip balloonTip;
-        private int selectedChannel;
-        private double lastReading; private int lowerCrossingIndex;
+        private int peakSampleIndex;
+        private double peakSample; private int lowerCrossingIndex;
         private int upperCrossingIndex;
         private int seriesLength;
         private int limitIndex;

@@ -94,16 +94,16 @@ namespace DataAcquisition
                 // The pulse search starts at sample 7000, or at 0 when averaging is on.
                 index = 7000;
             }
-            lastReading = 0;
-            selectedChannel = 0;
-            // lastReading starts at 0. If no sample is positive, the peak stays 0 and
-            // selectedChannel stays 0.
+            peakSample = 0;
+            peakSampleIndex = 0;
+            // peakSample starts at 0. If no sample is positive, the peak stays 0 and
+            // peakSampleIndex stays 0.
             for (int i = 0; i < hanningWindow.Length; i++)
             {
-                if (hanningWindow[i] > lastReading)
+                if (hanningWindow[i] > peakSample)
                 {
-                    lastReading = hanningWindow[i];
-                    selectedChannel = i;
+                    peakSample = hanningWindow[i];
+                    peakSampleIndex = i;
                 }
             }
             int startIndex;
@@ -190,7 +190,7 @@ namespace DataAcquisition
                 }
                 // This branch finds the rise past half of the largest sample, then the return to
                 // zero or below. The other branch uses fixed levels of 0.5 and 0.1 instead.
-                while (hanningWindow[index] < lastReading / 2)
+                while (hanningWindow[index] < peakSample / 2)
                 {
                     index++;
                     if (index == 32768)
@@ -214,16 +214,16 @@ namespace DataAcquisition
                 // either name changes both. This path also skips the sensitivity and area scaling,
                 // and the loops below cover the whole series.
                 scaledSamples = hanningWindow;
-                lastChannel = scaledSamples.Length;
+                windowLength = scaledSamples.Length;
             }
             else
             {
                 // The pulse window is rounded down to whole blocks of 256 samples. For example,
                 // start 6700 and end 7420 give 721 / 256 = 2 blocks, so 512 samples are copied.
-                lastChannel = ((endIndex - startIndex + 1) / 256);
-                lastChannel *= 256;
+                windowLength = ((endIndex - startIndex + 1) / 256);
+                windowLength *= 256;
                 int target = 0;
-                for (int source = startIndex; source < (startIndex + lastChannel); source++)
+                for (int source = startIndex; source < (startIndex + windowLength); source++)
                 {
                     scaledSamples[target] = hanningWindow[source] / (sensitivity * area);
                     target++;
@@ -251,8 +251,8 @@ namespace DataAcquisition
                 voltageGraphControl.AxisChange();
                 voltageGraphControl.Refresh();
             }
-            // The peak is taken only over the trimmed window of lastChannel samples.
-            for (int i = 0; i < lastChannel; i++)
+            // The peak is taken only over the trimmed window of windowLength samples.
+            for (int i = 0; i < windowLength; i++)
             {
                 if (scaledSamples[i] > peakAcceleration)
                 {
@@ -268,15 +268,15 @@ namespace DataAcquisition
             elapsedTextBox.Text = ratio.ToString(StringTable.Get(1135));
             for (int i = 0; i < scaledSamples.Length; i++)
             {
-                // This is a running sum of acceleration * g * dt. powerSpectrum must be at least
+                // This is a running sum of acceleration * g * dt. velocitySamples must be at least
                 // as long as scaledSamples.
                 velocity = (velocity + (scaledSamples[i]) * StandardGravity * (1 / sampleRate));
-                powerSpectrum[i] = velocity;
+                velocitySamples[i] = velocity;
             }
-            double[] velocityValues = new double[powerSpectrum.Length];
-            for (int i = 0; i < powerSpectrum.Length; i++)
+            double[] velocityValues = new double[velocitySamples.Length];
+            for (int i = 0; i < velocitySamples.Length; i++)
             {
-                velocityValues[i] = Convert.ToDouble(powerSpectrum[i]);
+                velocityValues[i] = Convert.ToDouble(velocitySamples[i]);
             }
             pointList02.Add(timeValues, velocityValues);
             channelCurve2 = graphPane2.AddCurve("", pointList02, System.Drawing.Color.Green, SymbolType.None);
@@ -291,17 +291,17 @@ namespace DataAcquisition
                 currentGraphControl.Refresh();
             }
             running = 0;
-            for (int i = 0; i < lastChannel; i++)
+            for (int i = 0; i < windowLength; i++)
             {
                 // This integrates velocity over the window only. The factor of 1000 gives the
                 // displacement in thousandths of the velocity's length unit.
-                running = running + powerSpectrum[i] * 1 / sampleRate * 1000;
-                phaseSpectrum[i] = running;
+                running = running + velocitySamples[i] * 1 / sampleRate * 1000;
+                displacementSamples[i] = running;
             }
-            double[] displacementValues = new double[phaseSpectrum.Length];
-            for (int i = 0; i < phaseSpectrum.Length; i++)
+            double[] displacementValues = new double[displacementSamples.Length];
+            for (int i = 0; i < displacementSamples.Length; i++)
             {
-                displacementValues[i] = Convert.ToDouble(phaseSpectrum[i]);
+                displacementValues[i] = Convert.ToDouble(displacementSamples[i]);
             }
             pointList03.Add(timeValues, displacementValues);
             channelCurve3 = graphPane3.AddCurve("", pointList03, System.Drawing.Color.Green, SymbolType.None);
@@ -338,9 +338,9 @@ namespace DataAcquisition
             int minIndex = 0;
             // minVelocity starts at 0, so only negative values register. If none occur, minIndex
             // stays 0.
-            for (int i = 0; i < lastChannel; i++)
+            for (int i = 0; i < windowLength; i++)
             {
-                velocity = powerSpectrum[i];
+                velocity = velocitySamples[i];
                 if (velocity < minVelocity)
                 {
                     minVelocity = velocity;
@@ -351,9 +351,9 @@ namespace DataAcquisition
             int maxIndex = 0;
             // The search starts at the velocity minimum, so the maximum found always comes at or
             // after it. Its time then caps the X axis of all four plots.
-            for (int i = minIndex; i < lastChannel; i++)
+            for (int i = minIndex; i < windowLength; i++)
             {
-                velocity = powerSpectrum[i];
+                velocity = velocitySamples[i];
                 if (velocity > maxVelocity)
                 {
                     maxVelocity = velocity;
@@ -386,10 +386,10 @@ namespace DataAcquisition
             // This starts at 0, so the lowest displacement found between the two velocity extremes
             // is never positive.
             float minDisplacement = 0;
-            float startDisplacement = phaseSpectrum[minIndex];
+            float startDisplacement = displacementSamples[minIndex];
             for (int i = minIndex; i < maxIndex; i++)
             {
-                running = phaseSpectrum[i];
+                running = displacementSamples[i];
                 if (minDisplacement > running)
                 {
                     minDisplacement = running;

@@ -19,10 +19,10 @@ namespace DataAcquisition
         /// 0x8000 is 32768 entries per buffer.
         /// </summary>
         float[] hanningWindow = new float[0x8000];
-        float[] filteredSamples = new float[0x8000];
+        float[] unfilteredSamples = new float[0x8000];
         float[] scaledSamples = new float[0x8000];
-        float[] powerSpectrum = new float[0x8000];
-        float[] phaseSpectrum = new float[0x8000];
+        float[] velocitySamples = new float[0x8000];
+        float[] displacementSamples = new float[0x8000];
         float[] magnitudeBuffer = new float[0x8000];
         float[] averagedBuffer = new float[0x8000];
         PointPairList pointList01 = new PointPairList(); PointPairList pointList02 = new PointPairList();
@@ -237,7 +237,7 @@ namespace DataAcquisition
                 pointList05.Clear();
                 // gainTextBox must hold an integer, or Convert throws FormatException.
                 int windowSize = Convert.ToInt32(gainTextBox.Text);
-                previousSamples = null;
+                pulseTimes = null;
                 hanningWindow = new float[windowSize];
             }
         }

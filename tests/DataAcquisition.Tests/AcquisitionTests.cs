@@ -114,7 +114,7 @@ namespace DataAcquisition.Tests
             Ui.Run(() =>
             {
                 MainForm form = Scan(Wave(volts, 7001, -300), f => f.Get<ComboBox>("gainComboBox").SelectedItem = range);
-                Near(volts, form.Get<float[]>("filteredSamples")[7100]);
+                Near(volts, form.Get<float[]>("unfilteredSamples")[7100]);
                 form.Dispose();
             });
         }
@@ -177,7 +177,7 @@ namespace DataAcquisition.Tests
             Ui.Run(() =>
             {
                 MainForm form = Scan(Wave(0.9, 7001, -(fall - 7001)), f => f.Get<ComboBox>("filterComboBox").SelectedIndex = 1);
-                Assert.Equal(window, form.Get<int>("lastChannel"));
+                Assert.Equal(window, form.Get<int>("windowLength"));
                 Near(peak, Box(form, "calibrationTextBox"));
                 Near((peak + 1) * 10 * G, Box(form, "minTextBox"));
                 form.Dispose();
