@@ -56,7 +56,7 @@ namespace DataAcquisition
                         if (minSamples == 1)
                         {
                             StreamReader reader = new StreamReader(progressTextBox.Text);
-                            int count = Convert.ToInt32(gainTextBox.Text);
+                            int count = Convert.ToInt32(samplesTextBox.Text);
                             string line;
                             int i = 0;
                             while ((line = reader.ReadLine()) != null)
@@ -83,7 +83,7 @@ namespace DataAcquisition
                                     // Storing the path here lets a later run with minSamples == 1
                                     // read the same file without a dialog.
                                     progressTextBox.Text = openDialog.FileName;
-                                    int count = Convert.ToInt32(gainTextBox.Text);
+                                    int count = Convert.ToInt32(samplesTextBox.Text);
                                     string line;
                                     int i = 0;
                                     while ((line = reader.ReadLine()) != null)
@@ -118,10 +118,10 @@ namespace DataAcquisition
                         float sensitivity = Convert.ToSingle(accelerometerBox.Text);
                         float area = Convert.ToSingle(areaBox.Text);
                         float factor = Convert.ToSingle(keyBox.Text);
-                        float sampleRate = Convert.ToSingle(baseCodeBox.Text);
+                        float sampleRate = Convert.ToSingle(samplingRateBox.Text);
                         float concrete = Convert.ToSingle(concreteBox.Text);
                         float mass = Convert.ToSingle(massBox.Text);
-                        float divisor = Convert.ToSingle(fileNameTextBox.Text);
+                        float divisor = Convert.ToSingle(springBox.Text);
                         float flow = 0;
                         float min = 0;
                         float max2 = 0;
@@ -256,17 +256,17 @@ namespace DataAcquisition
                         float ratioPercent = ((max2 * max2) / (min * min)) * 100;
                         commentTextBox.Text = min.ToString("0.00");
                         maxTextBox.Text = max2.ToString("0.00");
-                        optionBox04.Text = ratioPercent.ToString("0.00");
+                        velocityRatioTextBox.Text = ratioPercent.ToString("0.00");
                         noteTextBox.Text = minvol.ToString("0.00");
 
                         float offset = (plFL / divisor) * -1;
                         dateTextBox.Text = offset.ToString("0.00");
 
                         float difference = amf - minvol - offset;
-                        optionBox05.Text = difference.ToString("0.00");
+                        netDisplacementTextBox.Text = difference.ToString("0.00");
                     }
 
-                    if (autoRangeCheckBox.Checked)
+                    if (saveDataCheckBox.Checked)
                     {
                         if (filePathBox.Text != "")
                         {
@@ -368,18 +368,18 @@ namespace DataAcquisition
                         UInt16 maxPoints = 0x8000;
                         int maxSamples = 50000;
                         int backcount = 0;
-                        int lowChannel = Convert.ToInt16(maxValueTextBox.Text);
+                        int lowChannel = Convert.ToInt16(startChannelBox.Text);
                         int highChannel = Convert.ToInt16(endChannelBox.Text);
-                        int count = Convert.ToInt32(baseCodeBox.Text);
+                        int count = Convert.ToInt32(samplingRateBox.Text);
                         if (count > maxSamples) { MessageBox.Show("# samples can not exceed " + maxSamples.ToString() + " , please reset the sampling frequency and duration time", "PROMIS Plus", MessageBoxButtons.OK); return; }
                         // Any other range text returns before the board is touched.
-                        if (gainComboBox.Text == "±5 V") { InputRange = Range.Bip5Volts; }
-                        else if (gainComboBox.Text == "±2.08 V") { InputRange = Range.Bip2Volts; }
-                        else if (gainComboBox.Text == "0-10 V") { InputRange = Range.Uni10Volts; }
-                        else if (gainComboBox.Text == "0-5 V") { InputRange = Range.Uni5Volts; }
+                        if (rangeComboBox.Text == "±5 V") { InputRange = Range.Bip5Volts; }
+                        else if (rangeComboBox.Text == "±2.08 V") { InputRange = Range.Bip2Volts; }
+                        else if (rangeComboBox.Text == "0-10 V") { InputRange = Range.Uni10Volts; }
+                        else if (rangeComboBox.Text == "0-5 V") { InputRange = Range.Uni5Volts; }
                         else { DialogResult dr = MessageBox.Show("No input range appply to the current board, please check the code", "PROMIS Plus", MessageBoxButtons.OK); return; }
 
-                        int count2 = Convert.ToInt32(gainTextBox.Text);
+                        int count2 = Convert.ToInt32(samplesTextBox.Text);
                         if (count2 > maxPoints)
                         { DialogResult dr = MessageBox.Show("Sample points can not exeed " + maxPoints.ToString() + " , please set the time accordingly", "PROMIS Plus", MessageBoxButtons.OK); return; }
 
@@ -398,8 +398,8 @@ namespace DataAcquisition
                         // The handle is set back to 0 after each scan.
                         LastError = MccDaq.MccService.WinBufFree(firstChannel);
                         firstChannel = MccDaq.MccService.WinBufAlloc(count2);
-                        int delay = Convert.ToInt16(frequencyTextBox.Text);
-                        int backDelay = Convert.ToInt16(countTextBox.Text);
+                        int delay = Convert.ToInt16(stopDelayTextBox.Text);
+                        int backDelay = Convert.ToInt16(preTriggerTextBox.Text);
                         
                         bitNumber = 2;
                         // Bit 2 goes high and the port is configured before the scan. In
@@ -416,7 +416,7 @@ namespace DataAcquisition
 
                         }
                         // AInScan takes the rate in count by ref and may replace it with the rate
-                        // the board actually uses. That value is written back to baseCodeBox,
+                        // the board actually uses. That value is written back to samplingRateBox,
                         // which the other branch reads as sampleRate.
                         LastError = Board.AInScan(lowChannel, highChannel, count2, ref count, InputRange, firstChannel, ScanMode);
                        
@@ -432,7 +432,7 @@ namespace DataAcquisition
                             LastError = Board.StopBackground(FunctionType.AiFunction);
                         }
 
-                        baseCodeBox.Text = count.ToString();
+                        samplingRateBox.Text = count.ToString();
                         // This copies count2 points, starting at buffer index backcount (always 0
                         // here), into rawSamples. It must run before the WinBufFree below, because
                         // that free releases the buffer this reads from.
@@ -456,7 +456,7 @@ namespace DataAcquisition
                         OutputState = DigitalLogicState.High;
                         LastError = Board.DBitOut(DigitalPortKind, bitNumber, OutputState);
 
-                        if (autoRangeCheckBox.Checked)
+                        if (saveDataCheckBox.Checked)
                         {
                             if (filePathBox.Text != "")
                             {

@@ -82,7 +82,7 @@ namespace DataAcquisition
 			float sensitivity = Convert.ToSingle(this.accelerometerBox.Text);
 			float areaValue = Convert.ToSingle(this.areaBox.Text);
 			float keyValue = Convert.ToSingle(this.keyBox.Text);
-			float baseCode = Convert.ToSingle(this.baseCodeBox.Text);
+			float baseCode = Convert.ToSingle(this.samplingRateBox.Text);
 			float concreteValue = Convert.ToSingle(this.concreteBox.Text);
 			// Divides the entered sensitivity by 10 and scales it by keyValue, so 10 with a key of
 			// 2 gives 2.
@@ -90,7 +90,7 @@ namespace DataAcquisition
 			bool flag = source == StringTable.GetString(3723);
 			if (flag)
 			{
-				int bufferLength = Convert.ToInt32(this.gainTextBox.Text);
+				int bufferLength = Convert.ToInt32(this.samplesTextBox.Text);
 				this.accelerationG = new double[bufferLength];
 				this.velocitySeries = new double[bufferLength];
 				this.displacementSeries = new double[bufferLength];

@@ -13,8 +13,8 @@ public partial class MainForm : DevExpress.XtraBars.Ribbon.RibbonForm {
 			advancedMaskedTextBox.Text = Resources3.GetString(4476);
 			saveEnabledCheckBox.Checked = true;
 			percentNumeric.Text = massBox.Text;
-			maskedKeyBox.Text = fileNameTextBox.Text;
-			maskedBaseCode.Text = baseCodeBox.Text;
+			maskedKeyBox.Text = springBox.Text;
+			maskedBaseCode.Text = samplingRateBox.Text;
 			activateButton.Enabled = false;
 			attemptCount = 0;
 			activationGroup.Enabled = true;
@@ -28,8 +28,8 @@ public partial class MainForm : DevExpress.XtraBars.Ribbon.RibbonForm {
 		private void ResetFields(object sender, EventArgs e) {
 			saveEnabledCheckBox.Checked = false;
 			percentNumeric.Text = massBox.Text;
-			maskedKeyBox.Text = fileNameTextBox.Text;
-			maskedBaseCode.Text = baseCodeBox.Text;
+			maskedKeyBox.Text = springBox.Text;
+			maskedBaseCode.Text = samplingRateBox.Text;
 			activateButton.Enabled = false;
 			attemptCount = 0;
 		}
@@ -136,7 +136,7 @@ public partial class MainForm : DevExpress.XtraBars.Ribbon.RibbonForm {
 							areaBox.Text = sr.ReadLine();
 							concreteBox.Text = sr.ReadLine();
 							massBox.Text = sr.ReadLine();
-							fileNameTextBox.Text = sr.ReadLine();
+							springBox.Text = sr.ReadLine();
 							keyBox.Text = sr.ReadLine();
 							notesBox.Text = sr.ReadLine();
 							sr.Close();
@@ -194,7 +194,7 @@ public partial class MainForm : DevExpress.XtraBars.Ribbon.RibbonForm {
 						sw.WriteLine(areaBox.Text);
 						sw.WriteLine(concreteBox.Text);
 						sw.WriteLine(massBox.Text);
-						sw.WriteLine(fileNameTextBox.Text);
+						sw.WriteLine(springBox.Text);
 						sw.WriteLine(keyBox.Text);
 						sw.WriteLine(notesBox.Text);
 						sw.Close();

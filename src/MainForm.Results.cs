@@ -358,8 +358,8 @@ namespace DataAcquisition
                 activationGroup.Enabled = true;
             }
             percentNumeric.Text = massBox.Text;
-            maskedKeyBox.Text = fileNameTextBox.Text;
-            maskedBaseCode.Text = baseCodeBox.Text;
+            maskedKeyBox.Text = springBox.Text;
+            maskedBaseCode.Text = samplingRateBox.Text;
             attemptCount = 0;
         }
         /// <summary>

@@ -54,13 +54,13 @@ namespace DataAcquisition
             channelTextBox.Text = graphtest.Properties.Settings.Default.AAAseconds;
             singleRadioButton.BackColor = System.Drawing.Color.Yellow;
             singleRadioButton.ForeColor = System.Drawing.SystemColors.ControlText;
-            maxValueTextBox.Text = graphtest.Properties.Settings.Default.AAAStartChan;
+            startChannelBox.Text = graphtest.Properties.Settings.Default.AAAStartChan;
             endChannelBox.Text = graphtest.Properties.Settings.Default.AAAEndChan;
-            baseCodeBox.Text = graphtest.Properties.Settings.Default.AAAfrequency;
-            gainTextBox.Text = graphtest.Properties.Settings.Default.AAAsamples;
+            samplingRateBox.Text = graphtest.Properties.Settings.Default.AAAfrequency;
+            samplesTextBox.Text = graphtest.Properties.Settings.Default.AAAsamples;
             // Saved indices must lie within the combo's item list, or setting SelectedIndex
             // throws.
-            gainComboBox.SelectedIndex = graphtest.Properties.Settings.Default.AAArangeBox;
+            rangeComboBox.SelectedIndex = graphtest.Properties.Settings.Default.AAArangeBox;
             methodComboBox.SelectedIndex = graphtest.Properties.Settings.Default.AAAmethod;
             elapsedLabel.Text = edu.landalia.TPLTS.Resources.STE_Notice;
 
@@ -98,16 +98,16 @@ namespace DataAcquisition
             }
             if (graphtest.Properties.Settings.Default.AAAExtClk)
             {
-                autoScaleCheckBox.Checked = true;
+                externalClockCheckBox.Checked = true;
             }
             else
             {
-                autoScaleCheckBox.Checked = false;
+                externalClockCheckBox.Checked = false;
             }
-            boardComboBox.SelectedIndex = graphtest.Properties.Settings.Default.AAAtrigType;
-            countTextBox.Text = graphtest.Properties.Settings.Default.AAApreTrig;
-            offsetTextBox.Text = graphtest.Properties.Settings.Default.AAAtrigValue;
-            frequencyTextBox.Text = graphtest.Properties.Settings.Default.AAAtrigDelay;
+            triggerTypeComboBox.SelectedIndex = graphtest.Properties.Settings.Default.AAAtrigType;
+            preTriggerTextBox.Text = graphtest.Properties.Settings.Default.AAApreTrig;
+            triggerValueTextBox.Text = graphtest.Properties.Settings.Default.AAAtrigValue;
+            stopDelayTextBox.Text = graphtest.Properties.Settings.Default.AAAtrigDelay;
             // A true setting selects the first filter entry and false selects the second.
             if (graphtest.Properties.Settings.Default.AAAfilter)
             {
@@ -123,8 +123,8 @@ namespace DataAcquisition
             concreteBox.Text = graphtest.Properties.Settings.Default.AAAConcrete;
             areaBox.Visible = true;
             massBox.Visible = true;
-            label04.Visible = true;
-            label02.Visible = true;
+            massBoxLabel.Visible = true;
+            areaLabel.Visible = true;
             areaBox.Text = graphtest.Properties.Settings.Default.AAA_Gain;
             massBox.Text = graphtest.Properties.Settings.Default.AAAMass;
             averageLabel.Visible = true;
@@ -135,19 +135,19 @@ namespace DataAcquisition
             maxTextBox.Visible = true;
             minTextBox.Visible = true;
             elapsedTextBox.Visible = true;
-            optionBox04.Visible = true;
+            velocityRatioTextBox.Visible = true;
             noteTextBox.Visible = true;
-            fileNameTextBox.Visible = true;
-            label08.Visible = true;
+            springBox.Visible = true;
+            springLabel.Visible = true;
             dateTextBox.Visible = true;
-            optionBox05.Visible = true;
-            label01.Visible = true;
+            netDisplacementTextBox.Visible = true;
+            forceLabel.Visible = true;
             elapsedLabel.Visible = true;
-            label03.Visible = true;
-            label07.Visible = true;
-            label06.Visible = true;
-            label05.Visible = true;
-            fileNameTextBox.Text = graphtest.Properties.Settings.Default.AAAspring;
+            velocityRatioLabel.Visible = true;
+            netDisplacementLabel.Visible = true;
+            staticDisplacementLabel.Visible = true;
+            startDisplacementLabel.Visible = true;
+            springBox.Text = graphtest.Properties.Settings.Default.AAAspring;
             exportButton.Visible = true;
             // The box keeps the saved background value applied above.
             backgroundCheckBox.Checked = graphtest.Properties.Settings.Default.AAAbackground;

@@ -47,10 +47,10 @@ namespace DataAcquisition
             float sensitivity = Convert.ToSingle(accelerometerBox.Text);
             float area = Convert.ToSingle(areaBox.Text);
             float keyValue = Convert.ToSingle(keyBox.Text);
-            float sampleRate = Convert.ToSingle(baseCodeBox.Text);
+            float sampleRate = Convert.ToSingle(samplingRateBox.Text);
             float concrete = Convert.ToSingle(concreteBox.Text);
             float mass = Convert.ToSingle(massBox.Text);
-            float reference = Convert.ToSingle(fileNameTextBox.Text);
+            float reference = Convert.ToSingle(springBox.Text);
             int index;
             float velocity = 0.0f;
             float minVelocity = 0.0f;
@@ -72,7 +72,7 @@ namespace DataAcquisition
                 sample = hanningWindow[i] - baseline;
                 hanningWindow[i] = sample;
             }
-            int rate = Convert.ToInt32(baseCodeBox.Text);
+            int rate = Convert.ToInt32(samplingRateBox.Text);
             int iRANGE = Convert.ToInt32(notesTextBox.Text);
             if (filterComboBox.SelectedIndex == 0)
             {
@@ -405,14 +405,14 @@ namespace DataAcquisition
             float velocityRatio = maxVelocity * maxVelocity / (minVelocity * minVelocity) * 100f;
             commentTextBox.Text = minVelocity.ToString(StringTable.Get(1146));
             maxTextBox.Text = maxVelocity.ToString(StringTable.Get(1146));
-            optionBox04.Text = velocityRatio.ToString(StringTable.Get(1155));
+            velocityRatioTextBox.Text = velocityRatio.ToString(StringTable.Get(1155));
             noteTextBox.Text = startDisplacement.ToString(StringTable.Get(1155));
             // The static displacement is force divided by the reference value, with the sign
             // flipped.
             float staticDisplacement = force / reference * -1f;
             dateTextBox.Text = staticDisplacement.ToString(StringTable.Get(1164));
             float netDisplacement = minDisplacement - startDisplacement - staticDisplacement;
-            optionBox05.Text = netDisplacement.ToString(StringTable.Get(1155));
+            netDisplacementTextBox.Text = netDisplacement.ToString(StringTable.Get(1155));
             // Exceptions from the analysis are shown in a report dialog with the exception text
             // and an acceleration plot. The points are appended to pointList01.
             if (radioNone.Checked == true)
@@ -473,7 +473,7 @@ namespace DataAcquisition
             float value = 0.0f;
             float filtered, centered, offset = 0.0f;
             int count = 0;
-            count = Convert.ToInt32(gainTextBox.Text);
+            count = Convert.ToInt32(samplesTextBox.Text);
             // The area text must parse as a whole number here. A fractional entry throws, unlike
             // the single-precision parse in ProcessAndPlotSignal.
             float area = Convert.ToInt32(areaBox.Text);
@@ -523,7 +523,7 @@ namespace DataAcquisition
             float[] outputs = new float[3];
             float value = 0.0f;
             int count = 0;
-            count = Convert.ToInt32(gainTextBox.Text);
+            count = Convert.ToInt32(samplesTextBox.Text);
             value = 0; inputs[0] = 0; inputs[1] = 0; inputs[2] = 0; outputs[0] = 0; outputs[1] = 0; outputs[2] = 0;
             // There are three interleaved passes over every third sample. The input and output
             // history is not reset between passes, so each pass starts from the state the previous
@@ -569,7 +569,7 @@ namespace DataAcquisition
             float[] outputs = new float[3];
             float value = 0.0f;
             int count = 0;
-            count = Convert.ToInt32(gainTextBox.Text);
+            count = Convert.ToInt32(samplesTextBox.Text);
             value = 0;
             for (int i = 1; i < count; i++)
             {
@@ -611,7 +611,7 @@ namespace DataAcquisition
             double[] denominator = new double[3];
             float[] inputs = new float[3];
             float[] outputs = new float[3];
-            int count = Convert.ToInt32(gainTextBox.Text);
+            int count = Convert.ToInt32(samplesTextBox.Text);
             ComputeBiquadCoefficients(sampleRate, cutoff, out numerator, out denominator);
             // This filters in place and in order, so each output depends on the already-filtered
             // earlier samples. count must not exceed the buffer length.
@@ -633,7 +633,7 @@ namespace DataAcquisition
             float[] outputs = new float[3];
             float value = 0.0f;
             int count = 0;
-            count = Convert.ToInt32(gainTextBox.Text);
+            count = Convert.ToInt32(samplesTextBox.Text);
             value = 0;
             for (int i = 1; i < count; i++)
             {
@@ -656,7 +656,7 @@ namespace DataAcquisition
             float[] outputs = new float[3];
             float value = 0.0f;
             int count = 0;
-            count = Convert.ToInt32(gainTextBox.Text);
+            count = Convert.ToInt32(samplesTextBox.Text);
             value = 0;
             for (int i = 1; i < count; i++)
             {

@@ -200,7 +200,7 @@ namespace DataAcquisition {
             graphtest.Properties.Settings.Default.AAAConcrete = concreteBox.Text;
             graphtest.Properties.Settings.Default.AAA_Gain = areaBox.Text;       
             graphtest.Properties.Settings.Default.AAAMass = massBox.Text;
-            graphtest.Properties.Settings.Default.AAAspring = fileNameTextBox.Text; 
+            graphtest.Properties.Settings.Default.AAAspring = springBox.Text; 
             // Persists all five values together. The message below is shown only after Save
             // returns.
             graphtest.Properties.Settings.Default.Save();

@@ -235,8 +235,8 @@ namespace DataAcquisition
                 pointList03.Clear();
                 pointList04.Clear();
                 pointList05.Clear();
-                // gainTextBox must hold an integer, or Convert throws FormatException.
-                int windowSize = Convert.ToInt32(gainTextBox.Text);
+                // samplesTextBox must hold an integer, or Convert throws FormatException.
+                int windowSize = Convert.ToInt32(samplesTextBox.Text);
                 pulseTimes = null;
                 hanningWindow = new float[windowSize];
             }
@@ -279,19 +279,19 @@ namespace DataAcquisition
             averageLabel.Text = "AAA Stimulus Configuration";
             averageLabel.Visible = false;
             maxLabel.Visible = false;
-            fileNameTextBox.Visible = false;
-            label08.Visible = false;
-            label06.Visible = false;
+            springBox.Visible = false;
+            springLabel.Visible = false;
+            staticDisplacementLabel.Visible = false;
             massBox.Visible = false;
-            label04.Visible = false;
-            optionBox04.Visible = false;
-            label03.Visible = false;
-            label07.Visible = false;
-            optionBox05.Visible = false;
-            label05.Visible = false;
+            massBoxLabel.Visible = false;
+            velocityRatioTextBox.Visible = false;
+            velocityRatioLabel.Visible = false;
+            netDisplacementLabel.Visible = false;
+            netDisplacementTextBox.Visible = false;
+            startDisplacementLabel.Visible = false;
             minTextBox.Visible = false;
             elapsedTextBox.Visible = false;
-            label01.Visible = false;
+            forceLabel.Visible = false;
             elapsedLabel.Visible = false;
             exportButton.Visible = false;
             // Clear the export asset details
@@ -323,15 +323,15 @@ namespace DataAcquisition
         private void BuildHanningWindow(double freq, double duration, out double[] outputSin, out float[] output)
         {
             // Sample size calculation applies 
-            double Samplesize = Convert.ToInt32(baseCodeBox.Text);
+            double Samplesize = Convert.ToInt32(samplingRateBox.Text);
             float yshift = 1.0f;
 
-            // Sample count is duration times the rate from baseCodeBox, so 0.5 s at 1000 gives
+            // Sample count is duration times the rate from samplingRateBox, so 0.5 s at 1000 gives
             // 500. Convert.ToInt32 rounds to the nearest integer rather than truncating.
             int numSamples = Convert.ToInt32((duration * Samplesize));
             double[] xvalue = new double[numSamples];
 
-            // The length is 32768 at start, or the gainTextBox value once ResetGraph has run; a
+            // The length is 32768 at start, or the samplesTextBox value once ResetGraph has run; a
             // shorter buffer is grown to hold the numSamples points.
             if (numSamples > hanningWindow.Length)
                 hanningWindow = new float[numSamples];

@@ -61,7 +61,7 @@ namespace DataAcquisition.Tests
         static int Curves(MainForm form, string chart) => form.Get<ZedGraphControl>(chart).GraphPane.CurveList.Count;
         static void Near(double expected, double actual, double rel = 1e-3) => Assert.InRange(actual, expected - Math.Abs(expected) * rel - 1e-6, expected + Math.Abs(expected) * rel + 1e-6);
 
-        static readonly string[] Results = { "calibrationTextBox", "minTextBox", "elapsedTextBox", "commentTextBox", "maxTextBox", "optionBox04", "noteTextBox", "dateTextBox", "optionBox05" };
+        static readonly string[] Results = { "calibrationTextBox", "minTextBox", "elapsedTextBox", "commentTextBox", "maxTextBox", "velocityRatioTextBox", "noteTextBox", "dateTextBox", "netDisplacementTextBox" };
         static string[] Read(MainForm form) => Results.Select(n => form.Get<TextBox>(n).Text).ToArray();
 
         [Theory]
@@ -113,7 +113,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                MainForm form = Scan(Wave(volts, 7001, -300), f => f.Get<ComboBox>("gainComboBox").SelectedItem = range);
+                MainForm form = Scan(Wave(volts, 7001, -300), f => f.Get<ComboBox>("rangeComboBox").SelectedItem = range);
                 Near(volts, form.Get<float[]>("unfilteredSamples")[7100]);
                 form.Dispose();
             });
@@ -144,9 +144,9 @@ namespace DataAcquisition.Tests
         }
 
         [Theory]
-        [InlineData("gainComboBox", "", "PROMIS Plus|No input range appply to the current board, please check the code")]
-        [InlineData("gainTextBox", "32769", "PROMIS Plus|Sample points can not exeed 32768 , please set the time accordingly")]
-        [InlineData("baseCodeBox", "50001", "PROMIS Plus|# samples can not exceed 50000 , please reset the sampling frequency and duration time")]
+        [InlineData("rangeComboBox", "", "PROMIS Plus|No input range appply to the current board, please check the code")]
+        [InlineData("samplesTextBox", "32769", "PROMIS Plus|Sample points can not exeed 32768 , please set the time accordingly")]
+        [InlineData("samplingRateBox", "50001", "PROMIS Plus|# samples can not exceed 50000 , please reset the sampling frequency and duration time")]
         public void RefusedInputsStopBeforeTheBoard(string box, string text, string message)
         {
             Ui.Run(() =>
@@ -154,7 +154,7 @@ namespace DataAcquisition.Tests
                 Board(Wave(0.9, 7200, 300));
                 MainForm form = App.Start(DialogResult.No);
                 form.Get<TextBox>("filePathBox").Text = "run";
-                if (box == "gainComboBox") form.Get<ComboBox>(box).SelectedIndex = -1;
+                if (box == "rangeComboBox") form.Get<ComboBox>(box).SelectedIndex = -1;
                 else form.Get<TextBox>(box).Text = text;
                 using (var d = new Dialogs(Dialogs.Press(DialogResult.OK)))
                 {
@@ -194,7 +194,7 @@ namespace DataAcquisition.Tests
                 MainForm form = Scan(Wave(-0.25, 7001, -40, 0.9, 7041, -100), f =>
                 {
                     f.Get<ComboBox>("filterComboBox").SelectedIndex = 1;
-                    f.Get<TextBox>("fileNameTextBox").Text = "1000";
+                    f.Get<TextBox>("springBox").Text = "1000";
                 });
                 double force = 1.18 * 10 * G, vmin = -0.05 * 40 * G / 1e4, vmax = vmin + 0.18 * 100 * G / 1e4;
                 double dStart = -0.05 * (40 * 41 / 2) * G * 1e-5;            // at the velocity minimum
@@ -204,10 +204,10 @@ namespace DataAcquisition.Tests
                 Near(1 - force / 1000, Box(form, "elapsedTextBox"));
                 Near(vmin, Box(form, "commentTextBox"));
                 Near(vmax, Box(form, "maxTextBox"));
-                Near(vmax * vmax / (vmin * vmin) * 100, Box(form, "optionBox04"));
+                Near(vmax * vmax / (vmin * vmin) * 100, Box(form, "velocityRatioTextBox"));
                 Near(dStart, Box(form, "noteTextBox"));
                 Near(-force / 1000, Box(form, "dateTextBox"));
-                Near(dMin - dStart + force / 1000, Box(form, "optionBox05"));
+                Near(dMin - dStart + force / 1000, Box(form, "netDisplacementTextBox"));
                 form.Dispose();
             });
         }
@@ -244,7 +244,7 @@ namespace DataAcquisition.Tests
                 MainForm form = App.Start(DialogResult.No);
                 string folder = Directory.CreateDirectory(Path.Combine(Dir, "saved")).FullName;
                 form.Get<TextBox>("filePathBox").Text = "run";
-                form.Get<CheckBox>("autoRangeCheckBox").Checked = true;
+                form.Get<CheckBox>("saveDataCheckBox").Checked = true;
                 form.Get<DevExpress.XtraEditors.TextEdit>("folderEdit").Text = folder;
                 // A load that fails in the analysis (no sensitivity) leaves 20000 values in the
                 // buffer; the scan after it saves none of them.
@@ -286,7 +286,7 @@ namespace DataAcquisition.Tests
                 Board(Wave(0.9, 7200, 300));
                 MainForm form = App.Start(mode);
                 string folder = Directory.CreateDirectory(Path.Combine(Dir, "asked" + mode)).FullName;
-                form.Get<CheckBox>("autoRangeCheckBox").Checked = true;
+                form.Get<CheckBox>("saveDataCheckBox").Checked = true;
                 using (var d = new Dialogs(Dialogs.File(Path.Combine(folder, "chosen.txt")), Dialogs.Press(DialogResult.OK)))
                 {
                     Click(form, acquire);
@@ -352,7 +352,7 @@ namespace DataAcquisition.Tests
 
                 // Fewer samples than the pulse's 138 points: the second run's buffer, cut to the
                 // sample count, still takes the whole pulse.
-                form.Get<TextBox>("gainTextBox").Text = "100";
+                form.Get<TextBox>("samplesTextBox").Text = "100";
                 using (var d = new Dialogs())
                 {
                     Click(form, "stopButton");

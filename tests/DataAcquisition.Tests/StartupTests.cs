@@ -18,10 +18,10 @@ namespace DataAcquisition.Tests
                 string printed = App.Printed(() => form = App.Start(answer));
 
                 Assert.Equal("5.0", form.Get<TextBox>("keyBox").Text);
-                Assert.Equal("10000", form.Get<TextBox>("baseCodeBox").Text);
-                Assert.Equal("10000", form.Get<TextBox>("gainTextBox").Text);
+                Assert.Equal("10000", form.Get<TextBox>("samplingRateBox").Text);
+                Assert.Equal("10000", form.Get<TextBox>("samplesTextBox").Text);
                 Assert.Equal("10", form.Get<TextBox>("channelTextBox").Text);
-                Assert.Equal("±5 V", form.Get<ComboBox>("gainComboBox").Text);
+                Assert.Equal("±5 V", form.Get<ComboBox>("rangeComboBox").Text);
                 Assert.Equal(0, form.Get<ComboBox>("filterComboBox").SelectedIndex);
                 Assert.Equal("10", form.Get<TextBox>("accelerometerBox").Text);
                 Assert.Equal("1000", form.Get<TextBox>("concreteBox").Text);

@@ -136,7 +136,7 @@ namespace DataAcquisition.Tests
                 form.Get<TextBox>("areaBox").Text = "2";
                 form.Get<TextBox>("concreteBox").Text = "900";
                 form.Get<TextBox>("massBox").Text = "11";
-                form.Get<TextBox>("fileNameTextBox").Text = "3";
+                form.Get<TextBox>("springBox").Text = "3";
                 Assert.Equal(Color.Yellow, save.BackColor);
                 using (Dialogs d = new Dialogs(Dialogs.Press(DialogResult.OK)))
                 {
@@ -147,7 +147,7 @@ namespace DataAcquisition.Tests
 
                 form = Tool.Restart();
                 Assert.Equal(new[] { "12", "2", "900", "11", "3" },
-                    new[] { "accelerometerBox", "areaBox", "concreteBox", "massBox", "fileNameTextBox" }.Select(n => form.Get<TextBox>(n).Text));
+                    new[] { "accelerometerBox", "areaBox", "concreteBox", "massBox", "springBox" }.Select(n => form.Get<TextBox>(n).Text));
                 form.Dispose();
             });
         }
@@ -157,7 +157,7 @@ namespace DataAcquisition.Tests
         {
             Ui.Run(() =>
             {
-                string[] boxes = { "accelerometerBox", "areaBox", "concreteBox", "massBox", "fileNameTextBox", "keyBox", "notesBox" };
+                string[] boxes = { "accelerometerBox", "areaBox", "concreteBox", "massBox", "springBox", "keyBox", "notesBox" };
                 MainForm form = App.Start(DialogResult.No);
                 form.Get<TextBox>("notesBox").Text = "rig A";
                 string path = App.TempFile("params.txt");
