@@ -21,8 +21,7 @@ namespace DataAcquisition
 		{
 			// The list index is used as a DeviceTable row index, so list items and table rows must
 			// stay in the same order.
-			bool flag = e.RowIndex >= 0 & e.RowIndex < fileList.Items.Count;
-			if (flag)
+			if (e.RowIndex >= 0 & e.RowIndex < fileList.Items.Count)
 			{
 				fileList.SelectedIndex = e.RowIndex;
 				pathTextBox.Text = Convert.ToString(DeviceTable.Rows[e.RowIndex][StringTable.GetString(3448)]);
@@ -41,8 +40,7 @@ namespace DataAcquisition
 
 		private void BrowseFolder(object sender, EventArgs e)
 		{
-			bool flag = folderDialog.ShowDialog() == DialogResult.OK;
-			if (flag)
+			if (folderDialog.ShowDialog() == DialogResult.OK)
 			{
 				string selectedPath = folderDialog.SelectedPath;
 				this.folderEdit.Text = selectedPath;
@@ -87,8 +85,7 @@ namespace DataAcquisition
 			// Divides the entered sensitivity by 10 and scales it by keyValue, so 10 with a key of
 			// 2 gives 2.
 			sensitivity = sensitivity / 10f * keyValue;
-			bool flag = source == StringTable.GetString(3723);
-			if (flag)
+			if (source == StringTable.GetString(3723))
 			{
 				int bufferLength = Convert.ToInt32(this.samplesTextBox.Text);
 				this.accelerationG = new double[bufferLength];
@@ -106,9 +103,8 @@ namespace DataAcquisition
 				{
 					this.unfilteredSeries[i] = (double)this.unfilteredSamples[i];
 				}
-				double[] data = this.unfilteredSeries;
-				this.filteredSeries = new double[data.Length];
-				new MainForm.ButterworthFilter(2).Filter(data, this.filteredSeries, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue, false);
+				this.filteredSeries = new double[this.unfilteredSeries.Length];
+				new MainForm.ButterworthFilter(2).Filter(this.unfilteredSeries, this.filteredSeries, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue, false);
 				// The baseline is the mean of samples 500 to 5499, so the buffer must hold at
 				// least 5500 samples.
 				for (int i = 500; i < 5500; i++)
@@ -120,8 +116,7 @@ namespace DataAcquisition
 				{
 					// Every sample up to index 500 is set to the offset of sample 500, so the
 					// leading stretch is a constant.
-					bool flag2 = i <= 500;
-					if (flag2)
+					if (i <= 500)
 					{
 						offsetValue = this.filteredSeries[500] - baseline;
 					}
@@ -135,7 +130,7 @@ namespace DataAcquisition
 				{
 					// Divides by sensitivity times area, then multiplies by standard gravity. A
 					// zero in either box gives infinities.
-					this.accelerationG[i] = this.filteredSeries[i] / (sensitivity * areaValue) * 9.806650161743164;
+					this.accelerationG[i] = this.filteredSeries[i] / (sensitivity * areaValue) * StandardGravity;
 					timeMs[i] = (double)i / sampleRate * 1000.0;
 					this.accelerationSeries[i] = this.accelerationG[i];
 				}
@@ -146,13 +141,11 @@ namespace DataAcquisition
 				{
 					this.timeAxis[i] = timeMs[i];
 				}
-				bool @checked = this.retryCheckBox.Checked;
-				if (@checked)
+				if (this.retryCheckBox.Checked)
 				{
-					string text = this.filterOrderNumeric.Text;
 					// Skips detection and takes the cut point from a time in ms. For example, 20
 					// ms at 10000 Hz gives index 200.
-					this.limitIndex = Convert.ToInt32(Convert.ToDouble(text) * sampleRate / 1000.0);
+					this.limitIndex = Convert.ToInt32(Convert.ToDouble(this.filterOrderNumeric.Text) * sampleRate / 1000.0);
 				}
 				else
 				{
@@ -168,8 +161,7 @@ namespace DataAcquisition
 				// the trimmed length are set to NaN.
 				for (int i = 0; i < this.filteredAcceleration.Length; i++)
 				{
-					bool flag3 = i < this.trimmedAcceleration.Length;
-					if (flag3)
+					if (i < this.trimmedAcceleration.Length)
 					{
 						velocity += this.trimmedAcceleration[i] * (1.0 / sampleRate);
 						this.velocitySeries[i] = velocity;
@@ -190,14 +182,13 @@ namespace DataAcquisition
 				// ≈ 19.61.
 				for (int i = 0; i < this.trimmedAcceleration.Length; i++)
 				{
-					this.forceSeries[i] = Convert.ToDouble(this.trimmedAcceleration[i]) * mass + mass * 9.806650161743164;
+					this.forceSeries[i] = Convert.ToDouble(this.trimmedAcceleration[i]) * mass + mass * StandardGravity;
 				}
 				// This is the rate per millisecond, because timeMs is in ms. Index 0 is never
 				// written.
 				for (int i = 1; i < this.forceSeries.Length; i++)
 				{
-					bool flag4 = double.IsNaN(this.forceSeries[i]);
-					if (flag4)
+					if (double.IsNaN(this.forceSeries[i]))
 					{
 						this.forceRate[i] = double.NaN;
 					}
@@ -211,20 +202,16 @@ namespace DataAcquisition
 			else
 			{
 				StreamReader streamReader;
-				bool flag5 = fromResource;
-				if (flag5)
+				if (fromResource)
 				{
 					System.Reflection.Assembly executingAssembly = System.Reflection.Assembly.GetExecutingAssembly();
-					_ = new string[10];
-					base.GetType().Assembly.GetManifestResourceNames();
 					streamReader = new StreamReader(executingAssembly.GetManifestResourceStream(StringTable.GetString(3744) + source + StringTable.GetString(3785)));
 				}
 				else
 				{
 					streamReader = new StreamReader(source);
 					System.IO.FileInfo fileInfo = new System.IO.FileInfo(source);
-					string text2 = this.Text;
-					this.Text = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString() + StringTable.GetString(3438) + text2 + StringTable.GetString(3794) + fileInfo.Name;
+					this.Text = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString() + StringTable.GetString(3438) + this.Text + StringTable.GetString(3794) + fileInfo.Name;
 					this.Update();
 				}
 				while ((line = streamReader.ReadLine()) != null)
@@ -233,7 +220,7 @@ namespace DataAcquisition
 					// Each line needs at least two fields, and the second one is negated. The file
 					// may hold no more lines than accelerationG already has room for, because this
 					// branch does not resize it.
-					this.accelerationG[sampleIndex] = -1.0 * Convert.ToDouble(fields[1]) * 9.806650161743164;
+					this.accelerationG[sampleIndex] = -1.0 * Convert.ToDouble(fields[1]) * StandardGravity;
 					timeMs[sampleIndex] = (double)sampleIndex / sampleRate * 1000.0;
 					this.accelerationSeries[sampleIndex] = this.accelerationG[sampleIndex];
 					sampleIndex++;
@@ -245,19 +232,16 @@ namespace DataAcquisition
 				{
 					this.timeAxis[i] = timeMs[i];
 				}
-				double[] signal = this.accelerationG;
-				this.filteredAcceleration = new double[signal.Length];
-				this.trimmedAcceleration = new double[signal.Length];
+				this.filteredAcceleration = new double[this.accelerationG.Length];
+				this.trimmedAcceleration = new double[this.accelerationG.Length];
 				MainForm.ButterworthFilter filter = new MainForm.ButterworthFilter(2);
-				filter.Filter(signal, this.filteredAcceleration, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue / 2.0, false);
+				filter.Filter(this.accelerationG, this.filteredAcceleration, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue / 2.0, false);
 				// The second pass filters the first pass's output in place, so the order-2 filter
 				// is applied twice.
 				filter.Filter(this.filteredAcceleration, this.filteredAcceleration, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue / 2.0, false);
-				bool @checked = this.retryCheckBox.Checked;
-				if (@checked)
+				if (this.retryCheckBox.Checked)
 				{
-					string text3 = this.filterOrderNumeric.Text;
-					this.limitIndex = Convert.ToInt32(Convert.ToDouble(text3) * sampleRate / 1000.0);
+					this.limitIndex = Convert.ToInt32(Convert.ToDouble(this.filterOrderNumeric.Text) * sampleRate / 1000.0);
 				}
 				else
 				{
@@ -280,8 +264,7 @@ namespace DataAcquisition
 				this.trimmedAcceleration = this.TrimSeries(this.filteredAcceleration, this.limitIndex);
 				for (int i = 0; i < this.filteredAcceleration.Length; i++)
 				{
-					bool flag7 = i < this.trimmedAcceleration.Length;
-					if (flag7)
+					if (i < this.trimmedAcceleration.Length)
 					{
 						velocity += this.trimmedAcceleration[i] * (1.0 / sampleRate);
 						this.velocitySeries[i] = velocity;
@@ -298,12 +281,11 @@ namespace DataAcquisition
 				}
 				for (int i = 0; i < this.trimmedAcceleration.Length; i++)
 				{
-					this.forceSeries[i] = Convert.ToDouble(this.trimmedAcceleration[i]) * mass + mass * 9.806650161743164;
+					this.forceSeries[i] = Convert.ToDouble(this.trimmedAcceleration[i]) * mass + mass * StandardGravity;
 				}
 				for (int i = 1; i < this.forceSeries.Length; i++)
 				{
-					bool flag8 = double.IsNaN(this.forceSeries[i]);
-					if (flag8)
+					if (double.IsNaN(this.forceSeries[i]))
 					{
 						this.forceRate[i] = double.NaN;
 					}
@@ -332,8 +314,7 @@ namespace DataAcquisition
 			{
 				differences[count] = data[i] - data[i - step];
 				count++;
-				bool flag = count > 4 && differences[count - 1] < differences[count - 2] && differences[count - 2] < differences[count - 3] && differences[count - 3] < differences[count - 4];
-				if (flag)
+				if (count > 4 && differences[count - 1] < differences[count - 2] && differences[count - 2] < differences[count - 3] && differences[count - 3] < differences[count - 4])
 				{
 					triggerIndex = i;
 					break;
@@ -345,8 +326,7 @@ namespace DataAcquisition
 			int index = triggerIndex;
 			while (index-- > 0)
 			{
-				bool flag2 = data[index] > 0.0;
-				if (flag2)
+				if (data[index] > 0.0)
 				{
 					this.limitIndex = index;
 					break;
@@ -378,8 +358,7 @@ namespace DataAcquisition
 		private void RunAnalysis()
 		{
 			string text;
-			bool @checked = this.externalRadioButton.Checked;
-			if (@checked)
+			if (this.externalRadioButton.Checked)
 			{
 				// The source key comes from the Tag of whichever radio button is checked. If none
 				// is checked, the acquisition buffer key is used.
@@ -387,22 +366,19 @@ namespace DataAcquisition
 			}
 			else
 			{
-				bool checked2 = this.burstRadioButton.Checked;
-				if (checked2)
+				if (this.burstRadioButton.Checked)
 				{
 					text = this.burstRadioButton.Tag.ToString();
 				}
 				else
 				{
-					bool checked3 = this.continuousRadioButton.Checked;
-					if (checked3)
+					if (this.continuousRadioButton.Checked)
 					{
 						text = this.continuousRadioButton.Tag.ToString();
 					}
 					else
 					{
-						bool checked4 = this.radioNone.Checked;
-						if (checked4)
+						if (this.radioNone.Checked)
 						{
 							text = StringTable.GetString(3723);
 						}

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
@@ -37,21 +36,21 @@ namespace DataAcquisition
 
                 zg.Refresh();
 
-                ((List<PointPair>)pointList11).Clear();
-                ((List<PointPair>)pointList12).Clear();
-                ((List<PointPair>)pointList13).Clear();
-                ((List<PointPair>)fourthPanePoints).Clear();
-                ((List<PointPair>)fifthPanePoints).Clear();
-                ((List<PointPair>)pointList16).Clear();
-                ((List<PointPair>)pointList17).Clear();
-                ((List<PointPair>)pointList18).Clear();
-                ((List<PointPair>)pointList19).Clear();
-                ((List<PointPair>)pointList09).Clear();
-                ((List<PointPair>)pointList10).Clear();
-                ((List<PointPair>)pointList20).Clear();
-                ((List<PointPair>)filteredPoints).Clear();
-                ((List<PointPair>)pointList06).Clear();
-                ((List<PointPair>)pointList07).Clear();
+                pointList11.Clear();
+                pointList12.Clear();
+                pointList13.Clear();
+                fourthPanePoints.Clear();
+                fifthPanePoints.Clear();
+                pointList16.Clear();
+                pointList17.Clear();
+                pointList18.Clear();
+                pointList19.Clear();
+                pointList09.Clear();
+                pointList10.Clear();
+                pointList20.Clear();
+                filteredPoints.Clear();
+                pointList06.Clear();
+                pointList07.Clear();
                 hysteresisTextBox.Text = "";
                 pulseTimes = null;
                 // Buffers are reallocated at the new run's length, so each sample count gets

@@ -22,10 +22,10 @@ namespace DataAcquisition
             double[] peak = FindPeak(accelerationData, 0, 0);
             voltageTextBox.Text = peak[1].ToString(StringTable.Get(4023));
             // Dividing by standard gravity gives g. For example, 19.6133 gives 2.0.
-            double peakInG = peak[1] / 9.806650161743164;
+            double peakInG = peak[1] / StandardGravity;
             cutoffTextBox.Text = peakInG.ToString(StringTable.Get(4036));
             // This equals mass * (peak + g). For mass 10 and peak 19.6133 it gives about 294.2.
-            double totalForce = peak[1] * mass + mass * 9.806650161743164;
+            double totalForce = peak[1] * mass + mass * StandardGravity;
             double capacity = Convert.ToDouble(concreteBox.Text);
             // For force 294.2 and capacity 1000 the ratio is about 0.706. A capacity of zero gives
             // an infinite result, and non-numeric text throws FormatException.
@@ -44,34 +44,28 @@ namespace DataAcquisition
                 lowerCrossingTime = timeAxis[lowerIndex];
                 rangeMaxTextBox.Text = lowerCrossingTime.ToString(StringTable.Get(4060));
             }
-            TextBox filterBox = filterTextBox;
             double displayValue = Convert.ToDouble(lowerCrossing[1]);
-            filterBox.Text = displayValue.ToString(StringTable.Get(4075));
-            TextBox lowerLimitBox = lowerLimitTextBox;
+            filterTextBox.Text = displayValue.ToString(StringTable.Get(4075));
             displayValue = forceRateData[lowerIndex];
-            lowerLimitBox.Text = displayValue.ToString(StringTable.Get(4088));
+            lowerLimitTextBox.Text = displayValue.ToString(StringTable.Get(4088));
             lengthTextBox.Text = velocityData[lowerCrossingIndex - 1].ToString(StringTable.Get(4107));
             double[] upperCrossing = FindCrossing(forceData, peakIndex - limitIndex, (int)delayNumeric.Value, false);
             upperCrossingTime = timeAxis[Convert.ToInt32(upperCrossing[0])];
             densityTextBox.Text = upperCrossingTime.ToString(StringTable.Get(4060));
-            TextBox upperLimitBox = upperLimitTextBox;
             // This span uses the upper crossing time before the threshold search below replaces
             // upperCrossingTime.
             displayValue = upperCrossingTime - lowerCrossingTime;
-            upperLimitBox.Text = displayValue.ToString(StringTable.Get(4060));
+            upperLimitTextBox.Text = displayValue.ToString(StringTable.Get(4060));
             upperCrossingIndex = Convert.ToInt32(upperCrossing[0]);
             int upperIndex = FindThresholdIndex(upperCrossingIndex, velocitySeries, forceRateData, decreasing: false);
             upperCrossingTime = timeAxis[upperIndex];
             densityTextBox.Text = upperCrossingTime.ToString(StringTable.Get(4060));
-            TextBox windowBox = windowTextBox;
             displayValue = Convert.ToDouble(upperCrossing[1]);
-            windowBox.Text = displayValue.ToString(StringTable.Get(4075));
-            TextBox thresholdBox = thresholdTextBox;
+            windowTextBox.Text = displayValue.ToString(StringTable.Get(4075));
             displayValue = Math.Abs(forceRateData[upperIndex]);
-            thresholdBox.Text = displayValue.ToString(StringTable.Get(4088));
-            TextBox weightBox = weightTextBox;
+            thresholdTextBox.Text = displayValue.ToString(StringTable.Get(4088));
             displayValue = velocityData[upperCrossingIndex - 1];
-            weightBox.Text = displayValue.ToString(StringTable.Get(4107));
+            weightTextBox.Text = displayValue.ToString(StringTable.Get(4107));
             // The plotted ranges run from lowerCrossingIndex to upperCrossingIndex, inclusive, not
             // from the threshold indices. All three series share the length
             // upperCrossingIndex - lowerCrossingIndex + 1.

@@ -320,7 +320,7 @@ namespace DataAcquisition
             // magnitudeBuffer, so scaledSamples and timeValues must be at least that long.
             for (int i = 0; i < magnitudeBuffer.Length; i++)
             {
-                forceValues[i] = Convert.ToDouble(scaledSamples[i]) * mass * 9.806650161743164 + (mass * StandardGravity);
+                forceValues[i] = Convert.ToDouble(scaledSamples[i]) * mass * StandardGravity + (mass * StandardGravity);
             }
             pointList04.Add(timeValues, forceValues);
             channelCurve4 = graphPane4.AddCurve("", pointList04, System.Drawing.Color.Red, SymbolType.None);

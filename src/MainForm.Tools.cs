@@ -270,7 +270,7 @@ namespace DataAcquisition {
         private void ShowPrintPreview(object sender, EventArgs e) {
             //  Create a PrintDocument instance.
             PrintDocument pd = new PrintDocument();
-            //  Step 1. Add a repaint event for the displayed form (the sender object)
+            //  Add a repaint event for the displayed form (the sender object)
 
             //  contained in the print document.
             pd.PrintPage += new PrintPageEventHandler(DrawFormToPage);
@@ -279,7 +279,7 @@ namespace DataAcquisition {
 
             PrintPreviewDialog previewDlg = new PrintPreviewDialog();
 
-            //  Step 3. Display the Print Preview dialog.
+            //  Display the Print Preview dialog.
             previewDlg.Document = pd;
             previewDlg.ShowDialog();
             previewDlg.Dispose();
@@ -436,7 +436,7 @@ namespace DataAcquisition {
             if (pathTextBox.Text != "") {
                 if (channelNameTextBox.Text != "" && categoryCombo.SelectedIndex != -1) {
                     int count = fileList.Items.Count;
-                    int info = fileList.Items.Add(pathTextBox.Text);
+                    fileList.Items.Add(pathTextBox.Text);
                     DataRow row = DeviceTable.NewRow();
                     // now set the fields
                     row["ChannelAddress"] = count;

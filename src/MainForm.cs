@@ -144,7 +144,7 @@ namespace DataAcquisition
                         for (int i = 1; i <= rows_count; i++)
                         {
                             string myValue = graphtest.Properties.Settings.Default.DeviceData.Rows[i - 1]["ChannelOpt"].ToString();
-                            int v = fileList.Items.Add(myValue);
+                            fileList.Items.Add(myValue);
                         }
                     }
                     else
@@ -152,7 +152,7 @@ namespace DataAcquisition
                         for (int i = 1; i <= rows_count; i++)
                         {
                             string myValue = graphtest.Properties.Settings.Default.DeviceData.Rows[i - 1]["ChannelOpt"].ToString();
-                            int v = fileList.Items.Add(myValue);
+                            fileList.Items.Add(myValue);
                         }
                     }
                 }

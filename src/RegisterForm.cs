@@ -30,7 +30,7 @@ namespace DataAcquisition
     public RegisterForm()
     {
       this.InitializeComponent();
-      bool a = this.registerBox1.Focus();
+      this.registerBox1.Focus();
     }
 
     private void saveButton_Click(object sender, EventArgs e)
@@ -69,7 +69,7 @@ namespace DataAcquisition
     {
       if (!this.registerBox2.MaskFull)
         return;
-      bool b = this.registerBox3.Focus();
+      this.registerBox3.Focus();
     }
 
     private void registerBox3_TextChanged(object sender, EventArgs e)
@@ -83,7 +83,7 @@ namespace DataAcquisition
     {
       if (!this.registerBox4.MaskFull)
         return;
-      bool b = this.registerBox5.Focus();
+      this.registerBox5.Focus();
     }
 
     /// <summary>
