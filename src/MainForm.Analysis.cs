@@ -74,7 +74,7 @@ namespace DataAcquisition
 			double velocity = 0.0;
 			double displacement = 0.0;
 			double baseCodeValue = Convert.ToDouble(this.maskedBaseCode.Text);
-			double endTimeValue = Convert.ToDouble(this.endTimeMaskedTextBox.Text);
+			double endTimeValue = Convert.ToDouble(this.cutoffFrequencyBox.Text);
 			double baseline = 0.0;
 			double offsetValue = 0.0;
 			float sensitivity = Convert.ToSingle(this.accelerometerBox.Text);
@@ -104,7 +104,7 @@ namespace DataAcquisition
 					this.unfilteredSeries[i] = (double)this.unfilteredSamples[i];
 				}
 				this.filteredSeries = new double[this.unfilteredSeries.Length];
-				new MainForm.ButterworthFilter(2).Filter(this.unfilteredSeries, this.filteredSeries, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue, false);
+				new MainForm.ButterworthFilter(2).Filter(this.unfilteredSeries, this.filteredSeries, Convert.ToDouble(this.cutoffFrequencyBox.Text), baseCodeValue, false);
 				// The baseline is the mean of samples 500 to 5499, so the buffer must hold at
 				// least 5500 samples.
 				for (int i = 500; i < 5500; i++)
@@ -141,15 +141,15 @@ namespace DataAcquisition
 				{
 					this.timeAxis[i] = timeMs[i];
 				}
-				if (this.retryCheckBox.Checked)
+				if (this.manualCutCheckBox.Checked)
 				{
 					// Skips detection and takes the cut point from a time in ms. For example, 20
 					// ms at 10000 Hz gives index 200.
-					this.limitIndex = Convert.ToInt32(Convert.ToDouble(this.filterOrderNumeric.Text) * sampleRate / 1000.0);
+					this.limitIndex = Convert.ToInt32(Convert.ToDouble(this.cutTimeNumeric.Text) * sampleRate / 1000.0);
 				}
 				else
 				{
-					this.DetectTrigger(this.accelerationSeries, Convert.ToDouble(this.decimationNumeric.Value), Convert.ToInt16(this.advancedMaskedTextBox.Text), Convert.ToInt16(this.bufferNumeric.Value));
+					this.DetectTrigger(this.accelerationSeries, Convert.ToDouble(this.searchStartNumeric.Value), Convert.ToInt16(this.searchStepBox.Text), Convert.ToInt16(this.searchEndNumeric.Value));
 				}
 				for (int i = 0; i < this.accelerationSeries.Length; i++)
 				{
@@ -235,17 +235,17 @@ namespace DataAcquisition
 				this.filteredAcceleration = new double[this.accelerationG.Length];
 				this.trimmedAcceleration = new double[this.accelerationG.Length];
 				MainForm.ButterworthFilter filter = new MainForm.ButterworthFilter(2);
-				filter.Filter(this.accelerationG, this.filteredAcceleration, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue / 2.0, false);
+				filter.Filter(this.accelerationG, this.filteredAcceleration, Convert.ToDouble(this.cutoffFrequencyBox.Text), baseCodeValue / 2.0, false);
 				// The second pass filters the first pass's output in place, so the order-2 filter
 				// is applied twice.
-				filter.Filter(this.filteredAcceleration, this.filteredAcceleration, Convert.ToDouble(this.endTimeMaskedTextBox.Text), baseCodeValue / 2.0, false);
-				if (this.retryCheckBox.Checked)
+				filter.Filter(this.filteredAcceleration, this.filteredAcceleration, Convert.ToDouble(this.cutoffFrequencyBox.Text), baseCodeValue / 2.0, false);
+				if (this.manualCutCheckBox.Checked)
 				{
-					this.limitIndex = Convert.ToInt32(Convert.ToDouble(this.filterOrderNumeric.Text) * sampleRate / 1000.0);
+					this.limitIndex = Convert.ToInt32(Convert.ToDouble(this.cutTimeNumeric.Text) * sampleRate / 1000.0);
 				}
 				else
 				{
-					this.DetectTrigger(this.filteredAcceleration, Convert.ToDouble(this.decimationNumeric.Value), Convert.ToInt16(this.advancedMaskedTextBox.Text), Convert.ToInt16(this.bufferNumeric.Value));
+					this.DetectTrigger(this.filteredAcceleration, Convert.ToDouble(this.searchStartNumeric.Value), Convert.ToInt16(this.searchStepBox.Text), Convert.ToInt16(this.searchEndNumeric.Value));
 				}
 				// The trigger search has to run before this baseline step, because the baseline
 				// window ends 100 samples before limitIndex. limitIndex must be above 100; at

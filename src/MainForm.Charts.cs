@@ -188,7 +188,7 @@ namespace DataAcquisition
 
             // limitIndex must be a valid index into both timeAxis and filteredAcceleration.
             selectedX = timeAxis[limitIndex];
-            filterOrderNumeric.Text = selectedX.ToString("0.###");
+            cutTimeNumeric.Text = selectedX.ToString("0.###");
             double scale = filteredAcceleration[limitIndex];
 
             markerPoints = new PointPairList();

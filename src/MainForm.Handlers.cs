@@ -8,9 +8,9 @@ public partial class MainForm : DevExpress.XtraBars.Ribbon.RibbonForm {
 		/// ResetFields except that saving ends checked and activationGroup is enabled.
 		/// </summary>
 		private void LoadDefaults(object sender, EventArgs e) {
-			decimationNumeric.Value = new decimal(100);
-			bufferNumeric.Value = new decimal(160);
-			advancedMaskedTextBox.Text = Resources3.GetString(4476);
+			searchStartNumeric.Value = new decimal(100);
+			searchEndNumeric.Value = new decimal(160);
+			searchStepBox.Text = Resources3.GetString(4476);
 			saveEnabledCheckBox.Checked = true;
 			percentNumeric.Text = massBox.Text;
 			maskedKeyBox.Text = springBox.Text;
@@ -289,15 +289,15 @@ public partial class MainForm : DevExpress.XtraBars.Ribbon.RibbonForm {
 		}
 
 		private void OnTrialCheckChanged(object sender, EventArgs e) {
-			if (retryCheckBox.Checked) {
-				filterOrderNumeric.Enabled = true;
+			if (manualCutCheckBox.Checked) {
+				cutTimeNumeric.Enabled = true;
 				// An enabled numeric gets an explicit white background. A disabled one falls back
 				// to the default control color.
-				filterOrderNumeric.BackColor = System.Drawing.Color.FromArgb(((int) (((byte) (255)))), ((int) (((byte) (255)))), ((int) (((byte) (255)))));
+				cutTimeNumeric.BackColor = System.Drawing.Color.FromArgb(((int) (((byte) (255)))), ((int) (((byte) (255)))), ((int) (((byte) (255)))));
 				retryButton.Enabled = true;
 			} else {
-				filterOrderNumeric.Enabled = false;
-				filterOrderNumeric.BackColor = System.Windows.Forms.Control.DefaultBackColor;
+				cutTimeNumeric.Enabled = false;
+				cutTimeNumeric.BackColor = System.Windows.Forms.Control.DefaultBackColor;
 				retryButton.Enabled = false;
 			}
 		}

@@ -33,7 +33,7 @@ namespace DataAcquisition
             currentTextBox.Text = totalForce.ToString(StringTable.Get(4047));
             humidityTextBox.Text = ratio.ToString(StringTable.Get(1135));
             int peakIndex = Convert.ToInt32(peak[0]);
-            double[] lowerCrossing = FindCrossing(forceData, peakIndex - limitIndex, (int)delayNumeric.Value, true);
+            double[] lowerCrossing = FindCrossing(forceData, peakIndex - limitIndex, (int)crossingLevelNumeric.Value, true);
             // The crossing index must be at least 1, or this reads index -1.
             lowerCrossingTime = timeAxis[Convert.ToInt32(lowerCrossing[0] - 1.0)];
             rangeMaxTextBox.Text = lowerCrossingTime.ToString(StringTable.Get(4060));
@@ -49,7 +49,7 @@ namespace DataAcquisition
             displayValue = forceRateData[lowerIndex];
             lowerLimitTextBox.Text = displayValue.ToString(StringTable.Get(4088));
             lengthTextBox.Text = velocityData[lowerCrossingIndex - 1].ToString(StringTable.Get(4107));
-            double[] upperCrossing = FindCrossing(forceData, peakIndex - limitIndex, (int)delayNumeric.Value, false);
+            double[] upperCrossing = FindCrossing(forceData, peakIndex - limitIndex, (int)crossingLevelNumeric.Value, false);
             upperCrossingTime = timeAxis[Convert.ToInt32(upperCrossing[0])];
             densityTextBox.Text = upperCrossingTime.ToString(StringTable.Get(4060));
             // This span uses the upper crossing time before the threshold search below replaces
@@ -204,7 +204,7 @@ namespace DataAcquisition
             // The threshold is the numeric value truncated to an integer. If the start sample
             // already passes it, the start index is returned and the message box is left
             // untouched.
-            if (value > (double)(int)retryNumeric.Value)
+            if (value > (double)(int)forceRateThresholdNumeric.Value)
             {
                 result = startIndex;
             }
@@ -214,13 +214,13 @@ namespace DataAcquisition
                 // returned, but the message is still written.
                 for (int i = startIndex; i < forceRateData.Length; i++)
                 {
-                    if (forceRateData[i] > (double)(int)retryNumeric.Value)
+                    if (forceRateData[i] > (double)(int)forceRateThresholdNumeric.Value)
                     {
                         result = i;
                         break;
                     }
                 }
-                hysteresisTextBox.Text = StringTable.Get(4270) + retryNumeric.Value + StringTable.Get(4355);
+                hysteresisTextBox.Text = StringTable.Get(4270) + forceRateThresholdNumeric.Value + StringTable.Get(4355);
             }
             else
             {
@@ -228,13 +228,13 @@ namespace DataAcquisition
                 // was tested by magnitude. Index 0 is never tested.
                 for (int index = startIndex; index != 0; index--)
                 {
-                    if (forceRateData[index] > (double)(int)retryNumeric.Value)
+                    if (forceRateData[index] > (double)(int)forceRateThresholdNumeric.Value)
                     {
                         result = index;
                         break;
                     }
                 }
-                hysteresisTextBox.Text = StringTable.Get(4364) + retryNumeric.Value + StringTable.Get(4355);
+                hysteresisTextBox.Text = StringTable.Get(4364) + forceRateThresholdNumeric.Value + StringTable.Get(4355);
             }
             return result;
         }
@@ -302,20 +302,20 @@ namespace DataAcquisition
         {
         }
         /// <summary>
-        /// Enables or disables manual entry of the filter order.
+        /// Enables or disables manual entry of the cut time.
         /// </summary>
         private void OnCheckedToggleInputs(object sender, EventArgs e)
         {
-            if (retryCheckBox.Checked)
+            if (manualCutCheckBox.Checked)
             {
-                filterOrderNumeric.Enabled = true;
-                filterOrderNumeric.BackColor = Color.White;
+                cutTimeNumeric.Enabled = true;
+                cutTimeNumeric.BackColor = Color.White;
                 retryButton.Enabled = true;
             }
             else
             {
-                filterOrderNumeric.Enabled = false;
-                filterOrderNumeric.BackColor = Control.DefaultBackColor;
+                cutTimeNumeric.Enabled = false;
+                cutTimeNumeric.BackColor = Control.DefaultBackColor;
                 retryButton.Enabled = false;
             }
         }
@@ -366,9 +366,9 @@ namespace DataAcquisition
             percentNumeric.Text = StringTable.Get(4451);
             maskedKeyBox.Text = StringTable.Get(4456);
             maskedBaseCode.Text = StringTable.Get(4465);
-            decimationNumeric.Value = decimal.Zero;
-            bufferNumeric.Value = new decimal(60);
-            advancedMaskedTextBox.Text = StringTable.Get(4451);
+            searchStartNumeric.Value = decimal.Zero;
+            searchEndNumeric.Value = new decimal(60);
+            searchStepBox.Text = StringTable.Get(4451);
             activateButton.Enabled = true;
             attemptCount = 1;
             activationGroup.Enabled = false;
@@ -381,9 +381,9 @@ namespace DataAcquisition
             percentNumeric.Text = StringTable.Get(4451);
             maskedKeyBox.Text = StringTable.Get(4456);
             maskedBaseCode.Text = StringTable.Get(4465);
-            decimationNumeric.Value = decimal.Zero;
-            bufferNumeric.Value = new decimal(60);
-            advancedMaskedTextBox.Text = StringTable.Get(4451);
+            searchStartNumeric.Value = decimal.Zero;
+            searchEndNumeric.Value = new decimal(60);
+            searchStepBox.Text = StringTable.Get(4451);
             activateButton.Enabled = true;
             attemptCount = 1;
             activationGroup.Enabled = false;
@@ -396,9 +396,9 @@ namespace DataAcquisition
             percentNumeric.Text = StringTable.Get(4451);
             maskedKeyBox.Text = StringTable.Get(4456);
             maskedBaseCode.Text = StringTable.Get(4465);
-            decimationNumeric.Value = decimal.Zero;
-            bufferNumeric.Value = new decimal(60);
-            advancedMaskedTextBox.Text = StringTable.Get(4451);
+            searchStartNumeric.Value = decimal.Zero;
+            searchEndNumeric.Value = new decimal(60);
+            searchStepBox.Text = StringTable.Get(4451);
             activateButton.Enabled = true;
             attemptCount = 1;
             activationGroup.Enabled = false;

@@ -245,19 +245,19 @@ namespace DataAcquisition
         // STIMULUS CONFIGURATION
         private void OnStartCountdownClick(object sender, EventArgs e)
         {
-            // The stop button stays disabled until the countdown reaches zero or is reset.
+            // The acquire button stays disabled until the countdown reaches zero or is reset.
             refreshTimer.Enabled = true;
-            stopButton.BackColor = SystemColors.Control;
-            stopButton.ForeColor = SystemColors.ControlLight;
-            stopButton.Enabled = false;
+            acquireButton.BackColor = SystemColors.Control;
+            acquireButton.ForeColor = SystemColors.ControlLight;
+            acquireButton.Enabled = false;
         }
         private void OnCountdownReset(object sender, EventArgs e)
         {
             refreshTimer.Enabled = false;
             LoadCountdownSettings();
-            stopButton.BackColor = Color.MediumSpringGreen;
-            stopButton.ForeColor = SystemColors.ControlText;
-            stopButton.Enabled = true;
+            acquireButton.BackColor = Color.MediumSpringGreen;
+            acquireButton.ForeColor = SystemColors.ControlText;
+            acquireButton.Enabled = true;
         }
         private void LoadCountdownSettings()
         {
@@ -373,15 +373,15 @@ namespace DataAcquisition
             }
             durationTextBox.Text = Convert.ToString(i_minute);
             channelTextBox.Text = Convert.ToString(i_second);
-            // On reaching zero, the start values are reloaded from settings and the stop button is
+            // On reaching zero, the start values are reloaded from settings and the acquire button is
             // enabled again, the same as OnCountdownReset.
             if (i_minute == 0 && i_second == 0)
             {
                 refreshTimer.Enabled = false;
                 LoadCountdownSettings();
-                stopButton.BackColor = Color.MediumSpringGreen;
-                stopButton.ForeColor = SystemColors.ControlText;
-                stopButton.Enabled = true;
+                acquireButton.BackColor = Color.MediumSpringGreen;
+                acquireButton.ForeColor = SystemColors.ControlText;
+                acquireButton.Enabled = true;
 
             }
 

@@ -53,7 +53,7 @@ namespace DataAcquisition.Tests
             MainForm form = App.Start(DialogResult.No);
             form.Get<TextBox>("filePathBox").Text = "run";
             setup?.Invoke(form);
-            Click(form, "stopButton");
+            Click(form, "acquireButton");
             return form;
         }
 
@@ -65,7 +65,7 @@ namespace DataAcquisition.Tests
         static string[] Read(MainForm form) => Results.Select(n => form.Get<TextBox>(n).Text).ToArray();
 
         [Theory]
-        [InlineData("stopButton")]
+        [InlineData("acquireButton")]
         [InlineData("refreshBarButton")]
         public void AcquireRefusesAnEmptyNameThenScansAndFillsChartsAndBoxes(string acquire)
         {
@@ -158,7 +158,7 @@ namespace DataAcquisition.Tests
                 else form.Get<TextBox>(box).Text = text;
                 using (var d = new Dialogs(Dialogs.Press(DialogResult.OK)))
                 {
-                    Assert.Equal("", App.Printed(() => Click(form, "stopButton")));
+                    Assert.Equal("", App.Printed(() => Click(form, "acquireButton")));
                     Assert.Equal(new[] { message }, d.Seen);
                 }
                 Assert.Equal(0, Curves(form, "voltageGraphControl"));
@@ -222,7 +222,7 @@ namespace DataAcquisition.Tests
                 Board(Wave(0.7, 7200, 300));
                 using (var d = new Dialogs())
                 {
-                    Click(form, "stopButton");
+                    Click(form, "acquireButton");
                     Assert.Empty(d.Seen);
                 }
                 Assert.Equal(10000, form.Get<float[]>("hanningWindow").Length);
@@ -251,13 +251,13 @@ namespace DataAcquisition.Tests
                 form.Get<CheckBox>("saveEnabledCheckBox").Checked = true;
                 form.Get<TextBox>("accelerometerBox").Text = "";
                 using (new Dialogs(Dialogs.File(Write(Enumerable.Repeat(0.5, 20000).ToArray())), Dialogs.Press(DialogResult.OK)))
-                    Click(form, "stopButton");
+                    Click(form, "acquireButton");
                 form.Get<CheckBox>("saveEnabledCheckBox").Checked = false;
                 form.Get<TextBox>("accelerometerBox").Text = "10";
                 string seen;
                 using (var d = new Dialogs(Dialogs.Press(DialogResult.OK)))
                 {
-                    Click(form, "stopButton");
+                    Click(form, "acquireButton");
                     seen = d.Seen.Single();
                 }
                 string name = seen.Split('\n')[1];
@@ -278,7 +278,7 @@ namespace DataAcquisition.Tests
         // file as named; mode Yes: Acquire writes <chosen folder>\<chosen name>_<timestamp>.txt.
         [Theory]
         [InlineData(DialogResult.No, "activateButton")]
-        [InlineData(DialogResult.Yes, "stopButton")]
+        [InlineData(DialogResult.Yes, "acquireButton")]
         public void SaveOptionWithoutANameAsksForAFile(DialogResult mode, string acquire)
         {
             Ui.Run(() =>
@@ -317,7 +317,7 @@ namespace DataAcquisition.Tests
                 form.Get<CheckBox>("saveEnabledCheckBox").Checked = true;
                 using (var d = new Dialogs(Dialogs.File(Write(Wave(0.7, 7200, 300), null, 100))))
                 {
-                    Assert.Equal("", App.Printed(() => Click(form, "stopButton")));
+                    Assert.Equal("", App.Printed(() => Click(form, "acquireButton")));
                     Assert.Equal(new[] { "Open Air Flow Calibration Data|DialogForm" }, d.Seen);
                 }
                 double loaded = Box(form, "calibrationTextBox");
@@ -337,7 +337,7 @@ namespace DataAcquisition.Tests
                 MainForm form = App.Start(DialogResult.Yes);
                 using (var d = new Dialogs())
                 {
-                    Click(form, "stopButton");
+                    Click(form, "acquireButton");
                     Assert.Empty(d.Seen);
                 }
                 foreach (string chart in new[] { "statisticsGraphControl", "histogramGraphControl", "spectrumGraphControl" })
@@ -355,7 +355,7 @@ namespace DataAcquisition.Tests
                 form.Get<TextBox>("samplesTextBox").Text = "100";
                 using (var d = new Dialogs())
                 {
-                    Click(form, "stopButton");
+                    Click(form, "acquireButton");
                     Assert.Empty(d.Seen);
                 }
                 Near(peak, Box(form, "calibrationTextBox"), 1e-5);
@@ -373,7 +373,7 @@ namespace DataAcquisition.Tests
                 form.Get<CheckBox>("saveEnabledCheckBox").Checked = true;
                 // RunAnalysis runs too (radioNone is checked in this mode); if it fails its report is answered.
                 using (new Dialogs(Dialogs.File(path), Dialogs.Press(DialogResult.OK)))
-                    Click(form, "stopButton");
+                    Click(form, "acquireButton");
                 Assert.Equal(path, form.Get<TextBox>("progressTextBox").Text);
                 foreach (string chart in new[] { "statisticsGraphControl", "histogramGraphControl", "spectrumGraphControl", "phaseGraphControl" })
                     Assert.Equal(1, Curves(form, chart));

@@ -26,7 +26,7 @@ namespace DataAcquisition.Tests
             form.Get<NumericUpDown>("percentNumeric").Text = "10";
             form.Get<MaskedTextBox>("maskedKeyBox").Text = "100000";
             form.Get<MaskedTextBox>("maskedBaseCode").Text = "10000";
-            form.Get<MaskedTextBox>("advancedMaskedTextBox").Text = "10";
+            form.Get<MaskedTextBox>("searchStepBox").Text = "10";
         }
 
         [Fact]
@@ -56,14 +56,14 @@ namespace DataAcquisition.Tests
                 MainForm form = App.Start(DialogResult.No);
                 Pick(form, "externalRadioButton");
                 Click(form, "activateButton");
-                form.Get<CheckBox>("retryCheckBox").Checked = true;
-                Assert.True(form.Get<NumericUpDown>("filterOrderNumeric").Enabled && form.Get<Button>("retryButton").Enabled);
-                form.Get<NumericUpDown>("filterOrderNumeric").Text = "16";
+                form.Get<CheckBox>("manualCutCheckBox").Checked = true;
+                Assert.True(form.Get<NumericUpDown>("cutTimeNumeric").Enabled && form.Get<Button>("retryButton").Enabled);
+                form.Get<NumericUpDown>("cutTimeNumeric").Text = "16";
                 Click(form, "retryButton");
                 Assert.Equal(160, form.Get<int>("limitIndex"));
                 Assert.Equal("10.2", Box(form, "rangeMaxTextBox"));
                 Assert.Equal("94.1", Box(form, "sampleTextBox"));
-                form.Get<CheckBox>("retryCheckBox").Checked = false;
+                form.Get<CheckBox>("manualCutCheckBox").Checked = false;
                 Assert.False(form.Get<Button>("retryButton").Enabled);
                 form.Dispose();
             });
@@ -77,7 +77,7 @@ namespace DataAcquisition.Tests
             MainForm form = App.Start(DialogResult.No);
             form.Get<RadioButton>("radioNone").Checked = true;
             Click(form, "confirmButton");
-            form.Get<MaskedTextBox>("advancedMaskedTextBox").Text = "10";
+            form.Get<MaskedTextBox>("searchStepBox").Text = "10";
             using (var d = new Dialogs(Dialogs.File(path), report))
             {
                 form.Hit("refreshBarButton");
@@ -150,7 +150,7 @@ namespace DataAcquisition.Tests
             MainForm form = App.Start(DialogResult.No);
             form.Get<MaskedTextBox>("maskedBaseCode").Text = "1000";
             form.Get<MaskedTextBox>("maskedKeyBox").Text = "10";
-            form.Get<NumericUpDown>("retryNumeric").Value = 5;
+            form.Get<NumericUpDown>("forceRateThresholdNumeric").Value = 5;
             return form;
         }
 

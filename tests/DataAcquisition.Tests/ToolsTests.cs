@@ -185,7 +185,7 @@ namespace DataAcquisition.Tests
             {
                 MainForm form = App.Start(DialogResult.No);
                 Timer timer = form.Get<Timer>("refreshTimer");
-                Button acquire = form.Get<Button>("stopButton");
+                Button acquire = form.Get<Button>("acquireButton");
                 form.Get<Button>("startButton").Hit();
                 Assert.True(timer.Enabled);
                 Assert.False(acquire.Enabled);
@@ -220,7 +220,7 @@ namespace DataAcquisition.Tests
                 Assert.Equal(endMinutes, form.Get<TextBox>("durationTextBox").Text);
                 Assert.Equal(endSeconds, form.Get<TextBox>("channelTextBox").Text);
                 Assert.Equal(running, timer.Enabled);
-                Assert.Equal(!running, form.Get<Button>("stopButton").Enabled);
+                Assert.Equal(!running, form.Get<Button>("acquireButton").Enabled);
                 form.Dispose();
             });
         }
@@ -401,12 +401,12 @@ namespace DataAcquisition.Tests
                 form.Get<Button>("pauseButton").Hit();
                 Assert.True(details.Shown());
 
-                form.Get<CheckBox>("retryCheckBox").Checked = true;
-                Assert.True(form.Get<NumericUpDown>("filterOrderNumeric").Enabled);
-                Assert.Equal(Color.White, form.Get<NumericUpDown>("filterOrderNumeric").BackColor);
+                form.Get<CheckBox>("manualCutCheckBox").Checked = true;
+                Assert.True(form.Get<NumericUpDown>("cutTimeNumeric").Enabled);
+                Assert.Equal(Color.White, form.Get<NumericUpDown>("cutTimeNumeric").BackColor);
                 Assert.True(form.Get<Button>("retryButton").Enabled);
-                form.Get<CheckBox>("retryCheckBox").Checked = false;
-                Assert.False(form.Get<NumericUpDown>("filterOrderNumeric").Enabled);
+                form.Get<CheckBox>("manualCutCheckBox").Checked = false;
+                Assert.False(form.Get<NumericUpDown>("cutTimeNumeric").Enabled);
                 Assert.False(form.Get<Button>("retryButton").Enabled);
                 form.Dispose();
             });
@@ -423,10 +423,10 @@ namespace DataAcquisition.Tests
                 Button start = form.Get<Button>("activateButton");
                 Func<string[]> masked = () => new[] { form.Get<NumericUpDown>("percentNumeric").Text, form.Get<MaskedTextBox>("maskedKeyBox").Text, form.Get<MaskedTextBox>("maskedBaseCode").Text };
                 form.Get<Button>("confirmButton").Hit();
-                Assert.Equal(100m, form.Get<NumericUpDown>("decimationNumeric").Value);
-                Assert.Equal(160m, form.Get<NumericUpDown>("bufferNumeric").Value);
-                // The default text for advancedMaskedTextBox is a hidden string (empty).
-                Assert.Equal("", form.Get<MaskedTextBox>("advancedMaskedTextBox").Text);
+                Assert.Equal(100m, form.Get<NumericUpDown>("searchStartNumeric").Value);
+                Assert.Equal(160m, form.Get<NumericUpDown>("searchEndNumeric").Value);
+                // The default text for searchStepBox is a hidden string (empty).
+                Assert.Equal("", form.Get<MaskedTextBox>("searchStepBox").Text);
                 Assert.True(saving.Checked);
                 Assert.True(group.Enabled);
                 Assert.False(start.Enabled);
@@ -439,7 +439,7 @@ namespace DataAcquisition.Tests
                 form.Get<TextBox>("massBox").Text = "12";
                 form.Get<Button>("cancelButton").Hit();
                 Assert.False(saving.Checked);
-                Assert.Equal(160m, form.Get<NumericUpDown>("bufferNumeric").Value);
+                Assert.Equal(160m, form.Get<NumericUpDown>("searchEndNumeric").Value);
                 Assert.Equal(new[] { "12.000", "1", "10000" }, masked());
                 Assert.False(start.Enabled);
                 form.Dispose();
